@@ -1,0 +1,83 @@
+using Xceed.Chart.GraphicsCore;
+using System.ComponentModel;
+
+namespace Xceed.Chart.GraphicsGL
+{
+	public class GL2SidedQuad : GLQuad
+	{
+		#region .PUBLIC
+		[EditorBrowsable( EditorBrowsableState.Never )]
+		public override void Render()
+		{
+			if( m_pDevice.m_bRenderNormals )
+			{
+				//	normal
+				Vector vNormal = new Vector();
+				
+				Vector vSub1;
+				Vector vSub2;
+				Vector vS;
+				vSub1 = new Vector();
+				vSub2 = new Vector();
+				vS = new Vector();
+				
+				vS.Subtract( ref v4, ref v2 );
+				vSub2.Subtract( ref v1, ref v2 );
+				vSub1.Subtract( ref v3, ref v2 );
+				
+				//	side 1
+				Module1.glBegin( GLDevice.GL_TRIANGLES );
+				vNormal = vS.CrossProduct( ref vSub2 );
+				vNormal.Normalize();
+				Module1.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
+				
+				Module1.glVertex3f( v1.x, v1.y, v1.z );
+				Module1.glVertex3f( v2.x, v2.y, v2.z );
+				Module1.glVertex3f( v4.x, v4.y, v4.z );
+				
+				vNormal.Invert();
+				Module1.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
+				
+				Module1.glVertex3f( v2.x, v2.y, v2.z );
+				Module1.glVertex3f( v1.x, v1.y, v1.z );
+				Module1.glVertex3f( v4.x, v4.y, v4.z );
+				
+				//	side 2
+				vNormal = vSub1.CrossProduct( ref vS );
+				vNormal.Normalize();
+				Module1.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
+				
+				Module1.glVertex3f( v4.x, v4.y, v4.z );
+				Module1.glVertex3f( v2.x, v2.y, v2.z );
+				Module1.glVertex3f( v3.x, v3.y, v3.z );
+				
+				vNormal.Invert();
+				Module1.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
+				
+				Module1.glVertex3f( v4.x, v4.y, v4.z );
+				Module1.glVertex3f( v3.x, v3.y, v3.z );
+				Module1.glVertex3f( v2.x, v2.y, v2.z );
+				
+				Module1.glEnd();
+			}
+			else
+			{
+				//	side 1
+				Module1.glBegin( GLDevice.GL_QUADS );
+				Module1.glVertex3f( v1.x, v1.y, v1.z );
+				Module1.glVertex3f( v2.x, v2.y, v2.z );
+				Module1.glVertex3f( v3.x, v3.y, v3.z );
+				Module1.glVertex3f( v4.x, v4.y, v4.z );
+				
+				//	side 2
+				Module1.glVertex3f( v4.x, v4.y, v4.z );
+				Module1.glVertex3f( v3.x, v3.y, v3.z );
+				Module1.glVertex3f( v2.x, v2.y, v2.z );
+				Module1.glVertex3f( v1.x, v1.y, v1.z );
+				
+				Module1.glEnd();
+			}
+		}
+		#endregion
+	}
+}

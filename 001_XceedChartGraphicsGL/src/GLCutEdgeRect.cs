@@ -1,0 +1,48 @@
+using System;
+
+namespace Xceed.Chart.GraphicsGL
+{
+	using OpenGL;
+	
+	public class GLCutEdgeRect : GLAxisParallelPrimitive
+	{
+		
+		protected float m_fEdgePercent;
+		public GLCutEdgeRect()
+		{
+			m_fEdgePercent = 25f;
+		}
+		
+		public float EdgePercent
+		{
+			get { return m_fEdgePercent; }
+			set { m_fEdgePercent = value; }
+		}
+		
+		protected float CalcEdgeSize()
+		{
+			float fMinRadius, fRetVal;
+			float fEdgeSizeTmp;
+			fMinRadius = ( float )( System.Math.Min( Dimensions.x, Dimensions.y ) / 2 );
+			fEdgeSizeTmp = ( float )( ( ( double )fMinRadius * ( double )m_fEdgePercent ) / 50d );
+			if( fEdgeSizeTmp > fMinRadius )
+			{
+				fRetVal = fMinRadius;
+			}
+			else
+			{
+				fRetVal = fEdgeSizeTmp;
+			}
+			return fRetVal;
+		}
+	}
+	
+	public class GLCutEdgeRect2D : GLCutEdgeRect
+	{
+		public GLCutEdgeRect2D()
+		{
+		}
+	}
+	
+	
+}

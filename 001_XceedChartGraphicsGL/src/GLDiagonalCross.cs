@@ -1,0 +1,11 @@
+namespace Xceed.Chart.GraphicsGL
+{
+	public class GLDiagonalCross : GLAxisParallelPrimitive
+	{
+		#region .PUBLIC
+		public GLDiagonalCross()
+		{
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,558 @@
+using System;
+using System.ComponentModel;
+using Xceed.Chart.GraphicsCore;
+
+namespace Xceed.Chart.GraphicsGL {
+	public partial class GLSmoothEdgeBar : GLEdgeBar {
+		// Continuation Of Protected Variables.
+		// Protected Numeric Types.
+		protected int m_nLevelOfDetail;
+
+		// Public Constructor.
+		public GLSmoothEdgeBar() {
+			m_nEdgePercent = 25;
+			m_nLevelOfDetail = 16;
+			m_bHasTopEdge = true;
+			m_bHasBottomEdge = true;
+		}
+
+		// OpenGL Binding Render.
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public override void Render() {
+			unsafe {
+				if (m_pDevice.CurrentTexture != null) {
+					RenderWithTexture();
+				} else {
+					RenderNoTexture();
+				}
+			}
+		}
+
+		// Public Properties.
+		public int LevelOfDetail {
+			get {
+				int nLevelOfDetail;
+				nLevelOfDetail = m_nLevelOfDetail;
+				return nLevelOfDetail;
+			}
+
+			set {
+				unsafe {
+					int nMinimumLevelOfDetail = 1;
+					int nMaximumLevelOfDetail = 64;
+
+					if (value <= nMinimumLevelOfDetail) {
+						value = nMinimumLevelOfDetail;
+					}
+
+					if (value > nMaximumLevelOfDetail) {
+						value = nMaximumLevelOfDetail;
+					}
+
+					m_nLevelOfDetail = value;
+				}
+			}
+		}
+
+		// Internal Functions.
+		// InitRenderInfo.
+		protected unsafe void InitRenderInfo(GLSmoothBarRenderInfo* r) {
+			r->fIncrementAngle = GetIncrementAngleFromLOD();
+
+			// Calculate The Width Of The Edge.
+			float fMinimumDimension;
+			if (Dimensions.x < Dimensions.z) {
+				fMinimumDimension = Dimensions.x;
+			} else {
+				fMinimumDimension = Dimensions.z;
+			}
+
+			r->fEdgeWidth = fMinimumDimension;
+
+			r->fEdgeWidth = (float)((double)r->fEdgeWidth * (double)((float)m_nEdgePercent)
+				/ 100.0f);
+		 
+			// Calculate The Height Of The Edges.
+			if (m_bHasTopEdge) {
+				r->fTopEdgeHeight = r->fEdgeWidth;
+			} else {
+				r->fTopEdgeHeight = 0.0f;
+			}
+
+			if (m_bHasBottomEdge) {
+				r->fBottomEdgeHeight = r->fEdgeWidth;
+			} else {
+				r->fBottomEdgeHeight = 0.0f;
+			}
+
+			// Verify That The Edges Are Not Too Wide.
+			if (((double)r->fTopEdgeHeight + (double)r->fBottomEdgeHeight) >
+				(double)Dimensions.y) {
+				if (r->fTopEdgeHeight == 0.0) {
+					r->fBottomEdgeHeight = Dimensions.y;
+				} else {
+					if (r->fBottomEdgeHeight == 0.0) {
+						r->fTopEdgeHeight = Dimensions.y;
+					} else {
+						r->fBottomEdgeHeight = (float)((double)Dimensions.y / 2.0);
+						r->fTopEdgeHeight = r->fBottomEdgeHeight;
+					}
+				}
+			}
+
+			unsafe {
+				// Calculate Horizontal Dimensions.
+				r->fLeftMajorLine = (float)(Center.x - Dimensions.x / 2.0);
+				r->fRightMajorLine = (float)(Center.x + Dimensions.x / 2.0);
+				r->fLeftMinorLine = (float)((double)r->fLeftMajorLine +
+					(double)r->fEdgeWidth);
+				r->fRightMinorLine = (float)((double)r->fRightMajorLine -
+					(double)r->fEdgeWidth);
+
+				// Calculate Vertical Dimensions.
+				r->fBottomMajorLine = (float)(Center.y - Dimensions.y / 2.0);
+				r->fTopMajorLine = (float)(Center.y + Dimensions.y / 2.0);
+				r->fBottomMinorLine = (float)((double)r->fBottomMajorLine 
+					+ (double)r->fBottomEdgeHeight);
+				r->fTopMinorLine = (float)((double)r->fTopMajorLine - 
+					(double)r->fTopEdgeHeight);
+
+				// Calculate Depth.
+				r->fFrontMajorLine = (float)(Center.z + Dimensions.z / 2.0);
+				r->fBackMajorLine = (float)(Center.z - Dimensions.z / 2.0);
+				r->fFrontMinorLine = (float)((double)r->fFrontMajorLine -
+					(double)r->fEdgeWidth);
+				r->fBackMinorLine = (float)((double)r->fBackMajorLine +
+					(double)r->fEdgeWidth);
+			}
+		}
+
+		// TopFace.
+		protected unsafe void TopFace(GLSmoothBarRenderInfo* r) {
+			const uint nGLQuads = 7;
+			GL.glNormal3f(0.0f, 1.0f, 0.0f);
+
+			// Top Face.
+			GL.glBegin(nGLQuads);	// Begin Drawing Quads
+				// Vertex 1.
+				GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fTopMajorLine,
+					(float)r->fFrontMinorLine);
+
+				// Vertex 2.
+				GL.glVertex3f((float)r->fRightMinorLine, (float)r->fTopMajorLine,
+					(float)r->fFrontMinorLine);
+
+				// Vertex 3.
+				GL.glVertex3f((float)r->fRightMinorLine, (float)r->fTopMajorLine,
+					(float)r->fBackMinorLine);
+
+				// Vertex 4.
+				GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fTopMajorLine,
+					(float)r->fBackMinorLine);
+			GL.glEnd();
+		}
+
+		// BottomFace.
+		protected unsafe void BottomFace(GLSmoothBarRenderInfo* r) {
+			const uint nGLQuads = 7;
+			GL.glNormal3f(0.0f, -1.0f, 0.0f);
+		
+			// Bottom Face.
+			GL.glBegin(nGLQuads);	// Begin Drawing Quads
+				// Vertex 4.
+				GL.glVertex3f((float)r->fRightMinorLine, (float)r->fBottomMajorLine,
+					(float)r->fFrontMinorLine);
+
+				// Vertex 3.
+				GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fBottomMajorLine,
+					(float)r->fFrontMinorLine);
+
+				// Vertex 2.
+				GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fBottomMajorLine,
+					(float)r->fBackMinorLine);
+
+				// Vertex 1.
+				GL.glVertex3f((float)r->fRightMinorLine, (float)r->fBottomMajorLine,
+					(float)r->fBackMinorLine);
+			GL.glEnd();
+		}
+		
+		// FrontFace.
+		protected unsafe void FrontFace(GLSmoothBarRenderInfo* r) {
+			GL.glNormal3f(0.0f, 0.0f, 1.0f);
+			GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fBottomMinorLine,
+				(float)r->fFrontMajorLine);
+
+			GL.glVertex3f((float)r->fRightMinorLine, (float)r->fBottomMinorLine,
+				(float)r->fFrontMajorLine);
+
+			GL.glVertex3f((float)r->fRightMinorLine, (float)r->fTopMinorLine,
+				(float)r->fFrontMajorLine);
+
+			GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fTopMinorLine,
+				(float)r->fFrontMajorLine);
+		}
+
+
+		// LeftFace.
+		protected unsafe void LeftFace(GLSmoothBarRenderInfo* r) {
+			GL.glNormal3f(-1.0f, 0.0f, 0.0f);
+			GL.glVertex3f((float)r->fLeftMajorLine, (float)r->fBottomMinorLine,
+				(float)r->fBackMinorLine);
+
+			GL.glVertex3f((float)r->fLeftMajorLine, (float)r->fBottomMinorLine,
+				(float)r->fFrontMinorLine);
+
+			GL.glVertex3f((float)r->fLeftMajorLine, (float)r->fTopMinorLine,
+				(float)r->fFrontMinorLine);
+
+			GL.glVertex3f((float)r->fLeftMajorLine, (float)r->fTopMinorLine,
+				(float)r->fBackMinorLine);
+		}
+
+
+		// BackFace.
+		protected unsafe void BackFace(GLSmoothBarRenderInfo* r) {
+			GL.glNormal3f(0.0f, 0.0f, -1.0f);
+			GL.glVertex3f((float)r->fRightMinorLine, (float)r->fBottomMinorLine,
+				(float)r->fBackMajorLine);
+
+			GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fBottomMinorLine,
+				(float)r->fBackMajorLine);
+
+			GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fTopMinorLine,
+				(float)r->fBackMajorLine);
+
+			GL.glVertex3f((float)r->fRightMinorLine, (float)r->fTopMinorLine,
+				(float)r->fBackMajorLine);
+		}
+
+
+		// RightFace.
+		protected unsafe void RightFace(GLSmoothBarRenderInfo* r) {
+			GL.glNormal3f(1.0f, 0.0f, 0.0f);
+			GL.glVertex3f((float)r->fRightMajorLine,
+				(float)r->fBottomMinorLine, (float)r->fFrontMinorLine);
+
+			GL.glVertex3f((float)r->fRightMajorLine,
+				(float)r->fBottomMinorLine, (float)r->fBackMinorLine);
+
+			GL.glVertex3f((float)r->fRightMajorLine, (float)r->fTopMinorLine,
+				(float)r->fBackMinorLine);
+
+			GL.glVertex3f((float)r->fRightMajorLine, (float)r->fTopMinorLine,
+				(float)r->fFrontMinorLine);
+		}
+
+
+		// DrawTopFaceRects.
+		protected unsafe void DrawTopFaceRects(GLSmoothBarRenderInfo* r) {
+			const uint nGLQuads = 7;
+			GL.glBegin(nGLQuads);	// Begin Drawing Quads
+				// Front And Back Small Rects.
+					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fTopMajorLine,
+						(float)r->fFrontMajorLine);
+
+					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fTopMajorLine,
+						(float)r->fFrontMajorLine);
+
+					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fTopMajorLine,
+						(float)r->fFrontMinorLine);
+
+					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fTopMajorLine,
+						(float)r->fFrontMinorLine);
+
+					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fTopMajorLine,
+						(float)r->fBackMinorLine);
+
+					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fTopMajorLine,
+						(float)r->fBackMinorLine);
+
+					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fTopMajorLine,
+						(float)r->fBackMajorLine);
+
+					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fTopMajorLine,
+						(float)r->fBackMajorLine);
+
+			 	// Right Small Rect.
+					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fTopMajorLine,
+						(float)r->fFrontMinorLine);
+
+					GL.glVertex3f((float)r->fRightMajorLine, (float)r->fTopMajorLine,
+						(float)r->fFrontMinorLine);
+
+					GL.glVertex3f((float)r->fRightMajorLine, (float)r->fTopMajorLine,
+						(float)r->fBackMinorLine);
+
+					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fTopMajorLine,
+						(float)r->fBackMinorLine);
+
+				// Left Small Rect.
+					GL.glVertex3f((float)r->fLeftMajorLine, (float)r->fTopMajorLine,
+						(float)r->fFrontMinorLine);
+
+					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fTopMajorLine,
+						(float)r->fFrontMinorLine);
+
+					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fTopMajorLine,
+						(float)r->fBackMinorLine);
+
+					GL.glVertex3f((float)r->fLeftMajorLine, (float)r->fTopMajorLine,
+						(float)r->fBackMinorLine);
+			GL.glEnd();
+		}
+
+
+		// DrawBottomFaceRects.
+		protected unsafe void DrawBottomFaceRects(GLSmoothBarRenderInfo* r) {
+			const uint nGLQuads = 7;
+
+			GL.glBegin(nGLQuads);	// Begin Drawing Quads
+				// Front And Back Small Rects.
+					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fBottomMajorLine, 
+						(float)r->fFrontMajorLine);
+
+					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fBottomMajorLine, 
+						(float)r->fFrontMajorLine);
+
+					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fBottomMajorLine, 
+						(float)r->fFrontMinorLine);
+
+					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fBottomMajorLine, 
+						(float)r->fFrontMinorLine);
+
+					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fBottomMajorLine,
+						(float)r->fBackMinorLine);
+
+					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fBottomMajorLine,
+						(float)r->fBackMinorLine);
+
+					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fBottomMajorLine,
+						(float)r->fBackMajorLine);
+
+					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fBottomMajorLine,
+						(float)r->fBackMajorLine);
+
+				// Right Small Rect.
+					GL.glVertex3f((float)r->fRightMajorLine, (float)r->fBottomMajorLine, 
+						(float)r->fFrontMinorLine);
+
+					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fBottomMajorLine, 
+						(float)r->fFrontMinorLine);
+
+					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fBottomMajorLine, 
+						(float)r->fBackMinorLine);
+
+					GL.glVertex3f((float)r->fRightMajorLine, (float)r->fBottomMajorLine, 
+						(float)r->fBackMinorLine);
+
+				// Left Small Rect.
+					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fBottomMajorLine,
+						(float)r->fFrontMinorLine);
+
+					GL.glVertex3f((float)r->fLeftMajorLine, (float)r->fBottomMajorLine, 
+						(float)r->fFrontMinorLine);
+
+					GL.glVertex3f((float)r->fLeftMajorLine, (float)r->fBottomMajorLine, 
+						(float)r->fBackMinorLine);
+
+					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fBottomMajorLine,
+						(float)r->fBackMinorLine);
+			GL.glEnd();
+		}
+
+
+		// DrawTopCircleSegment.
+		protected unsafe void DrawTopCircleSegment(GLInternalVector* vc, float fBeginAngle,
+			float fEndAngle, GLSmoothBarRenderInfo* r) {
+			GL.glBegin(GL.GL_TRIANGLE_FAN);	// Begin Drawing Triangle Fan
+			GL.glVertex3f(vc->x, vc->y, vc->z);
+
+			while (fBeginAngle < fEndAngle) {
+				float x;
+				float z;
+				x = (float)vc->x + (float)Math.Cos(fBeginAngle) *
+					(float)r->fEdgeWidth;
+
+				z = (float)vc->z - (float)Math.Sin(fBeginAngle) *
+					(float)r->fEdgeWidth;
+
+				GL.glVertex3f(x, vc->y, z);
+				fBeginAngle = (float)((double)fBeginAngle + (double)r->fIncrementAngle);
+			}
+
+			unsafe {
+				float x;
+				float z;
+				x = (float)vc->x + (float)Math.Cos(fEndAngle) *
+					r->fEdgeWidth;
+
+				z = (float)vc->z - (float)Math.Sin(fEndAngle) *
+					r->fEdgeWidth;
+
+				GL.glVertex3f(x, vc->y, z);
+			}
+
+			GL.glEnd();	// End Drawing Triangle Fan
+		}
+
+
+		// DrawBottomCircleSegment.
+		protected unsafe void DrawBottomCircleSegment(GLInternalVector* vc,
+			float fBeginAngle, float fEndAngle, GLSmoothBarRenderInfo* r) {
+			GL.glBegin(GL.GL_TRIANGLE_FAN);	// Begin Drawing Triangle Fan
+			GL.glVertex3f(vc->x, vc->y, vc->z);
+			while (fEndAngle > fBeginAngle) {
+				float x;
+				float z;
+
+				x = (float)(vc->x + Math.Cos(fEndAngle) * r->fEdgeWidth);
+				z = (float)(vc->z - Math.Sin(fEndAngle) * r->fEdgeWidth); 
+				GL.glVertex3f(x, vc->y, z);
+				fEndAngle = (float)((double)fEndAngle -
+					(double)r->fIncrementAngle);
+			}
+
+			float cosine = (float)(vc->x + Math.Cos(fBeginAngle) *
+				(float)r->fEdgeWidth);
+
+			float sine = (float)(vc->z - Math.Sin(fBeginAngle) *
+				(float)r->fEdgeWidth);
+
+			GL.glVertex3f(cosine, vc->y, sine);
+			GL.glEnd();	// End Drawing Triangle Fan
+		}
+
+
+		// DrawXTube.
+		protected unsafe void DrawXTube(float fBeginAngle, float fEndAngle,
+			GLInternalVector* vc, GLInternalVector* vd, GLSmoothBarRenderInfo* r) {
+			// Begin Drawing Triangle Strip.
+			GL.glBegin(GL.GL_TRIANGLE_STRIP);
+
+			while (fBeginAngle < fEndAngle) {
+				float varx;
+				float x;
+				float y;
+				varx = (float)((double)0.0);
+				y =  (float)Math.Cos(fBeginAngle);
+				x = (float)Math.Sin(fBeginAngle);
+				GL.glNormal3f(varx, x, -y);
+				x = (float)(vc->y + x * vd->y);
+				y = (float)(vc->z - y * vd->z);
+
+				GL.glVertex3f((float)r->fRightMinorLine, x, y);
+				GL.glVertex3f((float)r->fLeftMinorLine, x, y);
+
+				fBeginAngle = (float)(fBeginAngle + (double)r->fIncrementAngle);
+			}
+
+			unsafe {
+				float varx;
+				float x;
+				float y;
+
+				varx = (float)((double)0.0);
+				y =   (float)Math.Cos(fEndAngle);
+				x = (float)Math.Sin(fEndAngle);
+				GL.glNormal3f(varx, x, -y);
+				x = (float)(vc->y + x * vd->y);
+				y = (float)(vc->z - y * vd->z);
+
+				GL.glVertex3f((float)r->fRightMinorLine, x, y);
+				GL.glVertex3f((float)r->fLeftMinorLine, x, y);
+			}
+
+			GL.glEnd();	// End Drawing Triangle Strip.
+		}
+
+		// DrawYTube.
+		protected unsafe void DrawYTube(float fBeginAngle, float fEndAngle,
+			GLInternalVector* vc, GLInternalVector* vd, GLSmoothBarRenderInfo* r) {
+			// Begin Drawing Triangle Strip.
+			GL.glBegin(GL.GL_TRIANGLE_STRIP);
+
+			while (fBeginAngle < fEndAngle) {
+				float xva;
+				float x;
+				float y;
+				xva = (float)Math.Cos(fBeginAngle);
+				y = (float)((double)0.0);
+				x = -(float)Math.Sin(fBeginAngle);
+				GL.glNormal3f(xva, y, x);
+				xva = (float)(vc->x + xva * vd->x);
+				x = (float)(vc->z + x * vd->z);
+				GL.glVertex3f(xva, (float)r->fTopMinorLine, x);
+				GL.glVertex3f(xva, (float)r->fBottomMinorLine, x);
+
+				fBeginAngle = (float)(fBeginAngle + r->fIncrementAngle);
+			}
+
+			unsafe {
+				float xva;
+				float x;
+				float y;
+				xva =  (float)Math.Cos(fEndAngle);
+				y = (float)((double)0.0);
+				x = -(float)Math.Sin(fEndAngle);
+				GL.glNormal3f(xva, y, x);
+				xva = (float)(vc->x + xva * vd->x);
+				x = (float)(vc->z + x * vd->z);
+				GL.glVertex3f((float)xva, (float)r->fTopMinorLine, (float)x);
+				GL.glVertex3f((float)xva, (float)r->fBottomMinorLine, (float)x);
+			}
+
+			GL.glEnd();	// End Drawing Triangle Strip.
+		}
+
+
+		// DrawZTube.
+		protected unsafe void DrawZTube(float fBeginAngle, float fEndAngle, GLInternalVector* vc,
+			GLInternalVector* vd, GLSmoothBarRenderInfo* r) {
+			// Begin Drawing Triangle Strip.
+			GL.glBegin(GL.GL_TRIANGLE_STRIP);
+
+			while (fBeginAngle < fEndAngle) {
+				float xva;
+				float x;
+				float y;
+				xva = (float)Math.Cos(fBeginAngle);
+				y = (float)Math.Sin(fBeginAngle);
+				x = (float)((double)0.0);
+				GL.glNormal3f(xva, y, x);
+				xva = (float)(vc->x + xva * vd->x);
+				x = (float)(vc->y + y * vd->y);
+				GL.glVertex3f(xva, x, (float)r->fFrontMinorLine);
+				GL.glVertex3f(xva, x, (float)r->fBackMinorLine);
+
+				fBeginAngle = (float)(fBeginAngle + r->fIncrementAngle);
+			}
+
+			unsafe {
+				float xva;
+				float x;
+				float y;
+				xva =  (float)Math.Cos(fEndAngle);
+				y =  (float)Math.Sin(fEndAngle);
+				x = (float)((double)0.0);
+				GL.glNormal3f(xva, y, x);
+				xva = (float)(vc->x + xva * vd->x);
+				x = (float)(vc->y + y * vd->y);
+				GL.glVertex3f(xva, x, (float)r->fFrontMinorLine);
+				GL.glVertex3f(xva, x, (float)r->fBackMinorLine);
+			}
+
+			GL.glEnd();	// End Drawing Triangle Strip.
+		}
+
+
+		// GetIncrementAngleFromLOD.
+		protected float GetIncrementAngleFromLOD() {
+			float fIncrementAngle;
+			fIncrementAngle =  (float)((float)((double)Math.PI) /
+				(float)m_nLevelOfDetail);
+
+			return fIncrementAngle;
+		}
+	}
+}

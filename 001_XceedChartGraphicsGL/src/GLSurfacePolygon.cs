@@ -1,0 +1,73 @@
+using System.Drawing;
+using Xceed.Chart.Geometry;
+using Xceed.Chart.Graphics2D;
+using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.Utilities;
+
+namespace Xceed.Chart.GraphicsGL
+{
+	/// <summary>
+	/// The GLSurfacePolygon class draws non-specific filled polygons.
+	/// </summary>
+	/// <category>Primitive</category>
+	public class GLSurfacePolygon : GLPrimitive
+	{
+		public GLSurfacePolygon()
+		{
+		}
+
+		public void BeginLines()
+		{
+			if( m_pDevice.m_bRenderLinesOnTwoStages == true )
+			{
+				GLPrimitive.EnableColorAndDepth();
+			}
+
+			Module1.glBegin( (uint)GLConstants.GL_LINES );
+		}
+
+		public static void BeginTriangles()
+		{
+			Module1.glBegin( (uint)GLConstants.GL_TRIANGLES );
+		}
+
+		public static void BeginFan()
+		{
+			Module1.glBegin( (uint)GLConstants.GL_TRIANGLE_FAN );
+		}
+
+		public static void End()
+		{
+			Module1.glEnd();
+		}
+
+		public static void Vertex( float x, float y, float z )
+		{
+			Module1.glVertex3f( x, y, z );
+		}
+
+		public static void Vertex( ref Vector v )
+		{
+			Module1.glVertex3f( v.x, v.y, v.z );
+		}
+
+		public static void Normal( float x, float y, float z )
+		{
+			Module1.glNormal3f( x, y, z );
+		}
+
+		public static void Color( Color c, float fAlpha )
+		{
+			Module1.glColor4f( (float)c.R / 255, (float)c.G / 255, (float)c.B / 255, fAlpha );
+		}
+
+		public static void Color( Color c )
+		{
+			Module1.glColor4f( (float)c.R / 255,
+												(float)c.G / 255,
+												(float)c.B / 255,
+												(float)c.A / 255 );
+		}
+
+	}
+}
