@@ -144,7 +144,7 @@ namespace Seltenor
 			// This letter is appended to the background and alarm temperatures so that they go out
 			// in the same unit the controls display.
 			string unit = "F";
-			if (Program.DisplayUnit == TemperatureType.Fahrenheit)
+			if (Program.DisplayUnit == DB.UnitType.F)
 			{
 				Program.SendData("$CUF");
 				unit = "F";
@@ -221,7 +221,7 @@ namespace Seltenor
 
 			// The range is chosen by comparing the device's highest temperature against a
 			// threshold. The fixed limits assigned here replace the values just read from Program.
-			if (Program.DisplayUnit == TemperatureType.Fahrenheit)
+			if (Program.DisplayUnit == DB.UnitType.F)
 			{
 				tempMax = Convert.ToDecimal(Program.HighestTempF);
 				tempMin = Convert.ToDecimal(Program.LowestTempF);
@@ -411,7 +411,7 @@ namespace Seltenor
 			decimal maxTemp;
 			decimal minTemp;
 
-			if (Program.DisplayUnit == TemperatureType.Fahrenheit)
+			if (Program.DisplayUnit == DB.UnitType.F)
 			{
 				maxTemp = Convert.ToDecimal(Program.HighWarningF);
 				minTemp = Convert.ToDecimal(Program.LowWarningF);

@@ -57,7 +57,7 @@ namespace Seltenor.Helper
                         row["DispEmissivity"].ToString() + "," +
                         row["DispTransmittance"].ToString() + "," +
                         row["TransmittanceEnab"].ToString() + "," +
-                        row["DispBackComp"].ToString() + ", " +
+                        row["DispBackComp"].ToString() + "," +
                         row["BackCompEnab"].ToString();
                     sw.WriteLine(lineString);
                     sw.Flush();

@@ -23,9 +23,24 @@ namespace Seltenor.Helper
         public static SQLiteConnection GetSQLiteConnection()
         {
             //连接时默认读写方式打开数据库文件，如果数据库文件是只读属性的话，会报错
+            if (!File.Exists(DbPath))
+                CreateDatabase();
             SQLiteConnection conn = new SQLiteConnection("Data Source=" + DbPath + ";BinaryGUID=False;");
 
             return conn;
+        }
+
+        /// <summary>
+        /// Creates grampus.db from the schema and model rows embedded with the program (DB/grampus.sql).
+        /// </summary>
+        private static void CreateDatabase()
+        {
+            using (StreamReader reader = new StreamReader(typeof(SQLiteHelper).Assembly.GetManifestResourceStream("Seltenor.DB.grampus.sql")))
+            using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + DbPath + ";BinaryGUID=False;"))
+            {
+                conn.Open();
+                new SQLiteCommand(reader.ReadToEnd(), conn).ExecuteNonQuery();
+            }
         }
 
         public static void CloseConnection()
