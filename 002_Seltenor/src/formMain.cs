@@ -28,6 +28,7 @@ using Seltenor.DB;
 using Seltenor.Helper;
 using Seltenor.Properties;
 using Xceed.Chart.Core;
+using Settings = Seltenor.Properties.Settings;
 
 namespace Seltenor
 {
@@ -685,7 +686,7 @@ namespace Seltenor
          {
             btnProfileLocalUpload.Enabled = false;
 
-            string guid = atProfileLocalName.SelectedNode.DataKey.ToString();
+            string guid = atProfileLocalName.SelectedNode.DataKeyString;
             Seltenor.DB.Profile dbProfile = Seltenor.Helper.SQLiteHelper.ReturnProfile(guid);
 
             tpProgress.Maximum = dbProfile.TestPoint;
@@ -1000,7 +1001,7 @@ namespace Seltenor
 
          if (atProfileLocalName.SelectedNode.Level == 1)
          {
-            string guid = atProfileLocalName.SelectedNode.DataKey.ToString();
+            string guid = atProfileLocalName.SelectedNode.DataKeyString;
             Seltenor.DB.Profile dbProfile = Seltenor.Helper.SQLiteHelper.ReturnProfile(guid);
 
 
