@@ -26,7 +26,8 @@ namespace Seltenor
         public static UnitType DisplayUnit = UnitType.C;
 
         public static string AppDataPath = Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AppData")).FullName;
-        public static string FontPath = "/usr/share/fonts/truetype/droid/DroidSansFallbackFull.ttf";
+        // Debian fonts-wqy-microhei: one face (index 0 of the collection) with Latin and Chinese glyphs.
+        public static string FontPath = "/usr/share/fonts/truetype/wqy/wqy-microhei.ttc,0";
         public static string ImagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images");
         public static string HelpPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help");
         public static string HelpFileEnUs = Path.Combine(HelpPath, "help_en-us.html");
