@@ -170,7 +170,7 @@ namespace Xceed.Chart.GraphicsGL
          else
          {
             // Render sprite-based frames
-            RenderStandardFrame( pFrame, rcSurface );
+            RenderStandardFrame( (StandardFrameBase)pFrame, rcSurface );
          }
       }
 

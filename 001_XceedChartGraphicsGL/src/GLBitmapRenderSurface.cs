@@ -291,8 +291,8 @@ namespace Xceed.Chart.GraphicsGL
 		
 			Win32.SelectObject(m_hMemDC, m_hbmOutput);
 
-			Win32.SetWindowOrgEx(m_hMemDC, 0, 0, 0);
-			Win32.SetViewportOrgEx(m_hMemDC, 0, 0, 0);
+			Win32.SetWindowOrgEx(m_hMemDC, 0, 0, IntPtr.Zero);
+			Win32.SetViewportOrgEx(m_hMemDC, 0, 0, IntPtr.Zero);
 				
 			
 			if (m_bUpdateBitmap)
@@ -401,8 +401,8 @@ namespace Xceed.Chart.GraphicsGL
 			}
 			else 
 			{
-				m_nMaxBitmapWidth   = m_pDevice.MaxBitmapHeight;
-				m_nMaxBitmapHeight  = m_pDevice.MaxBitmapWidth;
+				m_nMaxBitmapWidth   = m_pDevice.MaxBitmapWidth;
+				m_nMaxBitmapHeight  = m_pDevice.MaxBitmapHeight;
 			}    
 		}
 		

@@ -12,7 +12,7 @@ namespace Xceed.Chart.GraphicsGL
 	/// the back and top faces.
 	/// </summary>
 	/// <category>Primitive</category>
-	public class GLCutEdgeBar : GLEdgeBar
+	public partial class GLCutEdgeBar : GLEdgeBar
 	{
 		/// <summary>
 		/// Creates GLCutEdgeBar that can display a chamfered or a smooth edge.

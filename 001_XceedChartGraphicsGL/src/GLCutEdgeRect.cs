@@ -4,7 +4,7 @@ namespace Xceed.Chart.GraphicsGL
 {
 	using OpenGL;
 	
-	public class GLCutEdgeRect : GLAxisParallelPrimitive
+	public partial class GLCutEdgeRect : GLAxisParallelPrimitive
 	{
 		
 		protected float m_fEdgePercent;

@@ -96,7 +96,7 @@ namespace Xceed.Chart.GraphicsGL
             if( m_RenderSurface == null )
                 return;
 
-            if ( ((GLRenderSurface) m_RenderSurface).GetGLContext() == null )
+            if ( ((GLRenderSurface) m_RenderSurface).GetGLContext() == IntPtr.Zero )
                 return;
 
             try
@@ -471,7 +471,7 @@ namespace Xceed.Chart.GraphicsGL
 
             GLNative.glLineWidth(fWidth);
 
-            if (nPattern == 0xffff) 
+            if ((ushort)nPattern == 0xffff) 
                 GLNative.glDisable(0x0B24);
             else 
             {
@@ -556,7 +556,7 @@ namespace Xceed.Chart.GraphicsGL
         {
             GLNative.glLineWidth(fWidth);
 
-            if (nPattern == 0xffff) 
+            if ((ushort)nPattern == 0xffff) 
                 GLNative.glDisable(0x0B24);
             else 
             {
@@ -646,7 +646,7 @@ namespace Xceed.Chart.GraphicsGL
             int nClipPlane)
         {
             nClipPlane += (int) GL.CLIP_PLANE0;
-            GLNative.glDisable( nClipPlane );
+            GLNative.glDisable( (uint)nClipPlane );
         }
 
         public void BeginTransform()
@@ -802,7 +802,7 @@ namespace Xceed.Chart.GraphicsGL
                 GLRenderSurfaceInfo RSI_Old = new GLRenderSurfaceInfo();
                 ((GLRenderSurface) m_RenderSurface).GetSurfaceInfo( ref RSI_Old );
 
-                bool bEqual = GLRenderSurfaceInfo.op_Equality(RSI_Old,RSI_New);
+                bool bEqual = RSI_Old == RSI_New;
                 if ( bEqual == false )
                 {
                     pOldRenderSurface = DisconnectFromRenderSurface();
@@ -848,7 +848,7 @@ namespace Xceed.Chart.GraphicsGL
                 GLRenderSurfaceInfo RSI_Old = new GLRenderSurfaceInfo();
                 ((GLRenderSurface) m_RenderSurface).GetSurfaceInfo( ref RSI_Old );
 
-                bool bEqual = GLRenderSurfaceInfo.op_Equality(RSI_Old,RSI_New);
+                bool bEqual = RSI_Old == RSI_New;
                 GLRenderSurface pOldRenderSurface = null;
                 if ( bEqual == false )
                 {                    
@@ -1330,7 +1330,7 @@ namespace Xceed.Chart.GraphicsGL
             string sKey = null;
             long nLongKey;
 
-            pTexture = m_pTextureCollection.GetObjectFromFastKey( pFillEffect.m_nFastKey );
+            pTexture = (GLTexture)m_pTextureCollection.GetObjectFromFastKey( pFillEffect.m_nFastKey );
             if( pTexture == null )
             {
                 sKey = pFillEffect.GetKey(true);
@@ -1344,7 +1344,7 @@ namespace Xceed.Chart.GraphicsGL
                 else
                 {
                     pFillEffect.m_nFastKey = nLongKey;
-                    pTexture = m_pTextureCollection.GetObjectFromFastKey(nLongKey);
+                    pTexture = (GLTexture)m_pTextureCollection.GetObjectFromFastKey(nLongKey);
                 }
             }
             return pTexture;

@@ -1,6 +1,6 @@
 namespace Xceed.Chart.GraphicsGL
 {
-	public class GLDiagonalCross : GLAxisParallelPrimitive
+	public partial class GLDiagonalCross : GLAxisParallelPrimitive
 	{
 		#region .PUBLIC
 		public GLDiagonalCross()

@@ -4,7 +4,7 @@ namespace Xceed.Chart.GraphicsGL
 {
 	using OpenGL;
 	
-	public class GLEllipse : GLAxisParallelPrimitive
+	public partial class GLEllipse : GLAxisParallelPrimitive
 	{
 		#region .PUBLIC
 		

@@ -275,6 +275,7 @@ namespace Xceed.Chart.GraphicsGL
 		// Fields
 		protected GLDevice m_pDevice;
 		protected tagTEXTMETRICA m_TextMetrics;
+		protected GLFontCharacterBlock[] m_arrCharacterBlocks;
 		protected SortedList m_pKerningPairs;
 		protected int m_nCharacterBlockSize;
 		protected int m_nCharacterBlocks;

@@ -27,7 +27,7 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			GL2DFont m_pFont = null;
 
-			m_pFont = new GL2DFont( m_GraphicsDevice, psFontName, emSize, style, unit, gdiCharSet, gdiVerticalFont );
+			m_pFont = new GL2DFont( (GLDevice)m_GraphicsDevice, psFontName, emSize, style, unit, gdiCharSet, gdiVerticalFont );
 			m_pFont.Create();
 
 			return m_pFont;

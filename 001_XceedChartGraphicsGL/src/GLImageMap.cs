@@ -189,7 +189,7 @@ namespace Xceed.Chart.GraphicsGL
 
 
 				IntPtr scan0 = pBitmapData.Scan0;
-				sbyte* p24RGBData = ( sbyte* )scan0.ToPointer();
+				byte* p24RGBData = ( byte* )scan0.ToPointer();
 				int nStride = pBitmapData.Stride;
 
 				for( nGridCellY = 0; nGridCellY < nBitmapHeight; nGridCellY += nGridCellSize )
@@ -217,7 +217,7 @@ namespace Xceed.Chart.GraphicsGL
 							nLocalGridCellHeight = nGridCellSize;
 						}
 
-						sbyte* p24BPPRGBData;
+						byte* p24BPPRGBData;
 
 						p24BPPRGBData = p24RGBData +
 							( ( nGridCellY + nLocalGridCellHeight / 2 ) * nStride ) +
@@ -292,6 +292,53 @@ namespace Xceed.Chart.GraphicsGL
 			*pnID = ( int )( nKey & 0x00000000ffffffff );
 
 			return;
+		}
+
+		// the colour key of an object (and its part nID) for the event-sink rendering; key 0 stays for
+		// pixels that no object covers
+		public uint AddEventSink( IObjectEventSink pObjectEventSink, int nID )
+		{
+			int nUniqueNumber;
+			int nIndex = m_pmapUN2Object.IndexOfValue( pObjectEventSink );
+			if( nIndex >= 0 )
+			{
+				nUniqueNumber = ( int )m_pmapUN2Object.GetKey( nIndex );
+			}
+			else
+			{
+				nUniqueNumber = m_nObjectCounter;
+				IncreaseObjectCounter();
+				m_pmapUN2Object.Add( nUniqueNumber, pObjectEventSink );
+			}
+
+			long nKey = GetKeyFromUniqueNumberAndID( nUniqueNumber, nID );
+			nIndex = m_pmapUNAndID2Color.IndexOfKey( nKey );
+			if( nIndex >= 0 )
+				return ( uint )m_pmapUNAndID2Color.GetByIndex( nIndex );
+
+			if( m_pmapColor2UNAndID.Count == 0 )
+				m_pmapColor2UNAndID.Add( null );
+
+			uint nColor = ( uint )m_pmapColor2UNAndID.Count;
+			m_pmapColor2UNAndID.Add( nKey );
+			m_pmapUNAndID2Color.Add( nKey, nColor );
+			return nColor;
+		}
+
+		// one shape (a set of rectangles) for each colour key, with the object the key stands for
+		protected ArrayList CreateColorToShapeArray( HTMLMapContext pMapContext )
+		{
+			ArrayList parrColorToShape = new ArrayList();
+			for( int nColor = 0; nColor < m_pmapColor2UNAndID.Count; nColor++ )
+			{
+				ShapeToSink pShapeToSink = new ShapeToSink();
+				pShapeToSink.m_Shape = new Xceed.Chart.Geometry.OrthogonalPolygonManager();
+				object key = m_pmapColor2UNAndID[ nColor ];
+				if( key != null )
+					pShapeToSink.m_Sink = m_pmapUN2Object[ ( int )( ( long )key >> 32 ) ];
+				parrColorToShape.Add( pShapeToSink );
+			}
+			return parrColorToShape;
 		}
 	}
 }

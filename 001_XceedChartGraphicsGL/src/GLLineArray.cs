@@ -52,6 +52,7 @@ namespace Xceed.Chart.GraphicsGL
 			
 			//allocate memory for the vertices
 			m_pArrVertexGC = new Vector[ nMaxLines * 2 ];
+			unsafe { m_pArrVertex = (GLInternalVector*)System.Runtime.InteropServices.GCHandle.Alloc( m_pArrVertexGC, System.Runtime.InteropServices.GCHandleType.Pinned ).AddrOfPinnedObject(); }
 		}
 		
 		[

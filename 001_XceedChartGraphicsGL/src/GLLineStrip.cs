@@ -51,6 +51,7 @@ namespace Xceed.Chart.GraphicsGL
 			
 			//allocate the memory for the vertices, the size is the number of ITEMS NOT IN BYTES, the number of bytes is nMaxVertices * sizeof(VECTOR)
 			m_pArrVertexGC = new Vector[ nMaxVertices ];
+			unsafe { m_pArrVertex = (GLInternalVector*)System.Runtime.InteropServices.GCHandle.Alloc( m_pArrVertexGC, System.Runtime.InteropServices.GCHandleType.Pinned ).AddrOfPinnedObject(); }
 		}
 		
 		public unsafe void AddPoint( float x, float y, float z )

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 
-using Module1 = Xceed.Chart.GraphicsGL.Module1;
 
 using Xceed.Chart.GraphicsCore;
 
@@ -227,7 +226,7 @@ namespace Xceed.Chart.GraphicsGL
     }
 
    
-    unsafe public class GLBar : GLAxisParallelPrimitive
+    unsafe public partial class GLBar : GLAxisParallelPrimitive
     {
         public GLBar()
         {
@@ -271,6 +270,9 @@ namespace Xceed.Chart.GraphicsGL
             m_BarVertexIndices[21]  = 0;
             m_BarVertexIndices[22]  = 6;
             m_BarVertexIndices[23]  = 4;
+
+            m_pBarNormalVectors = (GLInternalVector*)System.Runtime.InteropServices.GCHandle.Alloc( m_BarNormalVectors, System.Runtime.InteropServices.GCHandleType.Pinned ).AddrOfPinnedObject();
+            m_pBarVertexIndices = (byte*)System.Runtime.InteropServices.GCHandle.Alloc( m_BarVertexIndices, System.Runtime.InteropServices.GCHandleType.Pinned ).AddrOfPinnedObject();
         }
 
         unsafe protected void InitVertices( GLInternalVector* v )
@@ -322,7 +324,7 @@ namespace Xceed.Chart.GraphicsGL
         
     }
 
-    unsafe public class GLPyramid : GLAxisParallelPrimitive
+    unsafe public partial class GLPyramid : GLAxisParallelPrimitive
     {
         protected void InitVertices( GLInternalVector* v )
         {
@@ -350,7 +352,7 @@ namespace Xceed.Chart.GraphicsGL
         }
     }
 
-    unsafe public class GLInvertedPyramid : GLAxisParallelPrimitive
+    unsafe public partial class GLInvertedPyramid : GLAxisParallelPrimitive
     {
         protected void InitVertices( GLInternalVector* v )
         {
@@ -378,7 +380,7 @@ namespace Xceed.Chart.GraphicsGL
         }
     }
 
-    unsafe public class GLIntersectedPyramid : GLIntersectedPrimitive
+    unsafe public partial class GLIntersectedPyramid : GLIntersectedPrimitive
     {
         unsafe protected void PrepareCoordinates( GLIntersectedPyramidInfo* p )
         {
@@ -579,7 +581,7 @@ namespace Xceed.Chart.GraphicsGL
         protected int m_nLevelOfDetail;
     }
 
-    unsafe public class GLIntersectedCone : GLIntersectedPrimitive
+    unsafe public partial class GLIntersectedCone : GLIntersectedPrimitive
     {
         public GLIntersectedCone()
         {
@@ -727,7 +729,7 @@ namespace Xceed.Chart.GraphicsGL
         }
     }
 
-    unsafe public class GLSphere : GLAxisParallelPrimitive, System.IDisposable
+    unsafe public partial class GLSphere : GLAxisParallelPrimitive, System.IDisposable
     {
         internal Vector[]                   m_pArrVertexGC;
         internal unsafe GLInternalVector*   m_pArrVertex;

@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace Xceed.Chart.GraphicsGL
 {
-	public class GLRectangle : GLAxisParallelPrimitive
+	public partial class GLRectangle : GLAxisParallelPrimitive
 	{
 		#region .PUBLIC
 		

@@ -58,5 +58,36 @@ namespace Xceed.Chart.GraphicsGL
 		
 		
 		#endregion
+
+		// the rectangle at the device's texture: generated coordinates for a mapped fill, the whole
+		// image otherwise
+		public void Render( System.Drawing.RectangleF rcDraw, float fZ )
+		{
+			GLTexture pTexture = m_pDevice.CurrentTexture;
+
+			if( pTexture == null )
+			{
+				RenderNoTextureUpdate( rcDraw, fZ );
+			}
+			else if( m_pDevice.TextureMapper != null )
+			{
+				Vector vTopLeft = new Vector( rcDraw.Left, rcDraw.Top, fZ );
+				Vector vBottomLeft = new Vector( rcDraw.Left, rcDraw.Bottom, fZ );
+				Vector vBottomRight = new Vector( rcDraw.Right, rcDraw.Bottom, fZ );
+				pTexture.SetTextureGenerationPlanes( ref vBottomLeft, ref vTopLeft, ref vBottomRight );
+				RenderNoTextureUpdate( rcDraw, fZ );
+			}
+			else
+			{
+				System.Drawing.RectangleF rcImage = new System.Drawing.RectangleF( 0, 0, pTexture.NormX * pTexture.TextureWidth, pTexture.NormY * pTexture.TextureHeight );
+				RenderManualTextureCoords( rcDraw, rcImage, fZ );
+			}
+		}
+
+		[System.ComponentModel.EditorBrowsable( System.ComponentModel.EditorBrowsableState.Never )]
+		public override void Render()
+		{
+			Render( new System.Drawing.RectangleF( Center.x - Dimensions.x / 2, Center.y - Dimensions.y / 2, Dimensions.x, Dimensions.y ), Center.z );
+		}
 	}
 }

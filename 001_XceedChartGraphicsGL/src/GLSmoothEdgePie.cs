@@ -8,7 +8,7 @@ namespace Xceed.Chart.GraphicsGL
 	/// The GLSmoothEdgePie class represents a pie shape with the outside edge in a curved state.
 	/// </summary>
 	/// <category>Primitive</category>
-	public class GLSmoothEdgePie : GLTorusSegment
+	public partial class GLSmoothEdgePie : GLTorusSegment
 	{
 		public float m_fRadius; // Controls the width of the pie.
 		public float m_fDepth; // Controls the depth of the pie. 

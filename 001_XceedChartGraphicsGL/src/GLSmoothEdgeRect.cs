@@ -57,7 +57,7 @@ namespace Xceed.Chart.GraphicsGL
 	}
 	
 	
-	public class GLSmoothEdgeRect2D : GLSmoothEdgeRect
+	public partial class GLSmoothEdgeRect2D : GLSmoothEdgeRect
 	{
 		#region .PUBLIC
 		
@@ -105,35 +105,35 @@ namespace Xceed.Chart.GraphicsGL
 		#endregion
 	}
 	
-	public class GLTriangle2D : GLAxisParallelPrimitive
+	public partial class GLTriangle2D : GLAxisParallelPrimitive
 	{
 		public GLTriangle2D()
 		{
 		}
 	}
 	
-	public class GLInvertedTriangle2D : GLAxisParallelPrimitive
+	public partial class GLInvertedTriangle2D : GLAxisParallelPrimitive
 	{
 		public GLInvertedTriangle2D()
 		{
 		}
 	}
 	
-	public class GLDiamond2D : GLAxisParallelPrimitive
+	public partial class GLDiamond2D : GLAxisParallelPrimitive
 	{
 		public GLDiamond2D()
 		{
 		}
 	}
 	
-	public class GLStar : GLAxisParallelPrimitive
+	public partial class GLStar : GLAxisParallelPrimitive
 	{
 		public GLStar()
 		{
 		}
 	}
 	
-	public class GLCross : GLAxisParallelPrimitive
+	public partial class GLCross : GLAxisParallelPrimitive
 	{
 		public GLCross()
 		{

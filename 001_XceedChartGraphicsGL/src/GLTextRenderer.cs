@@ -75,7 +75,7 @@ namespace Xceed.Chart.GraphicsGL
                if( pTextProps.IsOpenGLSimpleText() )
                {
                   // Use a 2D font
-                  p2DFont = m_pDevice.m_pFontCollection.GetSharedFont( pTextProps );
+                  p2DFont = (GL2DFont)m_pDevice.m_pFontCollection.GetSharedFont( pTextProps );
 
                   // Get text size
                   sz2DText = p2DFont.MeasureString( psToDraw ) ;
@@ -171,7 +171,7 @@ namespace Xceed.Chart.GraphicsGL
          if( pTextProps.IsOpenGLSimpleText() )
          {
             // Use a 2D font
-            GL2DFont p2DFont = m_pDevice.m_pFontCollection.GetSharedFont( pTextProps );
+            GL2DFont p2DFont = (GL2DFont)m_pDevice.m_pFontCollection.GetSharedFont( pTextProps );
 
             return p2DFont.MeasureString( psToDraw );
          

@@ -47,7 +47,7 @@ namespace Xceed.Chart.GraphicsGL
 			size = pFillType.GetBestSize();
 			pBitmap = pFillType.GetBitmap( size, PixelFormat.Format32bppArgb );
 
-			pTexture = new GLTexture( m_GraphicsDevice );
+			pTexture = new GLTexture( (GLDevice)m_GraphicsDevice );
 			Rectangle RenderRect = new Rectangle( 0, 0, pBitmap.Width, pBitmap.Height );
 
 			pTexture.CreateFromBitmap( pBitmap, ref RenderRect, bRenderBorder, borderColor );

@@ -19,12 +19,12 @@ internal unsafe partial class Module1 {
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SaveDC(HDC__ *p0);
+	public static extern int SaveDC(IntPtr p0);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern HGLRC__ *wglCreateContext(HDC__ *p0);
+	public static extern IntPtr wglCreateContext(IntPtr p0);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -39,47 +39,47 @@ internal unsafe partial class Module1 {
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int BitBlt(HDC__ *p0, int p1, int p2, int p3, int p4, HDC__ *p5, int p6, int p7, uint p8);
+	public static extern int BitBlt(IntPtr p0, int p1, int p2, int p3, int p4, IntPtr p5, int p6, int p7, uint p8);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SetViewportOrgEx(HDC__ *p0, int p1, int p2, tagPOINT *p3);
+	public static extern int SetViewportOrgEx(IntPtr p0, int p1, int p2, IntPtr p3);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SetWindowOrgEx(HDC__ *p0, int p1, int p2, tagPOINT *p3);
+	public static extern int SetWindowOrgEx(IntPtr p0, int p1, int p2, IntPtr p3);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int RestoreDC(HDC__ *p0, int p1);
+	public static extern int RestoreDC(IntPtr p0, int p1);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern HDC__ *CreateCompatibleDC(HDC__ *p0);
+	public static extern IntPtr CreateCompatibleDC(IntPtr p0);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern HBITMAP__ *CreateDIBSection(HDC__ *p0, tagBITMAPINFO *p1, uint p2, void **p3, void *p4, uint p5);
+	public static extern IntPtr CreateDIBSection(IntPtr p0, tagBITMAPINFO *p1, uint p2, void **p3, void *p4, uint p5);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int ReleaseDC(HWND__ *p0, HDC__ *p1);
+	public static extern int ReleaseDC(IntPtr p0, IntPtr p1);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int GetDeviceCaps(HDC__ *p0, int p1);
+	public static extern int GetDeviceCaps(IntPtr p0, int p1);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern HDC__ *GetDC(HWND__ *p0);
+	public static extern IntPtr GetDC(IntPtr p0);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -89,22 +89,22 @@ internal unsafe partial class Module1 {
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int wglMakeCurrent(HDC__ *p0, HGLRC__ *p1);
+	public static extern int wglMakeCurrent(IntPtr p0, IntPtr p1);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int DeleteObject(void *p0);
+	public static extern int DeleteObject(IntPtr p0);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int DeleteDC(HDC__ *p0);
+	public static extern int DeleteDC(IntPtr p0);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void *SelectObject(HDC__ *p0, void *p1);
+	public static extern IntPtr SelectObject(IntPtr p0, IntPtr p1);
 
 	[DllImport("GLU32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -314,12 +314,12 @@ internal unsafe partial class Module1 {
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern HICON__ *LoadCursorA(HINSTANCE__ *p0, sbyte *p1);
+	public static extern IntPtr LoadCursorA(IntPtr p0, sbyte *p1);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int DefWindowProcA(HWND__ *p0, uint p1, uint p2, int p3);
+	public static extern int DefWindowProcA(IntPtr p0, uint p1, uint p2, int p3);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -344,52 +344,52 @@ internal unsafe partial class Module1 {
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern uint SetDIBColorTable(HDC__ *p0, uint p1, uint p2, tagRGBQUAD *p3);
+	public static extern uint SetDIBColorTable(IntPtr p0, uint p1, uint p2, tagRGBQUAD *p3);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern uint RealizePalette(HDC__ *p0);
+	public static extern uint RealizePalette(IntPtr p0);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern HPALETTE__ *SelectPalette(HDC__ *p0, HPALETTE__ *p1, int p2);
+	public static extern IntPtr SelectPalette(IntPtr p0, IntPtr p1, int p2);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int GetObjectA(void *p0, int p1, void *p2);
+	public static extern int GetObjectA(IntPtr p0, int p1, void *p2);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern HPALETTE__ *CreatePalette(tagLOGPALETTE *p0);
+	public static extern IntPtr CreatePalette(ref LOGPALETTE p0);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern uint GetPaletteEntries(HPALETTE__ *p0, uint p1, uint p2, tagPALETTEENTRY *p3);
+	public static extern uint GetPaletteEntries(IntPtr p0, int p1, int p2, ref PALETTEENTRY p3);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern uint GetPixel(HDC__ *p0, int p1, int p2);
+	public static extern uint GetPixel(IntPtr p0, int p1, int p2);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SetPixelFormat(HDC__ *p0, int p1, tagPIXELFORMATDESCRIPTOR *p2);
+	public static extern int SetPixelFormat(IntPtr p0, int p1, PIXELFORMATDESCRIPTOR *p2);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int DescribePixelFormat(HDC__ *p0, int p1, uint p2, tagPIXELFORMATDESCRIPTOR *p3);
+	public static extern int DescribePixelFormat(IntPtr p0, int p1, uint p2, PIXELFORMATDESCRIPTOR *p3);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int ChoosePixelFormat(HDC__ *p0, tagPIXELFORMATDESCRIPTOR *p1);
+	public static extern int ChoosePixelFormat(IntPtr p0, PIXELFORMATDESCRIPTOR *p1);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -399,7 +399,7 @@ internal unsafe partial class Module1 {
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int wglDeleteContext(HGLRC__ *p0);
+	public static extern int wglDeleteContext(IntPtr p0);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -429,32 +429,32 @@ internal unsafe partial class Module1 {
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int MoveWindow(HWND__ *p0, int p1, int p2, int p3, int p4, int p5);
+	public static extern int MoveWindow(IntPtr p0, int p1, int p2, int p3, int p4, int p5);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SetWindowLongA(HWND__ *p0, int p1, int p2);
+	public static extern int SetWindowLongA(IntPtr p0, int p1, int p2);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern HWND__ *CreateWindowExA(uint p0, sbyte *p1, sbyte *p2, uint p3, int p4, int p5, int p6, int p7, HWND__ *p8, HMENU__ *p9, HINSTANCE__ *p10, void *p11);
+	public static extern IntPtr CreateWindowExA(uint p0, sbyte *p1, sbyte *p2, uint p3, int p4, int p5, int p6, int p7, IntPtr p8, IntPtr p9, IntPtr p10, void *p11);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SwapBuffers(HDC__ *p0);
+	public static extern int SwapBuffers(IntPtr p0);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int DestroyWindow(HWND__ *p0);
+	public static extern int DestroyWindow(IntPtr p0);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int IsWindow(HWND__ *p0);
+	public static extern int IsWindow(IntPtr p0);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -464,22 +464,22 @@ internal unsafe partial class Module1 {
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern HWND__ *SetCapture(HWND__ *p0);
+	public static extern IntPtr SetCapture(IntPtr p0);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int InvalidateRect(HWND__ *p0, tagRECT *p1, int p2);
+	public static extern int InvalidateRect(IntPtr p0, tagRECT *p1, int p2);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern HWND__ *GetParent(HWND__ *p0);
+	public static extern IntPtr GetParent(IntPtr p0);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SendMessageA(HWND__ *p0, uint p1, uint p2, int p3);
+	public static extern int SendMessageA(IntPtr p0, uint p1, uint p2, int p3);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -519,17 +519,17 @@ internal unsafe partial class Module1 {
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int GetTextExtentPoint32W(HDC__ *p0, char *p1, int p2, tagSIZE *p3);
+	public static extern int GetTextExtentPoint32W(IntPtr p0, char *p1, int p2, tagSIZE *p3);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int GetTextMetricsA(HDC__ *p0, tagTEXTMETRICA *p1);
+	public static extern int GetTextMetricsA(IntPtr p0, tagTEXTMETRICA *p1);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern uint GetKerningPairsA(HDC__ *p0, uint p1, tagKERNINGPAIR *p2);
+	public static extern uint GetKerningPairsA(IntPtr p0, uint p1, tagKERNINGPAIR *p2);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -629,7 +629,7 @@ internal unsafe partial class Module1 {
 		*nGSBlue = *nGSRed;
 	}
 
-	internal static int GetObject(void *h, int c, void *pv)
+	internal static int GetObject(IntPtr h, int c, void *pv)
 	{
 		int num = GetObjectA(h, c, pv);
 		return num;
@@ -648,7 +648,7 @@ internal unsafe partial class Module1 {
 		a->d = (float)-(a->a * (float)vecPoint->x + a->b * (float)vecPoint->y + a->c * (float)vecPoint->z);
 	}
 
-	internal static int SendMessage(HWND__ *hWnd, uint Msg, uint wParam, int lParam)
+	internal static int SendMessage(IntPtr hWnd, uint Msg, uint wParam, int lParam)
 	{
 		int num = SendMessageA(hWnd, Msg, wParam, lParam);
 		return num;
@@ -787,7 +787,7 @@ internal unsafe partial class Module1 {
 		ii(a, fIncrementAngle, fStart, a->endTheta);
 	}
 
-	internal static int GetTextMetrics(HDC__ *hdc, tagTEXTMETRICA *lptm)
+	internal static int GetTextMetrics(IntPtr hdc, tagTEXTMETRICA *lptm)
 	{
 		int num = GetTextMetricsA(hdc, lptm);
 		return num;

@@ -202,6 +202,9 @@ namespace Xceed.Chart.GraphicsGL {
             this.m_pVertexDataGC = new Xceed.Chart.GraphicsCore.Vector[nMaxSize];
             this.m_pNormalDataGC = new Xceed.Chart.GraphicsCore.Vector[nMaxSize];
             this.m_pTextureDataGC = new Xceed.Chart.GraphicsCore.Vector2D[nMaxSize];
+            this.m_pVertexData = (Xceed.Chart.GraphicsGL.GLInternalVector*)GCHandle.Alloc(this.m_pVertexDataGC, GCHandleType.Pinned).AddrOfPinnedObject();
+            this.m_pNormalData = (Xceed.Chart.GraphicsGL.GLInternalVector*)GCHandle.Alloc(this.m_pNormalDataGC, GCHandleType.Pinned).AddrOfPinnedObject();
+            this.m_pTextureData = (Xceed.Chart.GraphicsGL.GLInternalVector2D*)GCHandle.Alloc(this.m_pTextureDataGC, GCHandleType.Pinned).AddrOfPinnedObject();
             this.m_nMaxSize = nMaxSize;
             this.m_nOccupied = 0;
         }
@@ -298,11 +301,11 @@ namespace Xceed.Chart.GraphicsGL {
         }
     }
     public unsafe partial class GLWindowRenderSurface : GLRenderSurface {
-        protected HWND__* m_hInnerWnd;
-        protected HDC__* m_hInnerWndDC;
+        protected IntPtr m_hInnerWnd;
+        protected IntPtr m_hInnerWndDC;
         public GLWindowRenderSurface(Xceed.Chart.GraphicsGL.GLDevice pDevice) : base(pDevice) {
-            this.m_hInnerWnd = null;
-            this.m_hInnerWndDC = null;
+            this.m_hInnerWnd = IntPtr.Zero;
+            this.m_hInnerWndDC = IntPtr.Zero;
         }
         public override void Init(System.Windows.Forms.Control pOuterControl, System.Drawing.Size rcSurfaceDimensions, int nColorDepth) {
             base.Init(pOuterControl, rcSurfaceDimensions, nColorDepth);
@@ -313,7 +316,7 @@ namespace Xceed.Chart.GraphicsGL {
             this.SetupPixelFormat(this.m_hInnerWndDC, 37);
             this.InitPaletteManager();
             this.m_hGLContext = NativeMethods.wglCreateContext(this.m_hInnerWndDC);
-            if (this.m_hGLContext != null) {
+            if (this.m_hGLContext != IntPtr.Zero) {
                 base.SetBitmapSurfaceControlFlags();
             }
         }
@@ -340,22 +343,22 @@ namespace Xceed.Chart.GraphicsGL {
         public override void Deactivate() {
             this.m_nActivateCount--;
             if (this.m_nActivateCount == 0) {
-                NativeMethods.wglMakeCurrent(null, null);
+                NativeMethods.wglMakeCurrent(IntPtr.Zero, IntPtr.Zero);
                 NativeMethods.SwapBuffers(this.m_hInnerWndDC);
             }
         }
         public override void Refresh() {
-            if (this.m_hInnerWnd != null) {
+            if (this.m_hInnerWnd != IntPtr.Zero) {
                 NativeMethods.InvalidateRect(this.m_hInnerWnd, null, 1);
             }
         }
         public override void Invalidate() {
-            if (this.m_hInnerWnd != null) {
+            if (this.m_hInnerWnd != IntPtr.Zero) {
                 NativeMethods.InvalidateRect(this.m_hInnerWnd, null, 1);
             }
         }
         public override void CaptureMouse() {
-            if (this.m_hInnerWnd != null) {
+            if (this.m_hInnerWnd != IntPtr.Zero) {
                 NativeMethods.SetCapture(this.m_hInnerWnd);
             }
         }
@@ -363,11 +366,11 @@ namespace Xceed.Chart.GraphicsGL {
             System.Windows.Forms.Cursor.Current = pCursor;
         }
         public override void ReleaseMouseCapture() {
-            if (this.m_hInnerWnd != null) {
+            if (this.m_hInnerWnd != IntPtr.Zero) {
                 NativeMethods.ReleaseCapture();
             }
         }
-        public HWND__* InnerHWND { get {
+        public IntPtr InnerHWND { get {
             return this.m_hInnerWnd;
         } }
         internal void OnPaint(uint message, uint wParam, int lParam) {
@@ -377,7 +380,7 @@ namespace Xceed.Chart.GraphicsGL {
             this.m_pDevice.ClearDeviceSpecificResources();
             base.Clear();
         }
-        internal override void GetPixelColor(int nX, int nY, byte* arrPoint) {
+        internal override void GetPixelColor(int nX, int nY, IntPtr arrPoint) {
             NativeMethods.glPixelStorei(3333, 1);
             NativeMethods.glDisable(3024);
             NativeMethods.glReadPixels(nX, nY, 1, 1, 6407, 5121, (void*)arrPoint);
@@ -389,11 +392,11 @@ namespace Xceed.Chart.GraphicsGL {
             pRenderSurfaceInfo.m_SurfaceDimensions = this.SurfaceDimensions;
             pRenderSurfaceInfo.m_nBitsPerPixel = this.m_nBitsPerPixel;
         }
-        internal virtual HDC__* GetRenderSurfaceHDC() {
+        internal virtual IntPtr GetRenderSurfaceHDC() {
             return this.m_hInnerWndDC;
         }
         internal override void UpdateGLDeviceCachedMembers() {
-            this.m_pDevice.m_Graphics = System.Drawing.Graphics.FromHdc(new System.IntPtr((void*)this.m_hInnerWndDC));
+            this.m_pDevice.m_Graphics = System.Drawing.Graphics.FromHdc(this.m_hInnerWndDC);
             this.m_pDevice.m_pCachedGraphicsDeviceGDI = null;
         }
         protected override void OnResize(System.EventArgs e) {

@@ -1,0 +1,190 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.GraphicsGL;
+using Xunit;
+
+// one OpenGL context at a time: the tests of this assembly run one after another
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GraphicsGL.Tests
+{
+    // A scene through the GL device's own OnRender path, read back with RenderToBitmap: unlit, so each
+    // solid shows its fill colour. Scene units map to pixels as x -> 100 + 1.5 x, y -> 75 - 1.5 y.
+    public class GLDeviceTests
+    {
+        class Sink : IObjectEventSink { }
+
+        class SceneDevice : GLDevice
+        {
+            public readonly Sink BackgroundSink = new Sink(), BarSink = new Sink();
+            public readonly ViewBase View = new ViewBase();
+            public string Text;
+
+            static FillEffectBase Fill(Color c) { return new FillEffectBase(c); }
+
+            public override void OnRender()
+            {
+                Camera.Activate(null, false, false);
+                SetEventSinkBackground(BackgroundSink);
+                BackgroundRenderer.RenderBackground(new FillEffectBase(Color.White) { m_nType = FillEffectType.Color }, null);
+
+                Camera.m_vecSceneOffset = new Vector(0, 0, 0);
+                Camera.m_vecSceneDimensions = new Vector(100, 100, 100);
+                Camera.Activate(View, false, false);
+                Camera.StoreProjection();
+                ActivateLightModel(new LightModel { m_bEnableLighting = false });
+                ActivatePolygonRendering();
+
+                SetEventSink(BarSink, 1);
+                Solid(Bar, Fill(Color.Red), -40, 20, 15);
+                SetEventSink(BackgroundSink, 2);
+                Solid(Cone, Fill(Color.Lime), -15, 20, 15);
+                Solid(Sphere, Fill(Color.Blue), 10, 20, 15);
+                Solid(Cylinder, Fill(Color.Yellow), 35, 20, 15);
+                Solid(Pyramid, Fill(Color.Magenta), 35, -20, 15);
+                Solid(SmoothEdgeBar, Fill(Color.Cyan), 10, -20, 15);
+
+                ActivateFillEffect(Fill(Color.FromArgb(255, 128, 0)));
+                Pie.Center = new Vector(-40, -20, 0); Pie.m_fRadius = 8; Pie.m_fDepth = 5; Pie.SetAngles(0, (float)(1.5 * Math.PI));
+                Pie.Render();
+                ActivateFillEffect(Fill(Color.FromArgb(0, 128, 0)));
+                TorusSegment.Center = new Vector(-15, -20, 0); TorusSegment.m_fRadius1 = 6; TorusSegment.m_fRadius2 = 2;
+                TorusSegment.Render();
+                DeactivatePolygonRendering();
+
+                Camera.Activate(null, false, false);
+                Activate2DRendering();
+                Activate2DPolygons(false);
+                ActivateFillEffect(Fill(Color.Black));
+                Star.Center = new Vector(20, 20, 0); Star.Dimensions = new Vector(16, 16, 0);
+                Star.Render();
+                Deactivate2DPolygons();
+                Activate2DLines(false);
+                ActivateLineProperties(new LinePropertiesBase(Color.Navy, 3));
+                Line.v1 = new Vector(170, 10, 0); Line.v2 = new Vector(195, 10, 0);
+                Line.RenderBorder();
+                Deactivate2DLines();
+                if (Text != null)
+                    TextRenderer.Render(new TextBase(), new PointF(100, 135), 0, Text);
+                Deactivate2DRendering();
+            }
+
+            void Solid(GLAxisParallelPrimitive p, FillEffectBase fe, float x, float y, float size)
+            {
+                ActivateFillEffect(fe);
+                p.Center = new Vector(x, y, 0);
+                p.Dimensions = new Vector(size, size, size);
+                p.Render();
+            }
+        }
+
+        static Bitmap Render(SceneDevice device, int width = 200, int height = 150)
+        {
+            Bitmap bmp = new Bitmap(width, height, PixelFormat.Format24bppRgb);
+            device.RenderToBitmap(bmp);
+            return bmp;
+        }
+
+        static Point Px(float x, float y) { return new Point((int)(100 + 1.5f * x), (int)(75 - 1.5f * y)); }
+
+        static void AssertColor(Color expected, Bitmap bmp, Point pt)
+        {
+            Color c = bmp.GetPixel(pt.X, pt.Y);
+            Assert.True(Math.Abs(c.R - expected.R) < 8 && Math.Abs(c.G - expected.G) < 8 && Math.Abs(c.B - expected.B) < 8,
+                $"at {pt}: expected {expected}, got {c}");
+        }
+
+        [Fact]
+        public void EachPrimitiveFamilyShowsItsColourWhereTheGeometryPutsIt()
+        {
+            using (SceneDevice device = new SceneDevice())
+            using (Bitmap bmp = Render(device))
+            {
+                AssertColor(Color.White, bmp, new Point(2, 2));
+                AssertColor(Color.Red, bmp, Px(-40, 20));
+                AssertColor(Color.Lime, bmp, Px(-15, 18));
+                AssertColor(Color.Blue, bmp, Px(10, 20));
+                AssertColor(Color.Yellow, bmp, Px(35, 20));
+                AssertColor(Color.Magenta, bmp, Px(35, -22));
+                AssertColor(Color.Cyan, bmp, Px(10, -20));
+                AssertColor(Color.FromArgb(255, 128, 0), bmp, Px(-40 + 4, -20 + 4));   // inside the 270 degree slice
+                AssertColor(Color.White, bmp, Px(-40 + 4, -20 - 4));                  // the missing quarter
+                AssertColor(Color.FromArgb(0, 128, 0), bmp, Px(-15 + 6, -20));          // on the ring
+                AssertColor(Color.White, bmp, Px(-15, -20));                           // the hole
+                AssertColor(Color.Black, bmp, new Point(20, 20));                      // 2D star
+                AssertColor(Color.Navy, bmp, new Point(182, 10));                      // 2D line
+            }
+        }
+
+        [Fact]
+        public void TiledAndGrayRenderingsMatchTheWholeOne()
+        {
+            using (SceneDevice device = new SceneDevice())
+            {
+                device.MaxBitmapWidth = 64;
+                device.MaxBitmapHeight = 48;
+                using (Bitmap bmp = Render(device))
+                {
+                    AssertColor(Color.Red, bmp, Px(-40, 20));
+                    AssertColor(Color.Yellow, bmp, Px(35, 20));
+                    AssertColor(Color.Cyan, bmp, Px(10, -20));
+                }
+                using (Bitmap gray = new Bitmap(200, 150, PixelFormat.Format24bppRgb))
+                {
+                    device.RenderToGrayBitmap(gray);
+                    Color c = gray.GetPixel(Px(-40, 20).X, Px(-40, 20).Y);
+                    Assert.True(c.R == c.G && c.G == c.B && c.R > 0 && c.R < 255, c.ToString());
+                }
+            }
+        }
+
+        [Fact]
+        public void CameraProjectsAKnownPointToItsPixel()
+        {
+            using (SceneDevice device = new SceneDevice())
+            using (Render(device))
+            {
+                Vector src = new Vector(20, 10, 0), dst = new Vector();
+                GLCamera.ProjectFloat(device.View, ref src, ref dst);
+                Assert.InRange(dst.x, 129f, 131f);
+                Assert.InRange(150 - dst.y, 59f, 61f);
+            }
+        }
+
+        [Fact]
+        public void ImageMapMapsADrawnPixelBackToItsSink()
+        {
+            using (SceneDevice device = new SceneDevice())
+            {
+                device.CreateImageMap();
+                device.UpdateImageMap(new Size(200, 150));
+                GLImageMap map = (GLImageMap)device.m_ImageMap;
+
+                Color bar = map.m_pBitmap.GetPixel(Px(-40, 20).X, Px(-40, 20).Y);
+                uint nBarKey = (uint)(bar.B << 16 | bar.G << 8 | bar.R);
+                Assert.Equal(map.AddEventSink(device.BarSink, 1), nBarKey);
+                Assert.NotEqual(nBarKey, map.AddEventSink(device.BackgroundSink, 2));
+                Assert.True(map.GetUNandIDToObjectSinkMap().ContainsValue(device.BarSink));
+            }
+        }
+
+        [Fact]
+        public void TextRendersInTheTextColour()
+        {
+            using (SceneDevice device = new SceneDevice())
+            {
+                device.Text = "HELLO";
+                using (Bitmap bmp = Render(device))
+                {
+                    int nDark = 0;
+                    for (int y = 120; y < 150; y++)
+                        for (int x = 60; x < 140; x++)
+                            if (bmp.GetPixel(x, y).GetBrightness() < 0.4f) nDark++;
+                    Assert.InRange(nDark, 20, 1500);
+                }
+            }
+        }
+    }
+}
