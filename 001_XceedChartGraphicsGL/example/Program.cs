@@ -65,7 +65,7 @@ namespace GLExample
 			Activate2DRendering();
 			Camera.Activate( null, false, false );
 			Size size = m_RenderSurface.SurfaceDimensions;
-			TextRenderer.Render( m_Label, new PointF( size.Width / 2f, 24 ), 0, "Xceed.Chart.GraphicsGL on Mesa" );
+			TextRenderer.Render( m_Label, new PointF( size.Width / 2f, 24 ), 0, "GL device on Mesa" );
 			m_Background.RenderFrameForeground( this );
 			Deactivate2DRendering();
 		}
