@@ -1,0 +1,112 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Seltenor.DB;
+using Seltenor.Helper;
+using Xunit;
+
+namespace Seltenor.Tests
+{
+    /// <summary>
+    /// The settings dialog against the thermometer stand-in (stubs/Thermometer), opened from the
+    /// main window's button once the connect dialog has connected to the stand-in's port.
+    /// </summary>
+    [Collection("Program")]
+    public class SettingDialogTests
+    {
+        private static object Call(object target, string method)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, EventArgs.Empty });
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        [Fact]
+        public void ValuesSetInTheDialogAreWhatTheDeviceReturnsAndWhatTheDialogShowsNext()
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Thermometer.exe") + "\"");
+            start.UseShellExecute = false;
+            start.RedirectStandardInput = true;
+            start.RedirectStandardOutput = true;
+            Process device = Process.Start(start);
+            string port = device.StandardOutput.ReadLine();
+            if (Program.fs == null)
+            {
+                Program.fs = new FormSplash();
+            }
+            Program.DisplayUnit = UnitType.C;
+            formMain form = new formMain();
+            int opened = 0;
+            decimal[] shown = null;
+            System.Windows.Forms.Timer dialogs = new System.Windows.Forms.Timer { Interval = 100 };
+            dialogs.Tick += (sender, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                {
+                    if (open.GetType().Name == "MessageBoxForm")
+                    {
+                        open.Close();
+                    }
+                    else if (open is FormConnectForm)
+                    {
+                        ComboBox list = Field<ComboBox>(open, "comboCOMList");
+                        list.SelectedItem = list.Items.Cast<PortItem>().FirstOrDefault(p => p.PortID == port.ToUpper());
+                        if (list.SelectedItem != null)
+                        {
+                            Call(open, "btnConnect_Click");
+                        }
+                    }
+                    else if (open is FormSetting)
+                    {
+                        NumericUpDown emissivity = Field<NumericUpDown>(open, "txtEmissivity"), high = Field<NumericUpDown>(open, "txtHighAlarm");
+                        if (opened++ == 0)
+                        {
+                            emissivity.Value = 0.85m;
+                            high.Value = 1500.5m;
+                            Field<Button>(open, "btnOK").PerformClick();
+                        }
+                        else
+                        {
+                            shown = new[] { emissivity.Value, high.Value };
+                            Field<Button>(open, "btnCancel").PerformClick();
+                        }
+                    }
+                }
+            };
+            try
+            {
+                form.Show();
+                dialogs.Start();
+                Call(form, "connectToolStripMenuItem_Click");
+                Assert.True(KCommon.Connected);
+
+                Call(form, "btnRealTimeSetting_Click");
+                string emissivityReply = "", highReply = "";
+                Assert.True(Program.SendDataX("?CE", ref emissivityReply));
+                Assert.True(Program.SendDataX("?CH", ref highReply));
+                Assert.Equal(new[] { "CE850", "CH1500.5C" }, new[] { emissivityReply, highReply });
+
+                Call(form, "btnRealTimeSetting_Click");
+                Assert.Equal(new[] { 0.85m, 1500.5m }, shown);
+            }
+            finally
+            {
+                dialogs.Dispose();
+                Call(form, "disconnectToolStripMenuItem_Click");
+                form.Dispose();
+                Program.log.Close();
+                device.StandardInput.Close();
+                if (!device.WaitForExit(10000))
+                {
+                    device.Kill();
+                }
+            }
+        }
+    }
+}
