@@ -86,7 +86,19 @@ namespace Xceed.Chart.GraphicsGL
 			Module1.glEnd();
 		}
 
-		public static void Wire( GLInternalVector* v )
+		// the edges, first in the line colour pass when the device draws lines in two stages
+		public static void Border( GLDevice pDevice, GLInternalVector* v )
+		{
+			if( pDevice.m_bRenderLinesOnTwoStages )
+			{
+				GLPrimitiveAccess.ColorPass();
+				Wire( v );
+				GLPrimitiveAccess.DepthPass();
+			}
+			Wire( v );
+		}
+
+		static void Wire( GLInternalVector* v )
 		{
 			Module1.glBegin( GL.GL_LINES );
 			for( int i = 0; i < 4; i++ )
@@ -136,13 +148,7 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			GLInternalVector* v = stackalloc GLInternalVector[ 5 ];
 			InitVertices( v );
-			if( m_pDevice.m_bRenderLinesOnTwoStages )
-			{
-				EnableLineColorPass();
-				GLPyramidFaces.Wire( v );
-				EnableLineDepthPass();
-			}
-			GLPyramidFaces.Wire( v );
+			GLPyramidFaces.Border( m_pDevice, v );
 		}
 	}
 
@@ -166,13 +172,7 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			GLInternalVector* v = stackalloc GLInternalVector[ 5 ];
 			InitVertices( v );
-			if( m_pDevice.m_bRenderLinesOnTwoStages )
-			{
-				EnableLineColorPass();
-				GLPyramidFaces.Wire( v );
-				EnableLineDepthPass();
-			}
-			GLPyramidFaces.Wire( v );
+			GLPyramidFaces.Border( m_pDevice, v );
 		}
 	}
 
