@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
-using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
@@ -14,6 +13,7 @@ using DevComponents.DotNetBar;
 using Seltenor.DB;
 using Seltenor.Helper;
 using Xunit;
+using static Seltenor.Tests.TestHelpers;
 
 namespace Seltenor.Tests
 {
@@ -21,8 +21,7 @@ namespace Seltenor.Tests
     /// The main window's device jobs that the other device tests leave out, run from its menus,
     /// buttons and tree against the thermometer stand-in (stubs/Thermometer), which each test
     /// starts on its own port: the device profile tree, deleting a profile on the device,
-    /// disconnecting, and ending live measuring. A timer picks the stand-in's port in the connect
-    /// dialog and answers every message box Yes.
+    /// disconnecting, and ending live measuring. A timer answers every message box Yes.
     /// </summary>
     [Collection("Program")]
     public class DeviceProfileTests : IDisposable
@@ -34,12 +33,7 @@ namespace Seltenor.Tests
 
         public DeviceProfileTests()
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Thermometer.exe") + "\"");
-            start.UseShellExecute = false;
-            start.RedirectStandardInput = true;
-            start.RedirectStandardOutput = true;
-            device = Process.Start(start);
-            port = device.StandardOutput.ReadLine();
+            device = StartDevice(out port);
 
             if (Program.fs == null)
             {
@@ -56,20 +50,10 @@ namespace Seltenor.Tests
                     {
                         open.DialogResult = DialogResult.Yes;
                     }
-                    else if (open is FormConnectForm && open.Visible)
-                    {
-                        ComboBox list = Field<ComboBox>(open, "comboCOMList");
-                        PortItem item = list.Items.Cast<PortItem>().FirstOrDefault(p => p.PortID == port.ToUpper());
-                        if (item != null)
-                        {
-                            list.SelectedItem = item;
-                            Field<Button>(open, "btnConnect").PerformClick();
-                        }
-                    }
                 }
             };
             dialogs.Start();
-            Click("connectToolStripMenuItem");
+            Connect(form, port);
             Assert.True(KCommon.Connected);
         }
 
@@ -83,16 +67,7 @@ namespace Seltenor.Tests
             form.Dispose();
             Program.log.Close();
             Program.TimeSpanForRealTime = 1.0m;
-            device.StandardInput.Close();
-            if (!device.WaitForExit(10000))
-            {
-                device.Kill();
-            }
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+            StopDevice(device);
         }
 
         private void Click(string name)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -12,14 +11,14 @@ using DevComponents.AdvTree;
 using Seltenor.DB;
 using Seltenor.Helper;
 using Xunit;
+using static Seltenor.Tests.TestHelpers;
 
 namespace Seltenor.Tests
 {
     /// <summary>
     /// The device jobs against the thermometer stand-in (stubs/Thermometer), which each test starts
     /// on its own pseudo-terminal port and stops again: the connect dialog, and formMain's buttons
-    /// and workers as its menu and buttons run them. The test host runs with libptyshim.so
-    /// preloaded (stubs/Thermometer/Thermometer.targets), as start.sh runs the program.
+    /// and workers as its menu and buttons run them.
     /// </summary>
     [Collection("Program")]
     public class DeviceTests : IDisposable
@@ -32,13 +31,7 @@ namespace Seltenor.Tests
 
         public DeviceTests()
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Thermometer.exe") + "\"");
-            start.UseShellExecute = false;
-            start.RedirectStandardInput = true;
-            start.RedirectStandardOutput = true;
-            device = Process.Start(start);
-            port = device.StandardOutput.ReadLine();
-            Assert.StartsWith("/dev/ttyUSB", port);
+            device = StartDevice(out port);
 
             if (Program.fs == null)
             {
@@ -48,31 +41,16 @@ namespace Seltenor.Tests
             form = new formMain();
             form.Show();
 
-            // Answers the dialogs the jobs open: the connect dialog picks the stand-in's port, and
-            // message boxes (a job's end) are closed.
+            // Message boxes (a job's end) are closed.
             dialogs.Tick += (sender, e) =>
             {
-                foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
-                    if (open.GetType().Name == "MessageBoxForm")
-                    {
-                        open.Close();
-                    }
-                    else if (open is FormConnectForm && open.Visible)
-                    {
-                        ComboBox list = Field<ComboBox>(open, "comboCOMList");
-                        PortItem item = list.Items.Cast<PortItem>().FirstOrDefault(p => p.PortID == port.ToUpper());
-                        if (item != null)
-                        {
-                            listedAs = item.DisplayText;
-                            list.SelectedItem = item;
-                            Call(open, "btnConnect_Click");
-                        }
-                    }
+                    open.Close();
                 }
             };
             dialogs.Start();
-            Call(form, "connectToolStripMenuItem_Click");
+            listedAs = Connect(form, port);
         }
 
         public void Dispose()
@@ -81,11 +59,7 @@ namespace Seltenor.Tests
             Call(form, "disconnectToolStripMenuItem_Click");
             form.Dispose();
             Program.log.Close();
-            device.StandardInput.Close();
-            if (!device.WaitForExit(10000))
-            {
-                device.Kill();
-            }
+            StopDevice(device);
         }
 
         private static object Call(object target, string method, params object[] args)
@@ -94,25 +68,13 @@ namespace Seltenor.Tests
             return m.Invoke(target, m.GetParameters().Length == 2 && args.Length == 0 ? new object[] { null, EventArgs.Empty } : args);
         }
 
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
         /// <summary>
         /// Runs the window's messages until the worker has finished and reported its end.
         /// </summary>
         private void Finish(string worker)
         {
             BackgroundWorker bw = Field<BackgroundWorker>(form, worker);
-            DateTime end = DateTime.Now.AddSeconds(60);
-            do
-            {
-                Assert.True(DateTime.Now < end, worker + " did not finish");
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            while (bw.IsBusy);
+            WaitFor(() => !bw.IsBusy, worker + " did not finish", 60);
         }
 
         private List<Seltenor.DB.Profile> DeviceProfiles()

@@ -2,14 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Seltenor.DB;
 using Seltenor.Helper;
 using Xunit;
+using static Seltenor.Tests.TestHelpers;
 
 namespace Seltenor.Tests
 {
@@ -21,22 +20,6 @@ namespace Seltenor.Tests
     [Collection("Program")]
     public class DialogTests
     {
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
-        private static void WaitFor(Func<bool> done, string what)
-        {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!done())
-            {
-                Assert.True(DateTime.Now < end, what);
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
         [Fact]
         public void CancellingTheTitleDialogNamesTheRecordingByTheTime()
         {
@@ -89,16 +72,12 @@ namespace Seltenor.Tests
         [Fact]
         public void DebugConsoleShowsTheDevicesReplyAndAFailureWhenNoneCame()
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Thermometer.exe") + "\"");
-            start.UseShellExecute = false;
-            start.RedirectStandardInput = true;
-            start.RedirectStandardOutput = true;
-            Process device = Process.Start(start);
+            string port;
+            Process device = StartDevice(out port);
             Program.log.Create();
             FormDebuger console = new FormDebuger();
             try
             {
-                string port = device.StandardOutput.ReadLine();
                 // The connect dialog's own probe opens the port as the program's connection.
                 MethodInfo openPort = typeof(FormConnectForm).GetMethod("OpenPort", BindingFlags.Instance | BindingFlags.NonPublic);
                 using (FormConnectForm connect = new FormConnectForm())
@@ -122,11 +101,7 @@ namespace Seltenor.Tests
                 console.Dispose();
                 Program.CurrentPort = null;
                 Program.log.Close();
-                device.StandardInput.Close();
-                if (!device.WaitForExit(10000))
-                {
-                    device.Kill();
-                }
+                StopDevice(device);
             }
         }
     }

@@ -7,6 +7,7 @@ using Seltenor.DB;
 using Xceed.Chart;
 using Xceed.Chart.Core;
 using Xunit;
+using static Seltenor.Tests.TestHelpers;
 
 namespace Seltenor.Tests
 {
@@ -19,11 +20,6 @@ namespace Seltenor.Tests
     {
         private const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
         private static readonly DateTime T0 = new DateTime(2026, 1, 2, 3, 4, 5, 250);
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, Hidden).GetValue(target);
-        }
 
         private static GaugeScale Scale(object owner, string gauge)
         {

@@ -8,6 +8,7 @@ using DevComponents.DotNetBar;
 using Seltenor.DB;
 using Seltenor.Helper;
 using Xunit;
+using static Seltenor.Tests.TestHelpers;
 
 namespace Seltenor.Tests
 {
@@ -80,11 +81,6 @@ namespace Seltenor.Tests
             Program.DisplayUnit = UnitType.C;
             form = new formMain();
             form.Show();
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
         }
 
         private void Click(string name)

@@ -12,6 +12,7 @@ using DevComponents.DotNetBar;
 using Seltenor.DB;
 using Seltenor.Helper;
 using Xunit;
+using static Seltenor.Tests.TestHelpers;
 
 namespace Seltenor.Tests
 {
@@ -81,11 +82,6 @@ namespace Seltenor.Tests
             form.Show();
         }
 
-        private static T Field<T>(object target, string name, Type owner = null)
-        {
-            return (T)(owner ?? target.GetType()).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
         private void Click(string name)
         {
             object item = Field<object>(form, name);
@@ -96,17 +92,6 @@ namespace Seltenor.Tests
             else
             {
                 ((Button)item).PerformClick();
-            }
-        }
-
-        private static void WaitFor(Func<bool> done, string what)
-        {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!done())
-            {
-                Assert.True(DateTime.Now < end, what);
-                Application.DoEvents();
-                Thread.Sleep(20);
             }
         }
 

@@ -13,6 +13,7 @@ using DevComponents.DotNetBar;
 using Seltenor.DB;
 using Seltenor.Helper;
 using Xunit;
+using static Seltenor.Tests.TestHelpers;
 using PdfName = lgpl::iTextSharp.text.pdf.PdfName;
 using PdfReader = lgpl::iTextSharp.text.pdf.PdfReader;
 using PrStream = lgpl::iTextSharp.text.pdf.PrStream;
@@ -70,11 +71,6 @@ namespace Seltenor.Tests
             SQLiteHelper.DeleteProfile(profileNode.DataKeyString);
             form.Dispose();
             Program.log.Close();
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
         }
 
         /// <summary>

@@ -1,12 +1,12 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Seltenor.DB;
 using Seltenor.Helper;
 using Xunit;
+using static Seltenor.Tests.TestHelpers;
 
 namespace Seltenor.Tests
 {
@@ -22,20 +22,11 @@ namespace Seltenor.Tests
             return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { null, EventArgs.Empty });
         }
 
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
         [Fact]
         public void ValuesSetInTheDialogAreWhatTheDeviceReturnsAndWhatTheDialogShowsNext()
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Thermometer.exe") + "\"");
-            start.UseShellExecute = false;
-            start.RedirectStandardInput = true;
-            start.RedirectStandardOutput = true;
-            Process device = Process.Start(start);
-            string port = device.StandardOutput.ReadLine();
+            string port;
+            Process device = StartDevice(out port);
             if (Program.fs == null)
             {
                 Program.fs = new FormSplash();
@@ -52,15 +43,6 @@ namespace Seltenor.Tests
                     if (open.GetType().Name == "MessageBoxForm")
                     {
                         open.Close();
-                    }
-                    else if (open is FormConnectForm)
-                    {
-                        ComboBox list = Field<ComboBox>(open, "comboCOMList");
-                        list.SelectedItem = list.Items.Cast<PortItem>().FirstOrDefault(p => p.PortID == port.ToUpper());
-                        if (list.SelectedItem != null)
-                        {
-                            Call(open, "btnConnect_Click");
-                        }
                     }
                     else if (open is FormSetting)
                     {
@@ -83,7 +65,7 @@ namespace Seltenor.Tests
             {
                 form.Show();
                 dialogs.Start();
-                Call(form, "connectToolStripMenuItem_Click");
+                Connect(form, port);
                 Assert.True(KCommon.Connected);
 
                 Call(form, "btnRealTimeSetting_Click");
@@ -101,11 +83,7 @@ namespace Seltenor.Tests
                 Call(form, "disconnectToolStripMenuItem_Click");
                 form.Dispose();
                 Program.log.Close();
-                device.StandardInput.Close();
-                if (!device.WaitForExit(10000))
-                {
-                    device.Kill();
-                }
+                StopDevice(device);
             }
         }
     }
