@@ -71,6 +71,9 @@ namespace Seltenor
             Settings.Default.CurrentLanguage = CultureName;
             Settings.Default.DisplayUnit = DisplayUnit.ToString();
             RM = new ResourceManager("Seltenor.Resources." + CultureName, Assembly.GetExecutingAssembly());
+            // Mono counts a desktop session as non-interactive and would print an exception that
+            // escapes a handler and end the program: show it as the host does instead.
+            Application.ThreadException += ShowThreadException;
 
             fs = new FormSplash();
             fs.Show();
@@ -80,6 +83,21 @@ namespace Seltenor
         }
 
         /// <summary>
+        /// <summary>
+        /// Shows an exception that escaped a handler in the exception dialog: Ignore (Continue)
+        /// goes on, Abort (Quit) ends the program.
+        /// </summary>
+        private static void ShowThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            using (ThreadExceptionDialog dialog = new ThreadExceptionDialog(e.Exception))
+            {
+                if (dialog.ShowDialog() == DialogResult.Abort)
+                {
+                    Environment.Exit(0);
+                }
+            }
+        }
+
         /// Sends a command without waiting; the reply collects in latestReading. Does nothing when no
         /// port is open.
         /// </summary>

@@ -299,5 +299,51 @@ namespace Seltenor.Tests
             Assert.StartsWith("EXP,E01,1,1234.5,C,", lines[1]);
             Assert.StartsWith("EXP,E01,2,1300,C,", lines[2]);
         }
+
+        [Fact]
+        public void ExportFromItsButtonWritesTheFileAndTheWindowStaysOpenAfterTheError()
+        {
+            // The program as its Main starts it, the export button clicked through the X server as
+            // a person clicks it. Opening the file's folder then fails (README's known limit): the
+            // exception dialog shows it and is answered Ignore, .NET's Continue.
+            ThreadExceptionEventHandler shows = (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler), typeof(Program).GetMethod("ShowThreadException", BindingFlags.Static | BindingFlags.NonPublic));
+            saveAs = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+            string file = saveAs;
+            bool clicked = false, errorShown = false, stayedOpen = false;
+            DateTime end = DateTime.Now.AddSeconds(30);
+            dialogs.Tick += (sender, e) =>
+            {
+                form = form ?? Application.OpenForms.OfType<formMain>().FirstOrDefault(f => f.Visible);
+                ThreadExceptionDialog error = Application.OpenForms.OfType<ThreadExceptionDialog>().FirstOrDefault(f => f.Visible);
+                if (error != null)
+                {
+                    errorShown = true;
+                    error.Controls.OfType<Button>().Single(b => b.DialogResult == DialogResult.Ignore).PerformClick();
+                }
+                else if (form != null && !clicked)
+                {
+                    clicked = true;
+                    MouseClick(Field<Button>(Field<ucDisplayTable>(form, "mcDisplayTable"), "btnExport"));
+                }
+                else if (form != null && (errorShown || DateTime.Now > end))
+                {
+                    stayedOpen = form.Visible;
+                    form.Close();
+                }
+            };
+            try
+            {
+                typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            }
+            finally
+            {
+                Application.ThreadException -= shows;
+            }
+
+            Assert.True(errorShown);
+            Assert.True(stayedOpen);
+            Assert.StartsWith(Program.RM.GetString("g168"), File.ReadAllLines(file)[0]);
+            File.Delete(file);
+        }
     }
 }

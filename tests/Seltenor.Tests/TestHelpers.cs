@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Seltenor.DB;
@@ -12,8 +14,9 @@ namespace Seltenor.Tests
 {
     /// <summary>
     /// What the test classes share: a form's private members read by name, waiting while the
-    /// window's messages run, and the thermometer stand-in (stubs/Thermometer) started on its own
-    /// pseudo-terminal port and connected through the connect dialog. The test host runs with libptyshim.so preloaded
+    /// window's messages run, a mouse click as the X server delivers it, and the thermometer
+    /// stand-in (stubs/Thermometer) started on its own pseudo-terminal port and connected through
+    /// the connect dialog. The test host runs with libptyshim.so preloaded
     /// (stubs/Thermometer/Thermometer.targets), as start.sh runs the program.
     /// </summary>
     static class TestHelpers
@@ -35,6 +38,32 @@ namespace Seltenor.Tests
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
+        }
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(string name);
+
+        [DllImport("libX11.so.6")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
+
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
+
+        /// <summary>
+        /// Presses and releases the left button over the control's middle through the X server,
+        /// which hands the click to the window's message loop as it hands a person's.
+        /// </summary>
+        public static void MouseClick(Control control)
+        {
+            Point middle = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
+            IntPtr display = XOpenDisplay(null);
+            XTestFakeMotionEvent(display, -1, middle.X, middle.Y, 0);
+            XTestFakeButtonEvent(display, 1, true, 0);
+            XTestFakeButtonEvent(display, 1, false, 0);
+            XCloseDisplay(display);
         }
 
         /// <summary>
