@@ -77,12 +77,12 @@ namespace Seltenor
 
             fs = new FormSplash();
             fs.Show();
-            fs.Update();
+            // Under Mono the splash paints only when its window's messages are handled.
+            Application.DoEvents();
 
             Application.Run(new formMain());
         }
 
-        /// <summary>
         /// <summary>
         /// Shows an exception that escaped a handler in the exception dialog: Ignore (Continue)
         /// goes on, Abort (Quit) ends the program.
@@ -98,6 +98,7 @@ namespace Seltenor
             }
         }
 
+        /// <summary>
         /// Sends a command without waiting; the reply collects in latestReading. Does nothing when no
         /// port is open.
         /// </summary>
