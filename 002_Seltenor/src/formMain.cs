@@ -3215,8 +3215,8 @@ namespace Seltenor
       private void UpdateDateCheckBox()
       {
          System.Data.DataTable dt = Seltenor.Helper.SQLiteHelper.GetRecordTitlesDatePick();
-         cboReplayDate.DataSource = dt;
          cboReplayDate.DisplayMember = "DatePick";
+         cboReplayDate.DataSource = dt;
       }
 
       /// <summary>

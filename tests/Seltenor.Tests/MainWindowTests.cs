@@ -213,7 +213,8 @@ namespace Seltenor.Tests
             Field<ExpandablePanel>(form, "epRealTimeReplay").Expanded = true;
             ComboBox dates = Field<ComboBox>(form, "cboReplayDate");
             ComboBox records = Field<ComboBox>(form, "cboReplayRecords");
-            dates.SelectedIndex = -1;
+            // The first date lists its recordings as soon as the panel opens.
+            Assert.Equal(SQLiteHelper.GetRecordGraphNameBasicOnDatePic(dates.Text).Select().Select(r => r["ID"]), records.Items.Cast<DataRowView>().Select(r => r["ID"]));
             dates.SelectedIndex = dates.Items.Cast<DataRowView>().ToList().FindIndex(r => r["DatePick"].ToString() == DateTime.Now.ToString("yyyy-MM-dd"));
             records.SelectedIndex = records.Items.Cast<DataRowView>().ToList().FindIndex(r => r["GraphName"].ToString() == titleName);
             Assert.Equal(id, records.SelectedValue);
