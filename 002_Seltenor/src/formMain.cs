@@ -1323,9 +1323,8 @@ namespace Seltenor
                   Program.SendDataX(strCmd, ref strReceive);
 
                   tempStr = strReceive.Replace("Pc", "");
-                  // When the ?Pc reply contains 8191, no date, temperature or status is queried
-                  // and nothing is added to ProfilePointValue. The test point itself is still
-                  // added to the profile.
+                  // When the ?Pc reply contains 8191, the point was never measured: no date,
+                  // temperature or status is queried, and its entry keeps a null ReadDate.
                   if (!tempStr.Contains("8191"))
                   {
                      tpv.ReadTime = tempStr.Trim();
@@ -1370,9 +1369,8 @@ namespace Seltenor
                         Program.SendDataX(strCmd, ref strReceive);
                         tpv.TemperatureStatus = strReceive.Trim();
                      }
-
-                     tp.ProfilePointValue.Add(tpv);
                   }
+                  tp.ProfilePointValue.Add(tpv);
 
                   profile.ProfilePoints.Add(tp);
                }

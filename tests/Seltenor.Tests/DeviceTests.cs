@@ -163,7 +163,7 @@ namespace Seltenor.Tests
         }
 
         [Fact]
-        public void UploadedProfileDownloadsWithItsValues()
+        public void UploadedProfileDownloadsWithItsValuesAndShowsAndSavesUnmeasured()
         {
             SQLiteHelper.CreateProfile("UPL", "U01", 2);
             string guid = SQLiteHelper.ReturnUniqueProfileLevel2Names("UPL").Rows[0]["GUID"].ToString();
@@ -191,6 +191,17 @@ namespace Seltenor.Tests
                     new object[] { a.Emissivity, a.TransmittanceCompensationParameters, a.TransmittanceCompensationEnable, a.BackgroundCompensationParameters, a.BackgroundCompensationEnabled, a.HighAlarmTemperature, a.HighAlarmEnable, a.LowAlarmTemperature, a.LowAlarmEnable },
                     new object[] { b.Emissivity, b.TransmittanceCompensationParameters, b.TransmittanceCompensationEnable, b.BackgroundCompensationParameters, b.BackgroundCompensationEnabled, b.HighAlarmTemperature, b.HighAlarmEnable, b.LowAlarmTemperature, b.LowAlarmEnable });
             }
+
+            // Its points were never measured: each shows with its ID alone, and Save to Local stores it.
+            AdvTree tree = Field<AdvTree>(form, "atProfileDevice");
+            tree.SelectedNode = tree.Nodes.Cast<Node>().Single(n => n.Text == "UPL").Nodes[0];
+            Call(form, "atProfileDevice_NodeClick", null, new TreeNodeMouseEventArgs(tree.SelectedNode, MouseButtons.Left, 1, 0, 0));
+            DataTable shown = (DataTable)Field<DataGridView>(form, "dgProfileDevice").DataSource;
+            Assert.Equal(new object[] { 1, DBNull.Value, 2, DBNull.Value }, shown.Rows.Cast<DataRow>().SelectMany(r => new[] { r["ID"], r["Time"] }));
+            Call(form, "btnDeviceProfileImport_Click");
+            guid = SQLiteHelper.ReturnUniqueProfileLevel2Names("UPL").Rows[0]["GUID"].ToString();
+            Assert.Equal(new[] { 850.0, 700 }, SQLiteHelper.ReturnProfile(guid).ProfilePoints.Select(p => p.Emissivity));
+            SQLiteHelper.DeleteProfile(guid);
         }
 
         [Fact]
