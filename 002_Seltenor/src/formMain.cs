@@ -787,16 +787,12 @@ namespace Seltenor
       /// <summary>
       /// Rebuilds the top level of the local tree from the distinct level-1 names in the database.
       /// Each node's DataKeyString is its own text, which atProfileLocalName_AfterExpand passes on
-      /// to look up the level-2 names. The tree is cleared only when at least one name comes back,
-      /// so an empty result leaves the current nodes as they were.
+      /// to look up the level-2 names.
       /// </summary>
       private void RefreshProfilLocalTreeRoot()
       {
          System.Data.DataTable dtLevel1 = Seltenor.Helper.SQLiteHelper.ReturnUniqueProfileLevel1Name();
-         if (dtLevel1.Rows.Count > 0)
-         {
-            atProfileLocalName.Nodes.Clear();
-         }
+         atProfileLocalName.Nodes.Clear();
          foreach (System.Data.DataRow row in dtLevel1.Rows)
          {
             DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();

@@ -197,6 +197,13 @@ namespace Seltenor.Tests
         [Fact]
         public void DeletedLocalProfileLeavesTheTreeAndTheDatabase()
         {
+            foreach (System.Data.DataRow other in SQLiteHelper.ReturnUniqueProfileLevel1Name().Rows)
+            {
+                foreach (System.Data.DataRow row in SQLiteHelper.ReturnUniqueProfileLevel2Names(other["Level1"].ToString()).Rows)
+                {
+                    SQLiteHelper.DeleteProfile(row["GUID"].ToString());
+                }
+            }
             SQLiteHelper.CreateProfile(level1, "D01", 1);
             SQLiteHelper.CreateProfile(level1, "D02", 1);
             Open();
@@ -208,6 +215,11 @@ namespace Seltenor.Tests
 
             Assert.Null(SQLiteHelper.ReturnProfile(deleted.DataKeyString));
             Assert.Equal(new[] { "D02" }, Level2Names());
+
+            // Deleting the last profile of all empties the tree.
+            ClickNode(Root().Nodes[0]);
+            Click("btnProfileLocalDelete");
+            Assert.Empty(Field<AdvTree>(form, "atProfileLocalName").Nodes);
         }
 
         [Fact]
