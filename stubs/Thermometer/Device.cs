@@ -306,9 +306,10 @@ namespace Thermometer
                 case "Gd": return code + Date(trend.Started);
                 case "GL": return code + trend.Points.Count;
                 case "GA":
-                    // Every point of the curve, one record "GA<point>#<temperature>" a line.
+                    // Every point of the curve, one record "GA<point>#<temperature>" a line, the
+                    // points counted from 0.
                     return trend.Points.Count == 0 ? null
-                        : string.Join("\r\n", trend.Points.Select((t, k) => "GA" + (k + 1) + "#" + t.Format(unit)));
+                        : string.Join("\r\n", trend.Points.Select((t, k) => "GA" + k + "#" + t.Format(unit)));
                 // A test point that was never measured answers 8191 for its time.
                 case "Pc": return code + (point.Reading == null ? "8191" : Time(point.Reading.Taken));
                 case "Pd": return point.Reading == null ? null : code + Date(point.Reading.Taken);

@@ -136,7 +136,7 @@ namespace Seltenor.Tests
             List<TrendCurvePointer> trends = SQLiteHelper.ReturnAllTrendsInDB().OrderBy(t => t.TimeSpan).ToList();
             Assert.Equal(new[] { 1000, 5000 }, trends.Select(t => t.TimeSpan));
             Assert.Equal(new[] { 60, 36 }, trends.Select(t => t.TrendCurveRecords.Count));
-            Assert.Equal(Enumerable.Range(1, 36), trends[1].TrendCurveRecords.Select(r => r.PointNum).OrderBy(n => n));
+            Assert.Equal(Enumerable.Range(0, 36), trends[1].TrendCurveRecords.Select(r => r.PointNum).OrderBy(n => n));
             Assert.All(trends.SelectMany(t => t.TrendCurveRecords), r => Assert.InRange(r.Temperature, 400, 2000));
         }
 
