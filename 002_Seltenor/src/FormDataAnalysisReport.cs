@@ -217,6 +217,9 @@ namespace Seltenor
             this.colDispTemperature.HeaderText = Program.RM.GetString("g121");
             this.colDispEmissivity.HeaderText = Program.RM.GetString("g044");
             this.gbCover.Text = Program.RM.GetString("g024");
+            this.lblCoverTitle.Text = Program.RM.GetString("g105");
+            this.lblCoverSubtitle.Text = Program.RM.GetString("g102");
+            this.lblCoverAuthor.Text = Program.RM.GetString("g009");
             this.lblCoverImage.Text = Program.RM.GetString("g025");
             this.btnBrowse.Text = Program.RM.GetString("g016");
             this.chkSummary.Text = Program.RM.GetString("g119");
