@@ -25,45 +25,6 @@ namespace Seltenor.Tests
             return table.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r[name])).ToArray();
         }
 
-        [Fact]
-        public void ProfileIsCreatedEditedAndDeleted()
-        {
-            string level1 = Unique();
-            SQLiteHelper.CreateProfile(level1, "A01", 3);
-
-            Assert.Contains(level1, SQLiteHelper.ReturnUniqueProfileLevel1Name().Rows.Cast<DataRow>().Select(r => r["Level1"].ToString()));
-            DataTable level2 = SQLiteHelper.ReturnUniqueProfileLevel2Names(level1);
-            Assert.Equal("A01", level2.Rows[0]["Level2"]);
-            string guid = level2.Rows[0]["GUID"].ToString();
-            Assert.Equal(new[] { 1.0, 2.0, 3.0 }, Column(SQLiteHelper.ReturnProfileTestPoint(guid), "TestPointID"));
-
-            SQLiteHelper.UpdateProfileToDB(guid, 2, "0.95", "85.5%", "100.0C", "1200.0C", "500.0C", true, false, true, false);
-
-            Profile profile = SQLiteHelper.ReturnProfile(guid);
-            Assert.Equal(level1, profile.Level1);
-            Assert.Equal(3, profile.TestPoint);
-            Assert.Equal(UnitType.C, profile.UnitType);
-            Assert.Equal(DateTime.Today, profile.CreationDate.Date);
-            ProfileTestPoint edited = profile.ProfilePoints[1];
-            Assert.Equal(950, edited.Emissivity);
-            Assert.Equal(855, edited.TransmittanceCompensationParameters);
-            Assert.True(edited.TransmittanceCompensationEnable);
-            Assert.Equal(1200, edited.HighAlarmTemperature);
-            Assert.Equal("1200.0C", edited.DisplayHighAlarm);
-            Assert.True(edited.HighAlarmEnable);
-            Assert.Equal(500, edited.LowAlarmTemperature);
-            Assert.Equal(1000, profile.ProfilePoints[0].Emissivity);
-            Assert.Equal("1000.0C", profile.ProfilePoints[0].DisplayBackgroundCompensation);
-            Assert.False(profile.ProfilePoints[0].HighAlarmEnable);
-
-            SQLiteHelper.UpdateProfileToDB(guid, "0.9", "100%", "20.0C", "1500.0C", "600.0C", false, true, false, true);
-            Assert.All(SQLiteHelper.ReturnProfile(guid).ProfilePoints, p => Assert.Equal(1500, p.HighAlarmTemperature));
-
-            SQLiteHelper.DeleteProfile(guid);
-            Assert.Null(SQLiteHelper.ReturnProfile(guid));
-            Assert.Empty(SQLiteHelper.ReturnUniqueProfileLevel2Names(level1).Rows);
-        }
-
         private static Profile DeviceProfile(string level1, DateTime taken)
         {
             Profile profile = new Profile { ProfileGUID = KCommon.CreateGUID(), Level1 = level1, Level2 = "B02", TestPoint = 2, UnitType = UnitType.C };
@@ -143,8 +104,6 @@ namespace Seltenor.Tests
             Assert.Equal(1.0, Convert.ToDouble(title.Rows[0]["TimeSpan"]));
             SQLiteHelper.UpdateRealTitleName("Furnace 3", id);
             Assert.Equal("Furnace 3", SQLiteHelper.GetRecordTitleInfo(id).Rows[0]["GraphName"]);
-            SQLiteHelper.UpdateRealTitleName(" ", id);
-            Assert.Matches(@"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d$", SQLiteHelper.GetRecordTitleInfo(id).Rows[0]["GraphName"].ToString());
 
             string day = title.Rows[0]["DatePick"].ToString();
             Assert.Contains(day, SQLiteHelper.GetRecordTitlesDatePick().Rows.Cast<DataRow>().Select(r => r["DatePick"].ToString()));

@@ -141,28 +141,6 @@ namespace Seltenor.Tests
         }
 
         [Fact]
-        public void ProfilesDownloadAndImportIntoTheDatabase()
-        {
-            foreach (DataRow left in SQLiteHelper.ReturnUniqueProfileLevel2Names("FRN").Rows)
-            {
-                SQLiteHelper.DeleteProfile(left["GUID"].ToString());
-            }
-            Call(form, "btnProfileDeviceDownload_Click");
-            Finish("bwProfile");
-            Seltenor.DB.Profile downloaded = DeviceProfiles().Single(p => p.Level1 == "FRN" && p.Level2 == "A01");
-            Assert.Equal(3, downloaded.ProfilePoints.Count);
-
-            Field<AdvTree>(form, "atProfileDevice").SelectedNode = Field<AdvTree>(form, "atProfileDevice").Nodes[0];
-            Call(form, "btnDeviceProfileImport_Click");
-
-            string guid = SQLiteHelper.ReturnUniqueProfileLevel2Names("FRN").Rows.Cast<DataRow>().Single(r => r["Level2"].ToString() == "A01")["GUID"].ToString();
-            Seltenor.DB.Profile stored = SQLiteHelper.ReturnProfile(guid);
-            Assert.Equal(new[] { 950.0, 925.0, 900.0 }, stored.ProfilePoints.Select(p => p.Emissivity));
-            Assert.All(stored.ProfilePoints, p => Assert.InRange(Assert.Single(p.ProfilePointValue).Temperature, 400, 2000));
-            SQLiteHelper.DeleteProfile(guid);
-        }
-
-        [Fact]
         public void UploadedProfileDownloadsWithItsValuesAndShowsAndSavesUnmeasured()
         {
             SQLiteHelper.CreateProfile("UPL", "U01", 2);

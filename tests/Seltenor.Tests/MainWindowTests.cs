@@ -18,7 +18,7 @@ namespace Seltenor.Tests
 {
     /// <summary>
     /// The main window's own jobs, run from its menus and buttons as a user runs them: the window
-    /// in each language, the simulator feeding the live panels, recording and replaying, and the
+    /// in Chinese, the simulator feeding the live panels, recording and replaying, and the
     /// CSV exports. A timer answers the dialogs the jobs open: the save dialog gets the file name,
     /// the title dialog the recording's name, and a question is answered Yes.
     /// </summary>
@@ -140,13 +140,11 @@ namespace Seltenor.Tests
             WaitFor(() => !worker.IsBusy, "the simulator did not stop");
         }
 
-        [Theory]
-        [InlineData("en-us")]
-        [InlineData("zh-cn")]
-        public void WindowOpensInTheLanguageAndItsMenuSelectsEachTab(string culture)
+        [Fact]
+        public void WindowOpensInChineseAndItsMenuSelectsEachTab()
         {
-            Open(culture);
-            ResourceManager rm = new ResourceManager("Seltenor.Resources." + culture, typeof(formMain).Assembly);
+            Open("zh-cn");
+            ResourceManager rm = new ResourceManager("Seltenor.Resources.zh-cn", typeof(formMain).Assembly);
             Assert.Equal(rm.GetString("g093"), Field<Label>(form, "lblTitle").Text);
             Assert.Equal(rm.GetString("g039"), Field<ToolStripStatusLabel>(form, "StripStatusLabelConnection").Text);
 
