@@ -18,9 +18,9 @@ namespace Seltenor.Tests
 {
     /// <summary>
     /// The main window's own jobs, run from its menus and buttons as a user runs them: the window
-    /// in Chinese, the simulator feeding the live panels, recording and replaying, and the
-    /// CSV exports. A timer answers the dialogs the jobs open: the save dialog gets the file name,
-    /// the title dialog the recording's name, and a question is answered Yes.
+    /// in Chinese, the simulator feeding the live panels, recording and replaying, the CSV exports,
+    /// About and Help. A timer answers the dialogs the jobs open: the save dialog gets the file
+    /// name, the title dialog the recording's name, and a question is answered Yes.
     /// </summary>
     [Collection("Program")]
     public class MainWindowTests : IDisposable
@@ -343,6 +343,40 @@ namespace Seltenor.Tests
             Assert.True(stayedOpen);
             Assert.StartsWith(Program.RM.GetString("g168"), File.ReadAllLines(file)[0]);
             File.Delete(file);
+        }
+
+        [Fact]
+        public void AboutShowsTheProgramsNameAndVersion()
+        {
+            Open();
+            string[] shown = null;
+            dialogs.Tick += (sender, e) =>
+            {
+                FormAbout about = Application.OpenForms.OfType<FormAbout>().FirstOrDefault(f => f.Visible);
+                if (about != null)
+                {
+                    shown = new[] { about.Text, Field<Label>(about, "lblName").Text, Field<Label>(about, "lblVersion").Text };
+                    Field<Button>(about, "btnOK").PerformClick();
+                }
+            };
+
+            Click("aboutToolStripMenuItem");
+
+            Assert.Equal(new[] { Program.RM.GetString("g003"), Program.RM.GetString("g093"), "V" + typeof(formMain).Assembly.GetName().Version }, shown);
+        }
+
+        [Fact]
+        public void HelpHandsOnTheDocumentOfEachLanguage()
+        {
+            Open();
+            foreach (string culture in new[] { "en-us", "zh-cn" })
+            {
+                Program.CultureName = culture;
+                // Mono 6.8 hands no document to an opener (README's known limit), so the job ends in
+                // an error after it tried the document of the language.
+                Assert.Throws<Win32Exception>(() => Click("viewHelpToolStripMenuItem"));
+                Assert.True(File.Exists(culture == "zh-cn" ? Program.HelpFileZhCn : Program.HelpFileEnUs), culture);
+            }
         }
     }
 }
