@@ -20,6 +20,7 @@
 #include <string.h>
 #include <math.h>
 #include <pthread.h>
+#include <unistd.h>
 #include <X11/Xlib.h>
 #include <X11/Xutil.h>
 #include <X11/cursorfont.h>
@@ -79,8 +80,10 @@ typedef struct {
 #define WM_DESTROY 0x0002
 #define WM_SIZE 0x0005
 #define WM_PAINT 0x000F
-#define WM_NCLBUTTONDOWN 0x00A1
-#define HTCAPTION 2
+#define WM_SYSCOMMAND 0x0112
+#define SC_SIZE 0xF000
+#define SC_MOVE 0xF010
+#define WMSZ_BOTTOMRIGHT 8
 #define WS_VISIBLE 0x10000000
 #define PFD_DOUBLEBUFFER 0x01
 #define PFD_DRAW_TO_WINDOW 0x04
@@ -814,42 +817,47 @@ API void *SetCapture(void *hwnd) { uintptr_t old = g_capture; g_capture = (uintp
 
 API BOOL ReleaseCapture(void) { g_capture = 0; return 1; }
 
-/* WM_NCLBUTTONDOWN on the caption, sent to another program's (Mono's) window: asks the window
-   manager to move its top-level window with the pointer (_NET_WM_MOVERESIZE). */
-static int32_t move_toplevel(Window w)
+/* WM_SYSCOMMAND's SC_MOVE from the caption (0xF012) or SC_SIZE from the bottom-right corner (0xF008), sent to
+   another program's (Mono's) window: until the left button is up, its top-level window (whose parent is the root,
+   or which a window manager marks with WM_STATE) moves or grows by as much as the pointer has moved since; a window
+   manager gets each change as a request and carries it out. */
+static int32_t track(Window w, int size)
 {
 	Window root, parent, *kids, child;
-	unsigned n, mask;
-	int rx, ry, wx, wy;
+	unsigned n, mask, ww, hh, bw, depth;
+	int x, y, x0, y0, px, py, lx, ly, wx, wy, format;
+	Atom type;
+	unsigned long count, left;
+	unsigned char *prop;
 	if (!dpy()) return 0;
 	for (;;) {
 		if (!XQueryTree(g_dpy, w, &root, &parent, &kids, &n)) return 0;
 		if (kids) XFree(kids);
-		if (!parent || parent == root) break;
+		prop = NULL;
+		XGetWindowProperty(g_dpy, w, XInternAtom(g_dpy, "WM_STATE", False), 0, 0, False, AnyPropertyType, &type, &format, &count, &left, &prop);
+		if (prop) XFree(prop);
+		if (!parent || parent == root || type != None) break;
 		w = parent;
 	}
-	XQueryPointer(g_dpy, root, &root, &child, &rx, &ry, &wx, &wy, &mask);
-	XEvent e;
-	memset(&e, 0, sizeof e);
-	e.xclient.type = ClientMessage;
-	e.xclient.window = w;
-	e.xclient.message_type = XInternAtom(g_dpy, "_NET_WM_MOVERESIZE", False);
-	e.xclient.format = 32;
-	e.xclient.data.l[0] = rx; e.xclient.data.l[1] = ry;
-	e.xclient.data.l[2] = 8;     /* _NET_WM_MOVERESIZE_MOVE */
-	e.xclient.data.l[3] = 1;     /* left button */
-	e.xclient.data.l[4] = 1;     /* from an application */
-	XUngrabPointer(g_dpy, CurrentTime);
-	XSendEvent(g_dpy, root, False, SubstructureRedirectMask | SubstructureNotifyMask, &e);
-	XFlush(g_dpy);
+	if (!XTranslateCoordinates(g_dpy, w, root, 0, 0, &x, &y, &child) || !XGetGeometry(g_dpy, w, &root, &wx, &wy, &ww, &hh, &bw, &depth)
+	    || !XQueryPointer(g_dpy, root, &root, &child, &x0, &y0, &wx, &wy, &mask)) return 0;
+	for (lx = x0, ly = y0; XQueryPointer(g_dpy, root, &root, &child, &px, &py, &wx, &wy, &mask) && (mask & Button1Mask); usleep(10000)) {
+		if (px == lx && py == ly) continue;
+		lx = px; ly = py;
+		if (size) XResizeWindow(g_dpy, w, (int)ww + px - x0 > 1 ? (int)ww + px - x0 : 1, (int)hh + py - y0 > 1 ? (int)hh + py - y0 : 1);
+		else XMoveWindow(g_dpy, w, x + px - x0, y + py - y0);
+		XFlush(g_dpy);
+	}
 	return 0;
 }
 
 API int32_t SendMessageA(void *hwnd, uint32_t msg, uint32_t wp, int32_t lp)
 {
 	if (win_of(hwnd)) return send((Window)(uintptr_t)hwnd, msg, wp, lp);
-	if (hwnd && msg == WM_NCLBUTTONDOWN && wp == HTCAPTION) return move_toplevel((Window)(uintptr_t)hwnd);
+	if (hwnd && msg == WM_SYSCOMMAND && ((wp & 0xFFF0) == SC_MOVE || wp == SC_SIZE + WMSZ_BOTTOMRIGHT))
+		return track((Window)(uintptr_t)hwnd, (wp & 0xFFF0) == SC_SIZE);
 	return 0;
 }
 
-API int32_t SendMessage(void *hwnd, uint32_t msg, uint32_t wp, int32_t lp) { return SendMessageA(hwnd, msg, wp, lp); }
+/* An alias, not a call: Mono's libMonoSupportW.so has a SendMessageA too, which a call from here would reach. */
+API int32_t SendMessage(void *hwnd, uint32_t msg, uint32_t wp, int32_t lp) __attribute__((alias("SendMessageA")));
