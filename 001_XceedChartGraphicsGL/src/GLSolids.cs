@@ -46,11 +46,11 @@ namespace Xceed.Chart.GraphicsGL
 			WireEdges( arrVertices );
 		}
 
-		// the 12 edges: the four sides of the front and back faces, and the four joining them
+		// the 12 edges: the four sides of the top and bottom faces, and the four joining them (corners 2k and 2k + 1)
 		unsafe void WireEdges( GLInternalVector* v )
 		{
 			Module1.glBegin( GL.GL_LINES );
-			for( int nFace = 0; nFace < 6; nFace += 2 )
+			for( int nFace = 4; nFace < 6; nFace++ )
 			{
 				for( int i = 0; i < 4; i++ )
 				{
@@ -58,6 +58,8 @@ namespace Xceed.Chart.GraphicsGL
 					Module1.EmitVertex( v + m_pBarVertexIndices[ nFace * 4 + ( i + 1 ) % 4 ] );
 				}
 			}
+			for( int i = 0; i < 8; i++ )
+				Module1.EmitVertex( v + i );
 			Module1.glEnd();
 		}
 	}

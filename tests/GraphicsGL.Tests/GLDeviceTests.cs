@@ -20,7 +20,12 @@ namespace GraphicsGL.Tests
         {
             public readonly Sink BackgroundSink = new Sink(), BarSink = new Sink();
             public readonly ViewBase View = new ViewBase();
-            public string Text;
+            public readonly Background Background = new Background();
+            public LightModel Light = new LightModel { m_bEnableLighting = false };
+            // the 3D part and the 2D part of the scene: the solids, and the star and the line, unless a test draws its own
+            public Action Draw3D, Draw2D;
+
+            public SceneDevice() { Draw3D = Solids; Draw2D = Flat; }
 
             static FillEffectBase Fill(Color c) { return new FillEffectBase(c); }
 
@@ -28,15 +33,25 @@ namespace GraphicsGL.Tests
             {
                 Camera.Activate(null, false, false);
                 SetEventSinkBackground(BackgroundSink);
-                BackgroundRenderer.RenderBackground(new FillEffectBase(Color.White) { m_nType = FillEffectType.Color }, null);
+                Background.Render(this);
 
                 Camera.m_vecSceneOffset = new Vector(0, 0, 0);
                 Camera.m_vecSceneDimensions = new Vector(100, 100, 100);
                 Camera.Activate(View, false, false);
                 Camera.StoreProjection();
-                ActivateLightModel(new LightModel { m_bEnableLighting = false });
-                ActivatePolygonRendering();
+                ActivateLightModel(Light);
+                Draw3D();
 
+                Camera.Activate(null, false, false);
+                Activate2DRendering();
+                Draw2D();
+                Background.RenderFrameForeground(this);
+                Deactivate2DRendering();
+            }
+
+            void Solids()
+            {
+                ActivatePolygonRendering();
                 SetEventSink(BarSink, 1);
                 Solid(Bar, Fill(Color.Red), -40, 20, 15);
                 SetEventSink(BackgroundSink, 2);
@@ -53,9 +68,10 @@ namespace GraphicsGL.Tests
                 TorusSegment.Center = new Vector(-15, -20, 0); TorusSegment.m_fRadius1 = 6; TorusSegment.m_fRadius2 = 2;
                 TorusSegment.Render();
                 DeactivatePolygonRendering();
+            }
 
-                Camera.Activate(null, false, false);
-                Activate2DRendering();
+            void Flat()
+            {
                 Activate2DPolygons(false);
                 ActivateFillEffect(Fill(Color.Black));
                 Star.Center = new Vector(20, 20, 0); Star.Dimensions = new Vector(16, 16, 0);
@@ -66,12 +82,9 @@ namespace GraphicsGL.Tests
                 Line.v1 = new Vector(170, 10, 0); Line.v2 = new Vector(195, 10, 0);
                 Line.RenderBorder();
                 Deactivate2DLines();
-                if (Text != null)
-                    TextRenderer.Render(new TextBase(), new PointF(100, 135), 0, Text);
-                Deactivate2DRendering();
             }
 
-            void Solid(GLAxisParallelPrimitive p, FillEffectBase fe, float x, float y, float size)
+            public void Solid(GLAxisParallelPrimitive p, FillEffectBase fe, float x, float y, float size)
             {
                 ActivateFillEffect(fe);
                 p.Center = new Vector(x, y, 0);
@@ -88,6 +101,17 @@ namespace GraphicsGL.Tests
         }
 
         static Point Px(float x, float y) { return new Point((int)(100 + 1.5f * x), (int)(75 - 1.5f * y)); }
+
+        static int Count(Bitmap bmp, Rectangle rc, Func<Color, bool> f)
+        {
+            int n = 0;
+            for (int y = rc.Top; y < rc.Bottom; y++)
+                for (int x = rc.Left; x < rc.Right; x++)
+                    if (f(bmp.GetPixel(x, y))) n++;
+            return n;
+        }
+
+        static bool Dark(Color c) { return c.GetBrightness() < 0.4f; }
 
         static void AssertColor(Color expected, Bitmap bmp, Point pt)
         {
@@ -175,15 +199,36 @@ namespace GraphicsGL.Tests
         {
             using (SceneDevice device = new SceneDevice())
             {
-                device.Text = "HELLO";
+                device.Draw2D = () => device.TextRenderer.Render(new TextBase(), new PointF(100, 135), 0, "HELLO");
                 using (Bitmap bmp = Render(device))
+                    Assert.InRange(Count(bmp, new Rectangle(60, 120, 80, 30), Dark), 20, 1500);
+            }
+        }
+
+        [Fact]
+        public void BarBorderDrawsAllTwelveEdges()
+        {
+            using (SceneDevice device = new SceneDevice())
+            {
+                device.View.m_fElevation = 20;
+                device.View.m_fRotation = -30;
+                device.Draw3D = () =>
                 {
-                    int nDark = 0;
-                    for (int y = 120; y < 150; y++)
-                        for (int x = 60; x < 140; x++)
-                            if (bmp.GetPixel(x, y).GetBrightness() < 0.4f) nDark++;
-                    Assert.InRange(nDark, 20, 1500);
-                }
+                    device.ActivateLineRendering();
+                    device.ActivateLineProperties(new LinePropertiesBase(Color.Black, 1));
+                    device.Bar.Center = new Vector(0, 0, 0);
+                    device.Bar.Dimensions = new Vector(40, 40, 40);
+                    device.Bar.RenderBorder();
+                    device.DeactivateLineRendering();
+                };
+                device.Draw2D = delegate { };
+                using (Bitmap bmp = Render(device))
+                    foreach (Vector v in new[] { new Vector(-20, -20, 0), new Vector(20, -20, 0) })   // the bottom edges going back
+                    {
+                        Vector src = v, dst = new Vector();
+                        GLCamera.ProjectFloat(device.View, ref src, ref dst);
+                        Assert.True(Count(bmp, new Rectangle((int)dst.x - 1, (int)(150 - dst.y) - 1, 3, 3), Dark) > 0, $"no edge at {dst.x}, {150 - dst.y}");
+                    }
             }
         }
     }
