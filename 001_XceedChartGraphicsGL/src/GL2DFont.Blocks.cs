@@ -44,13 +44,12 @@ namespace Xceed.Chart.GraphicsGL
 			}
 		}
 
-		// the size of a block's glyph texture: 16 columns of the widest glyph cell, 8 rows of the line height
+		// the width of a block's glyph texture: 16 columns of the widest glyph cell (its height follows the cells, see Create)
 		protected void InitFontParameters( Font pFont, bool bResetBlocks )
 		{
 			m_Font = pFont;
 			InitTextMetric( m_pDevice.m_Graphics );
 			m_nTextureWidht = 16 * ( m_TextMetrics.tmMaxCharWidth + 2 * c_nGlyphPadding );
-			m_nTextureHeight = ( m_nCharacterBlockSize / 16 ) * ( GetHeight() + 2 * c_nGlyphPadding );
 			if( bResetBlocks && m_arrCharacterBlocks != null )
 			{
 				for( int i = 0; i < m_nCharacterBlocks; i++ )
@@ -135,18 +134,14 @@ namespace Xceed.Chart.GraphicsGL
 			{
 				Font font = m_pFont.m_Font;
 				int nCellHeight = m_pFont.GetHeight() + 2 * c_nGlyphPadding;
-				int nTextureWidth = Math.Max( 1, m_pFont.m_nTextureWidht ), nTextureHeight = Math.Max( 1, m_pFont.m_nTextureHeight );
-				Size szTexture = GLTexture.GetTextureCompliantSize( m_pFont.m_pDevice, new Size( nTextureWidth, nTextureHeight ) );
+				int nTextureWidth = Math.Max( 1, m_pFont.m_nTextureWidht );
+				StringFormat format = new StringFormat( StringFormat.GenericTypographic );
+				format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
 
-				m_pBitmap = new Bitmap( nTextureWidth, nTextureHeight, PixelFormat.Format32bppArgb );
-				using( Graphics g = Graphics.FromImage( m_pBitmap ) )
+				// the cells measured first, row by row; the texture is as high as their rows
+				int nX = 0, nY = 0;
+				using( Graphics g = CreateMeasureGraphics() )
 				{
-					g.Clear( Color.Transparent );
-					g.TextRenderingHint = TextRenderingHint.AntiAlias;
-					StringFormat format = new StringFormat( StringFormat.GenericTypographic );
-					format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
-
-					int nX = 0, nY = 0;
 					for( int nChar = m_nFirst; nChar < m_nLast; nChar++ )
 					{
 						string s = ( (char)nChar ).ToString();
@@ -158,19 +153,35 @@ namespace Xceed.Chart.GraphicsGL
 							nX = 0;
 							nY += nCellHeight;
 						}
-						if( bDrawable && nY + nCellHeight <= nTextureHeight )
-							g.DrawString( s, font, Brushes.White, nX + c_nGlyphPadding, nY + c_nGlyphPadding, format );
 
 						GL2DCharacterInfo info = new GL2DCharacterInfo();
 						info.m_fWidth = fAdvance;
 						info.m_fHeight = nCellHeight;
 						info.m_fCharacterWidth = nCellWidth;
-						info.m_fXBegin = (float)nX / szTexture.Width;
-						info.m_fYBegin = (float)nY / szTexture.Height;
-						info.m_fXEnd = (float)( nX + nCellWidth ) / szTexture.Width;
-						info.m_fYEnd = (float)( nY + nCellHeight ) / szTexture.Height;
+						info.m_fXBegin = nX;
+						info.m_fYBegin = nY;
 						m_arrInfo[ nChar - m_nFirst ] = info;
 						nX += nCellWidth;
+					}
+				}
+				int nTextureHeight = nY + nCellHeight;
+				Size szTexture = GLTexture.GetTextureCompliantSize( m_pFont.m_pDevice, new Size( nTextureWidth, nTextureHeight ) );
+
+				m_pBitmap = new Bitmap( nTextureWidth, nTextureHeight, PixelFormat.Format32bppArgb );
+				using( Graphics g = Graphics.FromImage( m_pBitmap ) )
+				{
+					g.Clear( Color.Transparent );
+					g.TextRenderingHint = TextRenderingHint.AntiAlias;
+					for( int nChar = m_nFirst; nChar < m_nLast; nChar++ )
+					{
+						GL2DCharacterInfo info = m_arrInfo[ nChar - m_nFirst ];
+						if( !char.IsControl( (char)nChar ) && !char.IsSurrogate( (char)nChar ) )
+							g.DrawString( ( (char)nChar ).ToString(), font, Brushes.White, info.m_fXBegin + c_nGlyphPadding, info.m_fYBegin + c_nGlyphPadding, format );
+
+						info.m_fXEnd = ( info.m_fXBegin + info.m_fCharacterWidth ) / szTexture.Width;
+						info.m_fYEnd = ( info.m_fYBegin + nCellHeight ) / szTexture.Height;
+						info.m_fXBegin /= szTexture.Width;
+						info.m_fYBegin /= szTexture.Height;
 					}
 				}
 				CreateDeviceSpecificResources();

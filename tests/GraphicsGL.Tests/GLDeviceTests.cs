@@ -195,13 +195,21 @@ namespace GraphicsGL.Tests
         }
 
         [Fact]
-        public void TextRendersInTheTextColour()
+        public void TextRendersInTheTextColourWithEveryGlyph()
         {
             using (SceneDevice device = new SceneDevice())
             {
-                device.Draw2D = () => device.TextRenderer.Render(new TextBase(), new PointF(100, 135), 0, "HELLO");
+                TextBase text = new TextBase();
+                string s = "HELLO";
+                device.Draw2D = () => device.TextRenderer.Render(text, new PointF(100, 135), 0, s);
                 using (Bitmap bmp = Render(device))
                     Assert.InRange(Count(bmp, new Rectangle(60, 120, 80, 30), Dark), 20, 1500);
+
+                // a glyph of the last cells of its block of 128 characters
+                text.m_Font = new Font("WenQuanYi Micro Hei", 14f);
+                s = "\u5e73";
+                using (Bitmap bmp = Render(device))
+                    Assert.InRange(Count(bmp, new Rectangle(80, 120, 40, 30), Dark), 20, 500);
             }
         }
 
