@@ -1,6 +1,6 @@
 // The GL library's example: it does the chart engine's part, a GLDevice whose OnRender draws a scene the
 // way GLPreviewScene does, and no more. It writes gl-scene.png and gl-scene-gray.png (rendered in tiles),
-// prints which object lies under a pixel, then shows the scene live in a window surface on a form.
+// prints which objects lie under two pixels, then shows the scene live in a window surface on a form.
 // Usage: GLExample [seconds the window stays open; it stays until closed if none]
 using System;
 using System.Drawing;
@@ -178,8 +178,8 @@ namespace GLExample
 				// 2. pick: the image map tells which object lies under a pixel
 				scene.CreateImageMap();
 				scene.UpdateImageMap( size );
-				Point pt = new Point( 297, 290 );
-				Console.WriteLine( "under pixel {0}: {1}", pt, Pick( scene, size, pt ) );
+				foreach( Point pt in new[] { new Point( 297, 290 ), new Point( 600, 60 ) } )
+					Console.WriteLine( "under pixel {0}: {1}", pt, Pick( scene, size, pt ) );
 
 				// 3. live in a window surface, repainted when the form is resized
 				Form form = new Form { Text = "Xceed.Chart.GraphicsGL example", ClientSize = size };

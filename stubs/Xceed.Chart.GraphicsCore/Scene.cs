@@ -90,7 +90,22 @@ namespace Xceed.Chart.GraphicsCore
     {
         public FillEffectBase m_FillEffect = new FillEffectBase(Color.White) { m_nType = FillEffectType.Color };
         public Frame m_Frame;
-        public void Render(GraphicsDeviceBase pDevice) { pDevice.BackgroundRenderer.RenderBackground(m_FillEffect, m_Frame); }
+        // in the event-sink pass the renderer only clears (the Draw3D stage), to the background's key that
+        // SetEventSinkBackground made the clear colour; the frame still sets the viewport margins
+        public void Render(GraphicsDeviceBase pDevice)
+        {
+            if (pDevice.m_nRenderMode != DeviceRenderMode.RenderMode_EVENT_SINK)
+            {
+                pDevice.BackgroundRenderer.RenderBackground(m_FillEffect, m_Frame);
+                return;
+            }
+            DeviceRenderMode nStage = pDevice.RenderMode;
+            pDevice.RenderMode = DeviceRenderMode.Draw3D;
+            pDevice.BackgroundRenderer.RenderBackground(m_FillEffect, m_Frame);
+            pDevice.RenderMode = nStage;
+            if (m_Frame != null) m_Frame.ConfigureViewportSettings(pDevice, Rectangle.Empty);
+            else pDevice.SetCameraViewportMargin(RectangleF.Empty);
+        }
         public void RenderFrameForeground(GraphicsDeviceBase pDevice) { pDevice.BackgroundRenderer.RenderFrameForeground(m_Frame); }
     }
 

@@ -186,10 +186,11 @@ namespace GraphicsGL.Tests
                 device.UpdateImageMap(new Size(200, 150));
                 GLImageMap map = (GLImageMap)device.m_ImageMap;
 
-                Color bar = map.m_pBitmap.GetPixel(Px(-40, 20).X, Px(-40, 20).Y);
-                uint nBarKey = (uint)(bar.B << 16 | bar.G << 8 | bar.R);
+                Func<Point, uint> key = pt => { Color c = map.m_pBitmap.GetPixel(pt.X, pt.Y); return (uint)(c.B << 16 | c.G << 8 | c.R); };
+                uint nBarKey = key(Px(-40, 20));
                 Assert.Equal(map.AddEventSink(device.BarSink, 1), nBarKey);
                 Assert.NotEqual(nBarKey, map.AddEventSink(device.BackgroundSink, 2));
+                Assert.Equal(map.AddEventSink(device.BackgroundSink, int.MaxValue), key(new Point(2, 2)));
                 Assert.True(map.GetUNandIDToObjectSinkMap().ContainsValue(device.BarSink));
             }
         }
