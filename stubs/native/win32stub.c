@@ -205,9 +205,11 @@ static void sync_bits(Bmp *b)
 /* ---- device contexts ---- */
 static Dc *dc_of(void *h) { return kind_of(h) == K_DC ? h : NULL; }
 
-/* GDI+ drawing into a memory DC (every graphics of its bitmap) follows the DC's origins. */
+/* GDI+ drawing into a memory DC (every graphics of its bitmap) follows the DC's origins. When they move
+ * (the next tile of a large bitmap), what GDI drew no longer belongs: the next flush copies the whole frame. */
 static void dc_apply_origin(Dc *dc)
 {
+	dc->fresh = 1;
 	if (!dc->win && dc->s.bmp->surface)
 		cairo_surface_set_device_offset(dc->s.bmp->surface, dc->s.vorgX - dc->s.worgX, dc->s.vorgY - dc->s.worgY);
 }
@@ -234,7 +236,8 @@ static Dc *dc_new(Window win)
 	return dc;
 }
 
-/* Copies what OpenGL changed since the last flush from its buffer into the selected bitmap. */
+/* Copies what OpenGL changed since the last flush (all of it after wglMakeCurrent or a move of the DC's
+ * origins) from its buffer into the selected bitmap. */
 static void flush_to_bitmap(Dc *dc)
 {
 	Bmp *b = dc->s.bmp;

@@ -149,11 +149,16 @@ namespace GraphicsGL.Tests
             {
                 device.MaxBitmapWidth = 64;
                 device.MaxBitmapHeight = 48;
+                Action flat = device.Draw2D;
+                device.Draw2D = () => { flat(); device.TextRenderer.Render(new TextBase { m_bTextOverlapsImage = true }, new PointF(100, 135), 0, "X"); };
                 using (Bitmap bmp = Render(device))
                 {
                     AssertColor(Color.Red, bmp, Px(-40, 20));
                     AssertColor(Color.Yellow, bmp, Px(35, 20));
                     AssertColor(Color.Cyan, bmp, Px(10, -20));
+                    // a label drawn by GDI shows in its tile, and not again in the next one
+                    Assert.InRange(Count(bmp, new Rectangle(90, 125, 20, 20), Dark), 5, 200);
+                    Assert.Equal(0, Count(bmp, new Rectangle(90 + 64, 125, 20, 20), Dark));
                 }
                 using (Bitmap gray = new Bitmap(200, 150, PixelFormat.Format24bppRgb))
                 {
