@@ -47,6 +47,7 @@ int GdipBitmapUnlockBits(void *bitmap, BitmapData *data);
 int GdipDeleteGraphics(void *graphics);
 void *cairo_get_target(void *cr);
 void cairo_surface_set_device_offset(void *surface, double x, double y);
+void cairo_surface_mark_dirty(void *surface);
 #define PixelFormat32bppRGB 0x22009
 #define PixelFormat32bppARGB 0x26200A
 
@@ -246,6 +247,7 @@ static void flush_to_bitmap(Dc *dc)
 	for (size_t i = 0; i < n; i++)
 		if (dc->fresh || dc->glbuf[i] != dc->prev[i]) b->px[i] = dc->prev[i] = dc->glbuf[i];
 	dc->fresh = 0;
+	if (b->surface) cairo_surface_mark_dirty(b->surface);   /* else cairo still takes the bitmap for cleared */
 	sync_bits(b);
 }
 
