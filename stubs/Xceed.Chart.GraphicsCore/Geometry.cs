@@ -87,22 +87,34 @@ namespace Xceed.Chart.GraphicsCore
 
     public class FillEffectBase
     {
-        public FillEffectType m_nType = FillEffectType.Solid;
-        public Material m_Material;
+        FillEffectType m_nFillType = FillEffectType.Solid;
+        Color m_Color;   // the solid colour, a gradient's start, an image's border
+        public Material m_Material;   // how the fill is lit
         public FillEffectMapping m_Mapping = new FillEffectMapping();
         public long m_nFastKey;
         public Color m_EndColor = Color.White;
         public Bitmap m_Image;
 
         public FillEffectBase() : this(Color.White) { }
-        public FillEffectBase(Color c) { m_Material = Material.FromColor(c); }
+        public FillEffectBase(Color c) { m_Color = c; m_Material = Material.FromColor(c); }
+        // a gradient or an image is lit white: its colours are in its texture
+        public FillEffectType m_nType
+        {
+            get { return m_nFillType; }
+            set
+            {
+                m_nFillType = value;
+                bool bTexture = value == FillEffectType.Gradient || value == FillEffectType.Image;
+                m_Material = Material.FromColor(bTexture ? Color.FromArgb(m_Color.A, Color.White) : m_Color);
+            }
+        }
         public string GetKey(bool bTexture)
         {
             return "FE:" + m_nType + ":" + GetColor().ToArgb() + ":" + m_EndColor.ToArgb() + ":" + (m_Image == null ? 0 : m_Image.GetHashCode()) + ":" + bTexture;
         }
         public bool IsTransparent() { return m_Material.Diffuse.A < 1f || (m_nType == FillEffectType.Gradient && m_EndColor.A < 255); }
         public bool NeedsBorderColor() { return m_nType == FillEffectType.Image; }
-        public Color GetColor() { return m_Material.Diffuse.ToColor(); }
+        public Color GetColor() { return m_Color; }
         public FillType GetFillType() { return new FillType(this); }
     }
 

@@ -112,6 +112,8 @@ namespace GraphicsGL.Tests
         }
 
         static bool Dark(Color c) { return c.GetBrightness() < 0.4f; }
+        static bool Red(Color c) { return c.R > 150 && c.B < 80; }
+        static bool Blue(Color c) { return c.B > 150 && c.R < 80; }
 
         static void AssertColor(Color expected, Bitmap bmp, Point pt)
         {
@@ -243,6 +245,54 @@ namespace GraphicsGL.Tests
                         GLCamera.ProjectFloat(device.View, ref src, ref dst);
                         Assert.True(Count(bmp, new Rectangle((int)dst.x - 1, (int)(150 - dst.y) - 1, 3, 3), Dark) > 0, $"no edge at {dst.x}, {150 - dst.y}");
                     }
+            }
+        }
+
+        [Fact]
+        public void BackgroundsFramesBackplanesSelectionAndTexturesShowOnABitmap()
+        {
+            using (Bitmap image = new Bitmap(32, 32))
+            using (SceneDevice device = new SceneDevice())
+            {
+                using (Graphics g = Graphics.FromImage(image))
+                    g.Clear(Color.Lime);
+                FillEffectBase gradient = new FillEffectBase(Color.Red) { m_nType = FillEffectType.Gradient, m_EndColor = Color.Blue };
+                FillEffectBase picture = new FillEffectBase(Color.Red) { m_nType = FillEffectType.Image, m_Image = image };
+                device.Background.m_FillEffect = gradient;
+                device.Background.m_Frame = new ImageFrameBase();
+                device.Light = new LightModel();
+                device.Light.m_Lights.Add(new LightSource());
+                device.Draw3D = () =>
+                {
+                    device.ActivatePolygonRendering();
+                    device.Solid(device.Bar, gradient, -20, 0, 30);
+                    device.Solid(device.Bar, picture, 20, 0, 30);
+                    device.DeactivatePolygonRendering();
+                };
+                TextBase text = new TextBase();
+                text.m_Backplane.m_bVisible = true;
+                text.m_Backplane.m_FillEffect = new FillEffectBase(Color.Yellow);
+                device.Draw2D = () =>
+                {
+                    device.SelectionRenderer.Render(new FillEffectBase(Color.FromArgb(128, Color.Blue)), new LinePropertiesBase(Color.Blue, 0),
+                        new[] { new Vector(150, 15, 0), new Vector(190, 15, 0), new Vector(190, 35, 0), new Vector(150, 35, 0) });
+                    device.TextRenderer.Render(text, new PointF(100, 125), 0, "HELLO");
+                };
+                using (Bitmap bmp = Render(device))
+                {
+                    Assert.True(Red(bmp.GetPixel(100, 12)) && Blue(bmp.GetPixel(20, 138)), "gradient background");
+                    AssertColor(Color.SteelBlue, bmp, new Point(3, 75));                                    // the image frame
+                    Color c = bmp.GetPixel(170, 25);                                                        // half blue over red
+                    Assert.True(c.R > 60 && c.R < 160 && c.B > 100, $"selection rectangle {c}");
+                    Assert.InRange(Count(bmp, new Rectangle(70, 110, 60, 30), k => k.R > 200 && k.G > 200 && k.B < 80), 100, 1500);   // the backplane
+                    Assert.InRange(Count(bmp, new Rectangle(80, 117, 40, 16), Dark), 20, 400);           // its text
+                    Assert.True(Red(bmp.GetPixel(70, 57)) && Blue(bmp.GetPixel(70, 93)), "gradient texture in the light");
+                    Color t = bmp.GetPixel(130, 75);
+                    Assert.True(t.G > 150 && t.R < 80 && t.B < 80, $"image texture in the light {t}");
+                }
+                device.Background.m_FillEffect = picture;
+                using (Bitmap bmp = Render(device))
+                    AssertColor(Color.Lime, bmp, new Point(180, 100));
             }
         }
     }
