@@ -295,5 +295,27 @@ namespace GraphicsGL.Tests
                     AssertColor(Color.Lime, bmp, new Point(180, 100));
             }
         }
+
+        [Fact]
+        public void PreviewSceneShowsItsPyramidSphereAndBar()
+        {
+            using (GLPreviewScene scene = new GLPreviewScene())
+            using (Bitmap bmp = new Bitmap(200, 150, PixelFormat.Format24bppRgb))
+            {
+                Preview preview = new Preview();
+                scene.SetPreview(preview);
+                scene.RenderToBitmap(bmp);
+                // the red pyramid, the green sphere and the blue bar, each by the pixel of its centre
+                float[] arrX = { -27, 0, 27 };
+                for (int i = 0; i < 3; i++)
+                {
+                    Vector src = new Vector(arrX[i], 0, 0), dst = new Vector();
+                    GLCamera.ProjectFloat(preview.m_View, ref src, ref dst);
+                    Color c = bmp.GetPixel((int)dst.x, (int)(150 - dst.y));
+                    int[] arrRGB = { c.R, c.G, c.B };
+                    Assert.True(arrRGB[i] > arrRGB[(i + 1) % 3] + 40 && arrRGB[i] > arrRGB[(i + 2) % 3] + 40, $"solid {i}: {c}");
+                }
+            }
+        }
     }
 }
