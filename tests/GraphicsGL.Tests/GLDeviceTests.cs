@@ -20,7 +20,12 @@ namespace GraphicsGL.Tests
         {
             public readonly Sink BackgroundSink = new Sink(), BarSink = new Sink();
             public readonly ViewBase View = new ViewBase();
-            public string Text;
+            public readonly Background Background = new Background();
+            public LightModel Light = new LightModel { m_bEnableLighting = false };
+            // the 3D part and the 2D part of the scene: the solids, and the star and the line, unless a test draws its own
+            public Action Draw3D, Draw2D;
+
+            public SceneDevice() { Draw3D = Solids; Draw2D = Flat; }
 
             static FillEffectBase Fill(Color c) { return new FillEffectBase(c); }
 
@@ -28,15 +33,25 @@ namespace GraphicsGL.Tests
             {
                 Camera.Activate(null, false, false);
                 SetEventSinkBackground(BackgroundSink);
-                BackgroundRenderer.RenderBackground(new FillEffectBase(Color.White) { m_nType = FillEffectType.Color }, null);
+                Background.Render(this);
 
                 Camera.m_vecSceneOffset = new Vector(0, 0, 0);
                 Camera.m_vecSceneDimensions = new Vector(100, 100, 100);
                 Camera.Activate(View, false, false);
                 Camera.StoreProjection();
-                ActivateLightModel(new LightModel { m_bEnableLighting = false });
-                ActivatePolygonRendering();
+                ActivateLightModel(Light);
+                Draw3D();
 
+                Camera.Activate(null, false, false);
+                Activate2DRendering();
+                Draw2D();
+                Background.RenderFrameForeground(this);
+                Deactivate2DRendering();
+            }
+
+            void Solids()
+            {
+                ActivatePolygonRendering();
                 SetEventSink(BarSink, 1);
                 Solid(Bar, Fill(Color.Red), -40, 20, 15);
                 SetEventSink(BackgroundSink, 2);
@@ -53,9 +68,10 @@ namespace GraphicsGL.Tests
                 TorusSegment.Center = new Vector(-15, -20, 0); TorusSegment.m_fRadius1 = 6; TorusSegment.m_fRadius2 = 2;
                 TorusSegment.Render();
                 DeactivatePolygonRendering();
+            }
 
-                Camera.Activate(null, false, false);
-                Activate2DRendering();
+            void Flat()
+            {
                 Activate2DPolygons(false);
                 ActivateFillEffect(Fill(Color.Black));
                 Star.Center = new Vector(20, 20, 0); Star.Dimensions = new Vector(16, 16, 0);
@@ -66,12 +82,9 @@ namespace GraphicsGL.Tests
                 Line.v1 = new Vector(170, 10, 0); Line.v2 = new Vector(195, 10, 0);
                 Line.RenderBorder();
                 Deactivate2DLines();
-                if (Text != null)
-                    TextRenderer.Render(new TextBase(), new PointF(100, 135), 0, Text);
-                Deactivate2DRendering();
             }
 
-            void Solid(GLAxisParallelPrimitive p, FillEffectBase fe, float x, float y, float size)
+            public void Solid(GLAxisParallelPrimitive p, FillEffectBase fe, float x, float y, float size)
             {
                 ActivateFillEffect(fe);
                 p.Center = new Vector(x, y, 0);
@@ -88,6 +101,19 @@ namespace GraphicsGL.Tests
         }
 
         static Point Px(float x, float y) { return new Point((int)(100 + 1.5f * x), (int)(75 - 1.5f * y)); }
+
+        static int Count(Bitmap bmp, Rectangle rc, Func<Color, bool> f)
+        {
+            int n = 0;
+            for (int y = rc.Top; y < rc.Bottom; y++)
+                for (int x = rc.Left; x < rc.Right; x++)
+                    if (f(bmp.GetPixel(x, y))) n++;
+            return n;
+        }
+
+        static bool Dark(Color c) { return c.GetBrightness() < 0.4f; }
+        static bool Red(Color c) { return c.R > 150 && c.B < 80; }
+        static bool Blue(Color c) { return c.B > 150 && c.R < 80; }
 
         static void AssertColor(Color expected, Bitmap bmp, Point pt)
         {
@@ -125,11 +151,16 @@ namespace GraphicsGL.Tests
             {
                 device.MaxBitmapWidth = 64;
                 device.MaxBitmapHeight = 48;
+                Action flat = device.Draw2D;
+                device.Draw2D = () => { flat(); device.TextRenderer.Render(new TextBase { m_bTextOverlapsImage = true }, new PointF(100, 135), 0, "X"); };
                 using (Bitmap bmp = Render(device))
                 {
                     AssertColor(Color.Red, bmp, Px(-40, 20));
                     AssertColor(Color.Yellow, bmp, Px(35, 20));
                     AssertColor(Color.Cyan, bmp, Px(10, -20));
+                    // a label drawn by GDI shows in its tile, and not again in the next one
+                    Assert.InRange(Count(bmp, new Rectangle(90, 125, 20, 20), Dark), 5, 200);
+                    Assert.Equal(0, Count(bmp, new Rectangle(90 + 64, 125, 20, 20), Dark));
                 }
                 using (Bitmap gray = new Bitmap(200, 150, PixelFormat.Format24bppRgb))
                 {
@@ -162,27 +193,127 @@ namespace GraphicsGL.Tests
                 device.UpdateImageMap(new Size(200, 150));
                 GLImageMap map = (GLImageMap)device.m_ImageMap;
 
-                Color bar = map.m_pBitmap.GetPixel(Px(-40, 20).X, Px(-40, 20).Y);
-                uint nBarKey = (uint)(bar.B << 16 | bar.G << 8 | bar.R);
+                Func<Point, uint> key = pt => { Color c = map.m_pBitmap.GetPixel(pt.X, pt.Y); return (uint)(c.B << 16 | c.G << 8 | c.R); };
+                uint nBarKey = key(Px(-40, 20));
                 Assert.Equal(map.AddEventSink(device.BarSink, 1), nBarKey);
                 Assert.NotEqual(nBarKey, map.AddEventSink(device.BackgroundSink, 2));
+                Assert.Equal(map.AddEventSink(device.BackgroundSink, int.MaxValue), key(new Point(2, 2)));
                 Assert.True(map.GetUNandIDToObjectSinkMap().ContainsValue(device.BarSink));
             }
         }
 
         [Fact]
-        public void TextRendersInTheTextColour()
+        public void TextRendersInTheTextColourWithEveryGlyph()
         {
             using (SceneDevice device = new SceneDevice())
             {
-                device.Text = "HELLO";
+                TextBase text = new TextBase();
+                string s = "HELLO";
+                device.Draw2D = () => device.TextRenderer.Render(text, new PointF(100, 135), 0, s);
+                using (Bitmap bmp = Render(device))
+                    Assert.InRange(Count(bmp, new Rectangle(60, 120, 80, 30), Dark), 20, 1500);
+
+                // a glyph of the last cells of its block of 128 characters
+                text.m_Font = new Font("WenQuanYi Micro Hei", 14f);
+                s = "\u5e73";
+                using (Bitmap bmp = Render(device))
+                    Assert.InRange(Count(bmp, new Rectangle(80, 120, 40, 30), Dark), 20, 500);
+            }
+        }
+
+        [Fact]
+        public void BarBorderDrawsAllTwelveEdges()
+        {
+            using (SceneDevice device = new SceneDevice())
+            {
+                device.View.m_fElevation = 20;
+                device.View.m_fRotation = -30;
+                device.Draw3D = () =>
+                {
+                    device.ActivateLineRendering();
+                    device.ActivateLineProperties(new LinePropertiesBase(Color.Black, 1));
+                    device.Bar.Center = new Vector(0, 0, 0);
+                    device.Bar.Dimensions = new Vector(40, 40, 40);
+                    device.Bar.RenderBorder();
+                    device.DeactivateLineRendering();
+                };
+                device.Draw2D = delegate { };
+                using (Bitmap bmp = Render(device))
+                    foreach (Vector v in new[] { new Vector(-20, -20, 0), new Vector(20, -20, 0) })   // the bottom edges going back
+                    {
+                        Vector src = v, dst = new Vector();
+                        GLCamera.ProjectFloat(device.View, ref src, ref dst);
+                        Assert.True(Count(bmp, new Rectangle((int)dst.x - 1, (int)(150 - dst.y) - 1, 3, 3), Dark) > 0, $"no edge at {dst.x}, {150 - dst.y}");
+                    }
+            }
+        }
+
+        [Fact]
+        public void BackgroundsFramesBackplanesSelectionAndTexturesShowOnABitmap()
+        {
+            using (Bitmap image = new Bitmap(32, 32))
+            using (SceneDevice device = new SceneDevice())
+            {
+                using (Graphics g = Graphics.FromImage(image))
+                    g.Clear(Color.Lime);
+                FillEffectBase gradient = new FillEffectBase(Color.Red) { m_nType = FillEffectType.Gradient, m_EndColor = Color.Blue };
+                FillEffectBase picture = new FillEffectBase(Color.Red) { m_nType = FillEffectType.Image, m_Image = image };
+                device.Background.m_FillEffect = gradient;
+                device.Background.m_Frame = new ImageFrameBase();
+                device.Light = new LightModel();
+                device.Light.m_Lights.Add(new LightSource());
+                device.Draw3D = () =>
+                {
+                    device.ActivatePolygonRendering();
+                    device.Solid(device.Bar, gradient, -20, 0, 30);
+                    device.Solid(device.Bar, picture, 20, 0, 30);
+                    device.DeactivatePolygonRendering();
+                };
+                TextBase text = new TextBase();
+                text.m_Backplane.m_bVisible = true;
+                text.m_Backplane.m_FillEffect = new FillEffectBase(Color.Yellow);
+                device.Draw2D = () =>
+                {
+                    device.SelectionRenderer.Render(new FillEffectBase(Color.FromArgb(128, Color.Blue)), new LinePropertiesBase(Color.Blue, 0),
+                        new[] { new Vector(150, 15, 0), new Vector(190, 15, 0), new Vector(190, 35, 0), new Vector(150, 35, 0) });
+                    device.TextRenderer.Render(text, new PointF(100, 125), 0, "HELLO");
+                };
                 using (Bitmap bmp = Render(device))
                 {
-                    int nDark = 0;
-                    for (int y = 120; y < 150; y++)
-                        for (int x = 60; x < 140; x++)
-                            if (bmp.GetPixel(x, y).GetBrightness() < 0.4f) nDark++;
-                    Assert.InRange(nDark, 20, 1500);
+                    Assert.True(Red(bmp.GetPixel(100, 12)) && Blue(bmp.GetPixel(20, 138)), "gradient background");
+                    AssertColor(Color.SteelBlue, bmp, new Point(3, 75));                                    // the image frame
+                    Color c = bmp.GetPixel(170, 25);                                                        // half blue over red
+                    Assert.True(c.R > 60 && c.R < 160 && c.B > 100, $"selection rectangle {c}");
+                    Assert.InRange(Count(bmp, new Rectangle(70, 110, 60, 30), k => k.R > 200 && k.G > 200 && k.B < 80), 100, 1500);   // the backplane
+                    Assert.InRange(Count(bmp, new Rectangle(80, 117, 40, 16), Dark), 20, 400);           // its text
+                    Assert.True(Red(bmp.GetPixel(70, 57)) && Blue(bmp.GetPixel(70, 93)), "gradient texture in the light");
+                    Color t = bmp.GetPixel(130, 75);
+                    Assert.True(t.G > 150 && t.R < 80 && t.B < 80, $"image texture in the light {t}");
+                }
+                device.Background.m_FillEffect = picture;
+                using (Bitmap bmp = Render(device))
+                    AssertColor(Color.Lime, bmp, new Point(180, 100));
+            }
+        }
+
+        [Fact]
+        public void PreviewSceneShowsItsPyramidSphereAndBar()
+        {
+            using (GLPreviewScene scene = new GLPreviewScene())
+            using (Bitmap bmp = new Bitmap(200, 150, PixelFormat.Format24bppRgb))
+            {
+                Preview preview = new Preview();
+                scene.SetPreview(preview);
+                scene.RenderToBitmap(bmp);
+                // the red pyramid, the green sphere and the blue bar, each by the pixel of its centre
+                float[] arrX = { -27, 0, 27 };
+                for (int i = 0; i < 3; i++)
+                {
+                    Vector src = new Vector(arrX[i], 0, 0), dst = new Vector();
+                    GLCamera.ProjectFloat(preview.m_View, ref src, ref dst);
+                    Color c = bmp.GetPixel((int)dst.x, (int)(150 - dst.y));
+                    int[] arrRGB = { c.R, c.G, c.B };
+                    Assert.True(arrRGB[i] > arrRGB[(i + 1) % 3] + 40 && arrRGB[i] > arrRGB[(i + 2) % 3] + 40, $"solid {i}: {c}");
                 }
             }
         }
