@@ -41,16 +41,19 @@ namespace Seltenor.Tests
         }
 
         [DllImport("libX11.so.6")]
-        private static extern IntPtr XOpenDisplay(string name);
+        public static extern IntPtr XOpenDisplay(string name);
 
         [DllImport("libX11.so.6")]
-        private static extern int XCloseDisplay(IntPtr display);
+        public static extern int XCloseDisplay(IntPtr display);
+
+        [DllImport("libX11.so.6")]
+        public static extern int XFlush(IntPtr display);
 
         [DllImport("libXtst.so.6")]
-        private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
+        public static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
 
         [DllImport("libXtst.so.6")]
-        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
+        public static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, UIntPtr delay);
 
         /// <summary>
         /// Presses and releases the left button over the control's middle through the X server,
@@ -60,9 +63,9 @@ namespace Seltenor.Tests
         {
             Point middle = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
             IntPtr display = XOpenDisplay(null);
-            XTestFakeMotionEvent(display, -1, middle.X, middle.Y, 0);
-            XTestFakeButtonEvent(display, 1, true, 0);
-            XTestFakeButtonEvent(display, 1, false, 0);
+            XTestFakeMotionEvent(display, -1, middle.X, middle.Y, UIntPtr.Zero);
+            XTestFakeButtonEvent(display, 1, true, UIntPtr.Zero);
+            XTestFakeButtonEvent(display, 1, false, UIntPtr.Zero);
             XCloseDisplay(display);
         }
 

@@ -1,10 +1,9 @@
 using System;
 using System.Drawing;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static Seltenor.Tests.TestHelpers;
 
 namespace Seltenor.Tests
 {
@@ -17,26 +16,6 @@ namespace Seltenor.Tests
     [Collection("Program")]
     public class WindowChromeTests
     {
-        [DllImport("libX11.so.6")]
-        private static extern IntPtr XOpenDisplay(IntPtr name);
-
-        [DllImport("libX11.so.6")]
-        private static extern int XCloseDisplay(IntPtr display);
-
-        [DllImport("libX11.so.6")]
-        private static extern int XFlush(IntPtr display);
-
-        [DllImport("libXtst.so.6")]
-        private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
-
-        [DllImport("libXtst.so.6")]
-        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, UIntPtr delay);
-
-        private static Control Field(formMain form, string name)
-        {
-            return (Control)typeof(formMain).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
         /// <summary>
         /// Presses the left button at a point of the form's control, moves the pointer by (dx, dy),
         /// releases it, and lets the form take in where its window went.
@@ -47,7 +26,7 @@ namespace Seltenor.Tests
             Rectangle before = form.Bounds;
             Thread hand = new Thread(() =>
             {
-                IntPtr display = XOpenDisplay(IntPtr.Zero);
+                IntPtr display = XOpenDisplay(null);
                 XTestFakeMotionEvent(display, -1, start.X, start.Y, UIntPtr.Zero);
                 XTestFakeButtonEvent(display, 1, true, UIntPtr.Zero);
                 XFlush(display);
@@ -86,11 +65,11 @@ namespace Seltenor.Tests
                 Application.DoEvents();
                 Point location = form.Location;
                 Size size = form.Size;
-                Drag(form, Field(form, "panelTop"), new Point(500, 16), -40, -30);
+                Drag(form, Field<Control>(form, "panelTop"), new Point(500, 16), -40, -30);
                 Assert.Equal(new Point(location.X - 40, location.Y - 30), form.Location);
                 Assert.Equal(size, form.Size);
 
-                Control grip = Field(form, "StatusBarButtom");
+                Control grip = Field<Control>(form, "StatusBarButtom");
                 Drag(form, grip, new Point(grip.Width - 30, grip.Height / 2), 50, 40);
                 Assert.Equal(new Point(location.X - 40, location.Y - 30), form.Location);
                 Assert.Equal(new Size(size.Width + 50, size.Height + 40), form.Size);
