@@ -170,7 +170,7 @@ namespace Seltenor.Tests
                     new object[] { b.Emissivity, b.TransmittanceCompensationParameters, b.TransmittanceCompensationEnable, b.BackgroundCompensationParameters, b.BackgroundCompensationEnabled, b.HighAlarmTemperature, b.HighAlarmEnable, b.LowAlarmTemperature, b.LowAlarmEnable });
             }
 
-            // Its points were never measured: each shows with its ID alone, and Save to Local stores it.
+            // Its points were never measured: each shows with its ID alone, and Save to Local stores it with no reading.
             AdvTree tree = Field<AdvTree>(form, "atProfileDevice");
             tree.SelectedNode = tree.Nodes.Cast<Node>().Single(n => n.Text == "UPL").Nodes[0];
             Call(form, "atProfileDevice_NodeClick", null, new TreeNodeMouseEventArgs(tree.SelectedNode, MouseButtons.Left, 1, 0, 0));
@@ -179,6 +179,7 @@ namespace Seltenor.Tests
             Call(form, "btnDeviceProfileImport_Click");
             guid = SQLiteHelper.ReturnUniqueProfileLevel2Names("UPL").Rows[0]["GUID"].ToString();
             Assert.Equal(new[] { 850.0, 700 }, SQLiteHelper.ReturnProfile(guid).ProfilePoints.Select(p => p.Emissivity));
+            Assert.Equal(0, SQLiteHelper.GetTestPointValues(guid, 1).Rows.Count + SQLiteHelper.GetTestPointValues(guid, 2).Rows.Count);
             SQLiteHelper.DeleteProfile(guid);
         }
 

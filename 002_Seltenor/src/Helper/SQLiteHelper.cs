@@ -345,6 +345,11 @@ namespace Seltenor.Helper
 
                 foreach (ProfileTestPoint ptp in profile.ProfilePoints)
                 {
+                    // A point never measured (ReadDate null) keeps just its ID: no reading is stored.
+                    if (ptp.ProfilePointValue[0].ReadDate == null)
+                    {
+                        continue;
+                    }
                     cmdText = "select * from ProfileTempValue where TestPointID=? and Temperature=? and TakeTime=? and ProfileID=?";
                     DataTable myDT2 = FindDatas(cmdText, ptp.TestPointID, ptp.ProfilePointValue[0].Temperature, ptp.ProfilePointValue[0].ImportDate.ToString("yyyy-MM-dd HH:mm:ss"), profileGuid);
                     if (myDT2.Rows.Count == 0)
@@ -369,6 +374,10 @@ namespace Seltenor.Helper
                 {
                     cmdText = "insert into ProfileTestPoint (TestPointID, Emissivity, DisplayEmissivity, TranCompPara, TranCompEnab, DisplayTranComp, BackCompPara, BackCompEnab, DisplayBackComp, HighAlarTemp, HighAlarEnab, DisplayHighAlar, LowAlarTemp, LowAlarEnab, DisplayLowAlar, ProfileID) values (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
                     sqlCommandList.Add(new KeyValuePair<string, object[]>(cmdText, new object[] { ptp.TestPointID, ptp.Emissivity, ptp.DisplayEmissivity, ptp.TransmittanceCompensationParameters, ptp.TransmittanceCompensationEnable.ToString(), ptp.DisplayTransmittanceCompensation, ptp.BackgroundCompensationParameters, ptp.BackgroundCompensationEnabled.ToString(), ptp.DisplayBackgroundCompensation, ptp.HighAlarmTemperature, ptp.HighAlarmEnable.ToString(), ptp.DisplayHighAlarm, ptp.LowAlarmTemperature, ptp.LowAlarmEnable.ToString(), ptp.DisplayLowAlarm, profileGuid }));
+                    if (ptp.ProfilePointValue[0].ReadDate == null)
+                    {
+                        continue;
+                    }
 
                     cmdText = "insert into ProfileTempValue (ImportDate, DispTemperature, DispEmissivity, TestPointID, TakeTime, Temperature, Emissivity, ProfileID) values (?,?,?,?,?,?,?,?)";
                     sqlCommandList.Add(new KeyValuePair<string, object[]>(cmdText, new object[] { nowData, ptp.ProfilePointValue[0].DisplayTemperature, ptp.DisplayEmissivity, ptp.TestPointID, ptp.ProfilePointValue[0].ImportDate.ToString("yyyy-MM-dd HH:mm:ss"), ptp.ProfilePointValue[0].Temperature, ptp.Emissivity, profileGuid }));
