@@ -444,13 +444,15 @@ namespace Seltenor
          this.updateToolStripMenuItem.Name = "updateToolStripMenuItem";
          this.uploadToolStripMenuItem.Name = "uploadToolStripMenuItem";
          // 
-         // StatusBarButtom: a press on it resizes the window from the bottom-right corner.
+         // StatusBarButtom: a press on it resizes the window from the bottom-right corner. It has no
+         // sizing grip: Mono hands a press on the grip to a window manager and raises no MouseDown.
          // 
          this.StatusBarButtom.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
          this.StripStatusLabelConnection,
          this.toolStripStatusLabel2,
          this.tpProgress});
          this.StatusBarButtom.Name = "StatusBarButtom";
+         this.StatusBarButtom.SizingGrip = false;
          this.StatusBarButtom.MouseDown += new System.Windows.Forms.MouseEventHandler(this.StatusBarButtom_MouseDown);
          this.StripStatusLabelConnection.Name = "StripStatusLabelConnection";
          this.StripStatusLabelConnection.Size = new System.Drawing.Size(200, 17);

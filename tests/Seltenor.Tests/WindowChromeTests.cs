@@ -70,7 +70,7 @@ namespace Seltenor.Tests
                 Assert.Equal(size, form.Size);
 
                 Control grip = Field<Control>(form, "StatusBarButtom");
-                Drag(form, grip, new Point(grip.Width - 30, grip.Height / 2), 50, 40);
+                Drag(form, grip, new Point(grip.Width - 5, grip.Height - 5), 50, 40);
                 Assert.Equal(new Point(location.X - 40, location.Y - 30), form.Location);
                 Assert.Equal(new Size(size.Width + 50, size.Height + 40), form.Size);
             }
