@@ -139,7 +139,7 @@ namespace Seltenor
 
 			// Emissivity is sent as an integer count of thousandths, so 0.95 × 1000 becomes 950
 			// after "$CE".
-			Program.SendData("$CE" + (this.txtEmissivity.Value * 1000m).ToString());
+			Program.SendData("$CE" + Convert.ToInt32(this.txtEmissivity.Value * 1000m).ToString());
 			Thread.Sleep(120);
 			// This letter is appended to the background and alarm temperatures so that they go out
 			// in the same unit the controls display.
@@ -156,7 +156,7 @@ namespace Seltenor
 			}
 			Thread.Sleep(120);
 			// Transmittance is sent in tenths of a percent, so 85.5 becomes 855 after "$Ct".
-			Program.SendData("$Ct" + (this.txtTransmittance.Value * 10m).ToString());
+			Program.SendData("$Ct" + Convert.ToInt32(this.txtTransmittance.Value * 10m).ToString());
 			Thread.Sleep(120);
 			// Only the exact text "OFF" sends the disabled flag; any other combo text sends the
 			// enabled flag.

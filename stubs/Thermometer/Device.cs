@@ -433,17 +433,17 @@ namespace Thermometer
         }
 
         /// <summary>
-        /// Takes "950", "950.00" or "855,0", rounded to a whole number within min..max.
+        /// Takes a whole number within min..max, such as "950": the meter counts emissivity in
+        /// thousandths and transmittance in tenths of a percent.
         /// </summary>
         private static bool SetNumber(string text, int min, int max, ref int target)
         {
-            double value;
-            if (!double.TryParse(text.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out value)
-                || Math.Round(value) < min || Math.Round(value) > max)
+            int value;
+            if (!int.TryParse(text, NumberStyles.None, CultureInfo.InvariantCulture, out value) || value < min || value > max)
             {
                 return false;
             }
-            target = (int)Math.Round(value);
+            target = value;
             return true;
         }
 

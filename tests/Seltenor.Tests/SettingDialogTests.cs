@@ -46,16 +46,17 @@ namespace Seltenor.Tests
                     }
                     else if (open is FormSetting)
                     {
-                        NumericUpDown emissivity = Field<NumericUpDown>(open, "txtEmissivity"), high = Field<NumericUpDown>(open, "txtHighAlarm");
+                        NumericUpDown emissivity = Field<NumericUpDown>(open, "txtEmissivity"), transmittance = Field<NumericUpDown>(open, "txtTransmittance"), high = Field<NumericUpDown>(open, "txtHighAlarm");
                         if (opened++ == 0)
                         {
                             emissivity.Value = 0.85m;
+                            transmittance.Value = 85.5m;
                             high.Value = 1500.5m;
                             Field<Button>(open, "btnOK").PerformClick();
                         }
                         else
                         {
-                            shown = new[] { emissivity.Value, high.Value };
+                            shown = new[] { emissivity.Value, transmittance.Value, high.Value };
                             Field<Button>(open, "btnCancel").PerformClick();
                         }
                     }
@@ -69,13 +70,15 @@ namespace Seltenor.Tests
                 Assert.True(KCommon.Connected);
 
                 Call(form, "btnRealTimeSetting_Click");
-                string emissivityReply = "", highReply = "";
+                // Emissivity and transmittance go out as whole thousandths and tenths of a percent.
+                string emissivityReply = "", transmittanceReply = "", highReply = "";
                 Assert.True(Program.SendDataX("?CE", ref emissivityReply));
+                Assert.True(Program.SendDataX("?Ct", ref transmittanceReply));
                 Assert.True(Program.SendDataX("?CH", ref highReply));
-                Assert.Equal(new[] { "CE850", "CH1500.5C" }, new[] { emissivityReply, highReply });
+                Assert.Equal(new[] { "CE850", "Ct855", "CH1500.5C" }, new[] { emissivityReply, transmittanceReply, highReply });
 
                 Call(form, "btnRealTimeSetting_Click");
-                Assert.Equal(new[] { 0.85m, 1500.5m }, shown);
+                Assert.Equal(new[] { 0.85m, 85.5m, 1500.5m }, shown);
             }
             finally
             {
