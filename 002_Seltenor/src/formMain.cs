@@ -572,7 +572,8 @@ namespace Seltenor
 
             if (!result)
             {
-               btnProfileLocalUpload.Enabled = true;
+               // The worker thread may not touch the button; the window enables it.
+               Invoke((MethodInvoker)delegate { btnProfileLocalUpload.Enabled = true; });
                return;
             }
          }
@@ -675,6 +676,13 @@ namespace Seltenor
          if (!KCommon.Connected)
          {
             MessageBox.Show(Program.RM.GetString("g072"));
+            return;
+         }
+
+         // Live polling sends and reads on its own thread: the two would take each other's replies.
+         if (realExecute)
+         {
+            MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
             return;
          }
 
@@ -1084,9 +1092,9 @@ namespace Seltenor
       /// <summary>
       /// Removes the selected profile from the device after confirmation, then mirrors the change
       /// in the tree. The Profile stored in the node supplies the level-1 and level-2 pair sent
-      /// with $PO. In the tree, level 0 removes the whole group, level 1 removes that profile, and
-      /// level 2 removes its parent profile. Nothing happens when disconnected or when no node is
-      /// selected.
+      /// with $PO. In the tree, level 0 removes the whole group, each of its profiles deleted with
+      /// its own $PO, level 1 removes that profile, and level 2 removes its parent profile.
+      /// Nothing happens when disconnected or when no node is selected.
       /// </summary>
       private void btnDeviceDeleteProfile_Click(object sender, EventArgs e)
       {
@@ -1102,6 +1110,15 @@ namespace Seltenor
 
                if (atProfileDevice.SelectedNode.Level == 0)
                {
+                  // The group's DataKey is its first profile; the group's other profiles go too.
+                  foreach (DevComponents.AdvTree.Node node in atProfileDevice.SelectedNode.Nodes)
+                  {
+                     Seltenor.DB.Profile other = (Seltenor.DB.Profile)node.DataKey;
+                     if (other != dbp)
+                     {
+                        Program.SendDataX("$PO" + other.Level1 + "#" + other.Level2, ref strReceive);
+                     }
+                  }
                   atProfileDevice.Nodes.Remove(atProfileDevice.SelectedNode);
                }
                else if (atProfileDevice.SelectedNode.Level == 1)
@@ -1471,6 +1488,13 @@ namespace Seltenor
       {
          if (KCommon.Connected)
          {
+            // Live polling sends and reads on its own thread: the two would take each other's replies.
+            if (realExecute)
+            {
+               MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
+               return;
+            }
+
             btnProfileDeviceDownload.Enabled = false;
 
             atProfileDevice.Nodes.Clear();
@@ -1482,6 +1506,7 @@ namespace Seltenor
             if (!result)
             {
                MessageBox.Show(Program.RM.GetString("g164"));//"There is error with downloading profiles!"
+               btnProfileDeviceDownload.Enabled = true;
                return;
             }
 
@@ -1668,19 +1693,26 @@ namespace Seltenor
 
       private void disconnectToolStripMenuItem_Click(object sender, EventArgs e)
       {
-         // Closes and releases the serial port, then resets the connection flag, the menus and the
-         // status text. Any exception is only logged; since those resets come after the port
-         // calls, they are then skipped and the connected state stays displayed.
+         // Closes and releases the serial port, if there is one, then resets the connection flag,
+         // the menus and the status text. An exception of the port calls is logged, and the resets
+         // still run.
          try
          {
             simlateRun = false;
 
-            if (Program.CurrentPort.IsOpen)
+            if (Program.CurrentPort != null && Program.CurrentPort.IsOpen)
             {
                Program.CurrentPort.Close();
             }
 
-            Program.CurrentPort.Dispose();  //if port is open, disposed throw exception
+            Program.CurrentPort?.Dispose();  //if port is open, disposed throw exception
+         }
+         catch (Exception ex)
+         {
+            Program.log.Write(ex.ToString());
+         }
+         finally
+         {
             Program.CurrentPort = null;
 
             KCommon.Connected = false;
@@ -1688,10 +1720,6 @@ namespace Seltenor
             disconnectToolStripMenuItem.Enabled = false;
 
             StripStatusLabelConnection.Text = Program.RM.GetString("g039");
-         }
-         catch (Exception ex)
-         {
-            Program.log.Write(ex.ToString());
          }
       }
 
@@ -2007,7 +2035,21 @@ namespace Seltenor
       {
          // Starts polling without a device. Setting simlateRun before RunWorkerAsync makes
          // bwRealTime_DoWork take its random-value branch. Unlike btnDisplayStartMeasuring_Click,
-         // it does not clear the stored real-time records.
+         // it does not clear the stored real-time records. While polling runs it refuses.
+         if (realExecute)
+         {
+            MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
+            return;
+         }
+
+         // After End the worker sleeps out its last cycle before it sees realExecute and ends; a
+         // worker still busy cannot be started again.
+         while (bwRealTime.IsBusy)
+         {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+         }
+
          simlateRun = true;
 
          btnDisplayEndMeasuring.Enabled = true;
@@ -2190,6 +2232,14 @@ namespace Seltenor
             return;
          }
 
+         // After End the worker sleeps out its last cycle before it sees realExecute and ends; a
+         // worker still busy cannot be started again.
+         while (bwRealTime.IsBusy)
+         {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+         }
+
          Seltenor.Helper.SQLiteHelper.RemoveEverytingFromReal();
 
          Program.SendData("$Cq");
@@ -2298,6 +2348,13 @@ namespace Seltenor
          // else just re-enables the button.
          if (KCommon.Connected) //connected
          {
+            // Live polling sends and reads on its own thread: the two would take each other's replies.
+            if (realExecute)
+            {
+               MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
+               return;
+            }
+
             btnTrendImport.Enabled = false;
 
             Seltenor.Helper.SQLiteHelper.DeleteAllTrendDataBeforeDownload();
@@ -2678,7 +2735,7 @@ namespace Seltenor
          //X Axis
          c.Axis(StandardAxis.PrimaryX).SetMajorShowAtWall(Xceed.Chart.Core.ChartWallType.Floor, true);
          c.Axis(StandardAxis.PrimaryX).MajorGridLine.Pattern = Xceed.Chart.GraphicsCore.LinePattern.Dot;
-         c.Axis(StandardAxis.PrimaryX).ScaleMode = Xceed.Chart.Core.AxisScaleMode.DateTime;
+         c.Axis(StandardAxis.PrimaryX).ScaleMode = Xceed.Chart.Core.AxisScaleMode.Numeric;
          c.Axis(StandardAxis.PrimaryX).OuterTickLength = 1.5f;
          c.Axis(StandardAxis.PrimaryX).MinorTickLength = 1.0f;
 
@@ -2693,6 +2750,14 @@ namespace Seltenor
 
          ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).AutoMin = false;
          ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).AutoMax = false;
+
+         // A curve of no points has no range: the chart is left empty.
+         if (dttemp.Rows.Count == 0)
+         {
+            c.Series.Clear();
+            chartTrendGraph.Refresh();
+            return;
+         }
 
          // Compute with an empty filter takes the minimum and maximum over every row of the passed
          // table.
@@ -3015,6 +3080,13 @@ namespace Seltenor
       {
          if (KCommon.Connected)
          {
+            // Live polling sends and reads on its own thread: the two would take each other's replies.
+            if (realExecute)
+            {
+               MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
+               return;
+            }
+
             btnBasicImport.Enabled = false;
 
             Seltenor.Helper.SQLiteHelper.DeleteAllBasicData();//clear original tabel
@@ -3228,10 +3300,14 @@ namespace Seltenor
       /// <summary>
       /// The chosen ID is copied into recordedTitleID before the worker starts, so later replay
       /// actions keep working on this recording. The button stays disabled until the worker
-      /// completes.
+      /// completes. With no recording listed nothing opens.
       /// </summary>
       private void btnOpenReplay_Click(object sender, EventArgs e)
       {
+         if (cboReplayRecords.SelectedValue == null)
+         {
+            return;
+         }
          btnOpenReplay.Enabled = false;
          recordedTitleID = cboReplayRecords.SelectedValue.ToString();
          bwReplay.RunWorkerAsync();
@@ -3258,6 +3334,14 @@ namespace Seltenor
       {
          System.Data.DataTable dttemp = (System.Data.DataTable)e.UserState;
          double max = dttemp.Rows.Count;
+         // A recording paused before its first reading has no rows and no range: its chart is
+         // empty.
+         if (max == 0)
+         {
+            chartReplay.Charts[0].Series.Clear();
+            chartReplay.Refresh();
+            return;
+         }
 
          // Same assignment order as in LoadDataToTrendChart, so each value stays within its limit
          // at every step.
@@ -3466,10 +3550,15 @@ namespace Seltenor
             recordedTitleID,
             (int)((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[1].Value,
             (int)((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value);
-
          // Rows for the selected range are fetched again from the database, with the pointer
          // values truncated to whole numbers. They are drawn with the current Y range from the
-         // right gauge.
+         // right gauge; an empty range, as of a recording with no readings, leaves the chart as
+         // it was.
+         if (tempTable.Rows.Count == 0)
+         {
+            return;
+         }
+
          UpdateReplayGraph(tempTable, false);
       }
 

@@ -24,8 +24,8 @@ namespace Seltenor
     public partial class ucDisplayGraph : ucDisplayPanel
     {
         /// <summary>
-        /// Highest and lowest temperature seen by Add. A maxValue of 0 is read as no reading yet,
-        /// so the next reading seeds both fields.
+        /// Highest and lowest temperature seen by Add. The first row of the table seeds both
+        /// fields.
         /// </summary>
         private double maxValue;
         private double minValue;
@@ -91,12 +91,13 @@ namespace Seltenor
         }
 
         /// <summary>
-        /// Removes rows only. The gauge pointers, limits and maxValue/minValue keep their current
-        /// values.
+        /// Removes the rows and moves the start pointer back to row 0, so the next reading is the
+        /// first row drawn and seeds maxValue/minValue again. The limits keep their current values.
         /// </summary>
         public void Clean()
         {
             showData.Clear();
+            gcReplayBottom.LinearScales[0].Pointers[1].Value = 0;
         }
 
         public void Add(CurrentRecord cr)
@@ -116,7 +117,7 @@ namespace Seltenor
             gcReplayBottom.LinearScales[0].Sections[0].EndValue = i;
 
             //温度值浏览组件
-            if (maxValue == 0)
+            if (i == 1)
             {
                 maxValue = cr.Temperature;
                 minValue = cr.Temperature;
@@ -163,9 +164,9 @@ namespace Seltenor
         {
             if (data.Rows.Count == 0) return;
             Chart chart = chartDisplay.Charts[0];
-            // Convert.ToInt32 rounds a dragged, fractional pointer value to the nearest whole row
-            // index.
-            int first = Convert.ToInt32(gcReplayBottom.LinearScales[0].Pointers[1].Value);
+            // A dragged, fractional start is cut to the whole row it lies in, which stays below the
+            // end; Convert.ToInt32 rounds the end to the nearest whole row index.
+            int first = (int)gcReplayBottom.LinearScales[0].Pointers[1].Value;
             int last = Convert.ToInt32(gcReplayBottom.LinearScales[0].Pointers[0].Value);
             // X bounds come from the dates of the first and last plotted rows. For example, start
             // 2 and end 5 span the date of row 2 to the date of row 4.

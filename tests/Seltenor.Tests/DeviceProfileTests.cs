@@ -187,6 +187,25 @@ namespace Seltenor.Tests
             Assert.Equal("Pn2", Ask("?Pn"));
             Assert.Equal(new[] { "FRN" }, Tree.Nodes.Cast<Node>().Select(n => n.Text));
             Assert.Equal(new[] { "A01", "A02" }, Tree.Nodes[0].Nodes.Cast<Node>().Select(n => n.Text));
+
+            // From the group FRN: both of its profiles go.
+            Tree.SelectedNode = Tree.Nodes[0];
+            Click("btnDeviceDeleteProfile");
+
+            Assert.Equal("Pn0", Ask("?Pn"));
+            Assert.Empty(Tree.Nodes);
+        }
+
+        [Fact]
+        public void AProfileDownloadThatGetsNoReplyCanBeTriedAgain()
+        {
+            Click("profileToolStripMenuItem");
+            Field<ExpandablePanel>(form, "epProfileDevice").Expanded = true;
+            // The meter's port was lost, so ?Pn gets no reply.
+            Program.CurrentPort.Close();
+            Click("btnProfileDeviceDownload");
+
+            Assert.True(Field<Button>(form, "btnProfileDeviceDownload").Enabled);
         }
 
         [Fact]
@@ -210,7 +229,19 @@ namespace Seltenor.Tests
         {
             Program.TimeSpanForRealTime = 0.3m;
             Click("btnDisplayStartMeasuring");
+            // Measuring starts again at once after End, while the worker has yet to see End.
+            Click("btnDisplayEndMeasuring");
+            Click("btnDisplayStartMeasuring");
+            Assert.True(Field<BackgroundWorker>(form, "bwRealTime").IsBusy);
             Pump(() => SQLiteHelper.ReturnRealStoreDataForExport().Rows.Count >= 2, 20);
+
+            // While measuring, the downloads and the simulator are refused: both would talk to the meter.
+            foreach (string download in new[] { "btnTrendImport_Click", "btnBasicImport_Click", "btnProfileDeviceDownload_Click" })
+            {
+                typeof(formMain).GetMethod(download, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+            }
+            Click("toolStripMenuSimulator");
+            Assert.False(Field<BackgroundWorker>(form, "bwTrend").IsBusy || Field<BackgroundWorker>(form, "bwBasic").IsBusy || Field<BackgroundWorker>(form, "bwProfile").IsBusy);
             Click("btnDisplayEndMeasuring");
 
             Pump(() => false, 1);

@@ -66,6 +66,12 @@ namespace Seltenor.Tests
             {
                 Assert.Equal(26.5, Scale(graph, "gcReplayRight").Pointers[0].Value);
             }
+            // A first reading of 0 seeds the band as any other does: later readings only widen it.
+            using (ucDisplayGraph graph = Graph(0, 30, 20))
+            {
+                GaugeScale r = Scale(graph, "gcReplayRight");
+                Assert.Equal(new[] { 30.0, 0 }, new[] { r.Pointers[0].Value, r.Pointers[1].Value });
+            }
         }
 
         [Fact]
@@ -80,11 +86,19 @@ namespace Seltenor.Tests
                 // The start dragged past the end (5) stays one row below it.
                 Drag(graph, "gcReplayBottom", 1, 6);
                 Assert.Equal(new[] { 4, T0.AddSeconds(4).ToOADate(), 1 }, new[] { Scale(graph, "gcReplayBottom").Pointers[1].Value, x.Min, c.Series[0].Values.Count });
+                // A start just below the end draws the row it lies in.
+                Drag(graph, "gcReplayBottom", 1, 4.6);
+                Assert.Equal(new[] { T0.AddSeconds(4).ToOADate(), 1 }, new[] { x.Min, c.Series[0].Values.Count });
 
                 GaugeScale r = Scale(graph, "gcReplayRight");
                 Drag(graph, "gcReplayRight", 1, 650);
                 Drag(graph, "gcReplayRight", 0, 640);
                 Assert.Equal(new[] { 651.0, 650, 650, 651 }, new[] { r.Pointers[0].Value, r.Pointers[1].Value, y.Min, y.Max });
+
+                // After Clean the next reading is the first row again and seeds the band.
+                graph.Clean();
+                graph.Add(new CurrentRecord { Temperature = 100, CreationDate = T0 });
+                Assert.Equal(new[] { 0, 1, 101.0, 100, 1 }, new[] { Scale(graph, "gcReplayBottom").Pointers[1].Value, Scale(graph, "gcReplayBottom").Pointers[0].Value, r.Pointers[0].Value, r.Pointers[1].Value, c.Series[0].Values.Count });
             }
         }
 
@@ -121,6 +135,10 @@ namespace Seltenor.Tests
 
                 typeof(Control).GetMethod("OnDoubleClick", Hidden).Invoke(Field<GaugeControl>(form, "gcTrendBottom"), new object[] { EventArgs.Empty });
                 Assert.Equal(new[] { 4.5, 1 }, new[] { b.Pointers[0].Value, b.Pointers[1].Value });
+
+                // A curve of no points draws nothing.
+                typeof(formMain).GetMethod("atTrendTime_NodeClick", Hidden).Invoke(form, new object[] { null, new TreeNodeMouseEventArgs(new Node { DataKey = new TrendCurvePointer() }, MouseButtons.Left, 1, 0, 0) });
+                Assert.Empty(c.Series);
             }
             finally
             {

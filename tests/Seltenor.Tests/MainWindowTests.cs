@@ -229,6 +229,24 @@ namespace Seltenor.Tests
 
             Click("btnReplayDelete");
             Assert.DoesNotContain(SQLiteHelper.GetRecordGraphNameBasicOnDatePic(DateTime.Now.ToString("yyyy-MM-dd")).Select(), r => r["ID"].ToString() == id);
+
+            // A recording paused before its first reading opens as an empty chart, and a drag of its
+            // range leaves it so.
+            string empty = KCommon.CreateGUID();
+            SQLiteHelper.AddRealTitle(empty);
+            records.DataSource = SQLiteHelper.GetRecordGraphNameBasicOnDatePic(DateTime.Now.ToString("yyyy-MM-dd"));
+            records.SelectedValue = empty;
+            Click("btnOpenReplay");
+            WaitFor(() => Field<Button>(form, "btnOpenReplay").Enabled, "the empty replay did not load");
+            DevComponents.Instrumentation.GaugeControl bottom = Field<DevComponents.Instrumentation.GaugeControl>(form, "gcReplayBottom");
+            Field<EventHandler<DevComponents.Instrumentation.PointerChangedEventArgs>>(bottom, "PointerChanged")(bottom, new DevComponents.Instrumentation.PointerChangedEventArgs(bottom.LinearScales[0].Pointers[0]));
+            Assert.Empty(Field<Xceed.Chart.ChartControl>(form, "chartReplay").Charts[0].Series);
+            SQLiteHelper.DeleteReplayStoreData(empty);
+
+            // With no recording listed, Open does nothing.
+            records.DataSource = SQLiteHelper.GetRecordGraphNameBasicOnDatePic("2000-01-01");
+            Click("btnOpenReplay");
+            Assert.True(Field<Button>(form, "btnOpenReplay").Enabled);
         }
 
         [Fact]
