@@ -114,16 +114,16 @@ namespace Seltenor
                     }
                     else
                     {
-                        // quiet suppresses only this message. An IOException below shows its
-                        // message in either mode, while the other caught exceptions are only
-                        // logged. Every one of these paths returns false.
+                        // quiet suppresses this message and the IOException's below, while the other
+                        // caught exceptions are only logged. Every one of these paths returns false,
+                        // with the port closed.
                         if (!quiet) { MessageBox.Show(Program.RM.GetString("g077")); }
                         Program.CurrentPort.Close();
                         return false;
                     }
                 }
                 catch (UnauthorizedAccessException ex) { failed = true; Program.log.Write(ex.ToString()); }
-                catch (System.IO.IOException ex) { failed = true; MessageBox.Show(Program.RM.GetString("g128")); Program.log.Write(ex.ToString()); }
+                catch (System.IO.IOException ex) { failed = true; Program.CurrentPort.Close(); if (!quiet) { MessageBox.Show(Program.RM.GetString("g128")); } Program.log.Write(ex.ToString()); }
                 catch (ArgumentException ex) { failed = true; Program.log.Write(ex.ToString()); }
             }
             // With a fresh port this line is reached only after a caught exception, so it returns

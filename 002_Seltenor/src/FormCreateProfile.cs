@@ -9,6 +9,7 @@ using Seltenor.DB;
 using Seltenor.Helper;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
@@ -132,9 +133,8 @@ public class FormCreateProfile : Form
 			{
 				return false;
 			}
-			// The grid keeps a blank new-entry row, so a count of one or less means no code was
-			// typed.
-			if (dgBatch.Rows.Count <= 1)
+			// Rows without a second-level code are not saved, so at least one row must hold a code.
+			if (dgBatch.Rows.Cast<DataGridViewRow>().All(row => row.Cells[0].Value == null))
 			{
 				MessageBox.Show(Program.RM.GetString("g129"));
 				return false;

@@ -156,6 +156,8 @@ namespace iTextSharp.text
             real.ScaleToFit(fitWidth, fitHeight);
         }
 
+        public int Border { get { return real.Border; } set { real.Border = value; } }
+
         /// <summary>Tells whether the image's border holds the given side(s).</summary>
         public bool HasBorder(int type)
         {

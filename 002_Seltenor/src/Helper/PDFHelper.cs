@@ -46,7 +46,9 @@ namespace Seltenor.Helper
 
             iTextSharp.text.Document doc1 = new iTextSharp.text.Document(iTextSharp.text.PageSize.A4, 40, 40, 55, 55);
 
-            PdfWriter.GetInstance(doc1, new FileStream(fileName, FileMode.Create));
+            // The file is closed when the method ends, also when building the document fails.
+            using FileStream stream = new FileStream(fileName, FileMode.Create);
+            PdfWriter.GetInstance(doc1, stream);
 
             doc1.AddTitle(PDFHelper.CoverMainTitle);
             doc1.AddSubject(PDFHelper.CoverSubTilte);
@@ -177,7 +179,7 @@ namespace Seltenor.Helper
                     iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(imagePath); //图像
                     image.ScaleToFit(PageSize.A4.Width - 80, (PageSize.A4.Width - 80) / image.PlainWidth * image.PlainHeight);
                     image.ScaleToFitLineWhenOverflow = true;
-                    image.HasBorder(iTextSharp.text.Rectangle.NO_BORDER);
+                    image.Border = iTextSharp.text.Rectangle.NO_BORDER;
                     image.SpacingAfter = 2F;
                     image.Alignment = Element.ALIGN_CENTER;
                     para.Add(image);
