@@ -589,7 +589,7 @@ internal unsafe partial class Module1 {
 			fValue = (float)0;
 		else if (fValue > 255)
 			fValue = (float)255;
-		return fValue;
+		return fValue / (float)255;
 	}
 
 	internal static GLInternalColor* InitColor(GLInternalColor* a)

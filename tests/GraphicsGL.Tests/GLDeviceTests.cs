@@ -145,6 +145,13 @@ namespace GraphicsGL.Tests
         }
 
         [Fact]
+        public void ColourComponentBecomesAUnitFloat()
+        {
+            Assert.Equal(0.5f, Module1.Component2Float(127.5f));
+            Assert.Equal(1f, Module1.Component2Float(300));
+        }
+
+        [Fact]
         public void TiledAndGrayRenderingsMatchTheWholeOne()
         {
             using (SceneDevice device = new SceneDevice())
