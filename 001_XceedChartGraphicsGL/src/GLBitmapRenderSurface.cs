@@ -264,7 +264,13 @@ namespace Xceed.Chart.GraphicsGL
 			size          = new Size(rect.Width, rect.Height);
 			SurfaceDimensions = size;
 			
-			CreateOutputBitmap(SurfaceDimensions, m_nBitsPerPixel);
+			if(size.Width > m_nMaxBitmapWidth)
+				size.Width = m_nMaxBitmapWidth;
+
+			if(size.Height > m_nMaxBitmapHeight)
+				size.Height = m_nMaxBitmapHeight;
+
+			CreateOutputBitmap(size, m_nBitsPerPixel);
 
 			Refresh();
 
