@@ -591,6 +591,7 @@ namespace Xceed.Chart.GraphicsGL {
             }
         }
         protected void DeleteContents() {
+            this.ClearDeviceSpecificResources();
             this.m_nTextureWidth = 128;
             this.m_nTextureHeight = 128;
             this.m_nOriginalWidth = 0;
