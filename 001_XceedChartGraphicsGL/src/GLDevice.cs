@@ -978,6 +978,24 @@ namespace Xceed.Chart.GraphicsGL
                 Sphere = null;
             }
 
+            if( Sphere1 != null )
+            {
+                Sphere1.Dispose();
+                Sphere1 = null;
+            }
+
+            if( Sphere2 != null )
+            {
+                Sphere2.Dispose();
+                Sphere2 = null;
+            }
+
+            if( Sphere3 != null )
+            {
+                Sphere3.Dispose();
+                Sphere3 = null;
+            }
+
             if( LineArray != null )
             {
                 LineArray.Dispose();
