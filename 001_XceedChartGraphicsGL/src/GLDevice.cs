@@ -1008,6 +1008,12 @@ namespace Xceed.Chart.GraphicsGL
                 LineStrip = null;
             }
 
+            if( m_pImageMap != null )
+            {
+                m_pImageMap.Dispose();
+                m_pImageMap = null;
+            }
+
             FreeUnmanagedResources();
         }
 
