@@ -749,7 +749,8 @@ namespace Xceed.Chart.GraphicsGL
             if( bReInitPrimitives)
             {
                 bReInitDeviceDepend = false;
-                InitPrimitives();
+                if( LineArray == null )     // a device disconnected from its surface keeps its primitives
+                    InitPrimitives();
             }
             else
             {
