@@ -61,7 +61,7 @@ namespace Xceed.Chart.GraphicsGL
 			float fMinX, fMaxX, fMinY, fMaxY;
 			Vector vecProjected = new Vector();
 
-			GLCamera.ProjectFloat(pView, ref m_arrSceneCube[0] , ref vecProjected); 
+			GLCamera.ProjectInt(pView, ref m_arrSceneCube[0] , ref vecProjected); 
 			fMinX = (float)vecProjected.x;
 			fMinY = (float)vecProjected.y;
 			fMaxX = (float)vecProjected.x; 
