@@ -116,7 +116,7 @@ namespace Xceed.Chart.GraphicsGL
 			
 			GLCamera.ProjectInt(pView, ref vecPositiveY, ref vecOriginPoint);
 			GLCamera.ProjectInt(pView, ref vecNegativeY, ref vecProjected);
-			fYScale = (float)(Math.Abs(vecOriginPoint.x - vecProjected.x));
+			fYScale = (float)(Math.Abs(vecOriginPoint.y - vecProjected.y));
 			fYScale = fYScale/m_vecSemiDimensions.y;
 
 			GLCamera.ProjectInt(pView, ref vecPositiveZ, ref vecOriginPoint);
