@@ -145,14 +145,14 @@ namespace Xceed.Chart.GraphicsGL
 				else
 				{
 					fLineWidth = 0f;
-					int nFirstChar = (int)pText[ nIndex ];
+					int nPrevChar = 0;
 					int nCurrentBlock = -1;
 					for( nPos = nIndex; nPos < nLength; nPos++ )
 					{
 						nChar = (int)pText[ nPos ];
 						if( nChar == 13 ) continue;
 						if( nChar == 10 ) break;
-						fLineWidth = (float)( (double)fLineWidth + this.GetKernAmount( (ushort)nFirstChar, (ushort)nChar ) );
+						fLineWidth = (float)( (double)fLineWidth + this.GetKernAmount( (ushort)nPrevChar, (ushort)nChar ) );
 						nBlock = nChar/this.m_nCharacterBlockSize;
 						if( nCurrentBlock != nBlock )
 						{
@@ -160,6 +160,7 @@ namespace Xceed.Chart.GraphicsGL
 						}
 						charInfo = (GL2DCharacterInfo)block.GetCharacterInfo( nChar );
 						fLineWidth = (float)( (double)fLineWidth + (int)( charInfo.m_fWidth + 0.5 ) );
+						nPrevChar = nChar;
 					}
 
 					if( nHorizontalAlign == StringAlignment.Center )
