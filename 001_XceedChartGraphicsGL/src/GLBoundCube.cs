@@ -61,7 +61,7 @@ namespace Xceed.Chart.GraphicsGL
 			float fMinX, fMaxX, fMinY, fMaxY;
 			Vector vecProjected = new Vector();
 
-			GLCamera.ProjectFloat(pView, ref m_arrSceneCube[0] , ref vecProjected); 
+			GLCamera.ProjectInt(pView, ref m_arrSceneCube[0] , ref vecProjected); 
 			fMinX = (float)vecProjected.x;
 			fMinY = (float)vecProjected.y;
 			fMaxX = (float)vecProjected.x; 
@@ -116,7 +116,7 @@ namespace Xceed.Chart.GraphicsGL
 			
 			GLCamera.ProjectInt(pView, ref vecPositiveY, ref vecOriginPoint);
 			GLCamera.ProjectInt(pView, ref vecNegativeY, ref vecProjected);
-			fYScale = (float)(Math.Abs(vecOriginPoint.x - vecProjected.x));
+			fYScale = (float)(Math.Abs(vecOriginPoint.y - vecProjected.y));
 			fYScale = fYScale/m_vecSemiDimensions.y;
 
 			GLCamera.ProjectInt(pView, ref vecPositiveZ, ref vecOriginPoint);

@@ -749,7 +749,8 @@ namespace Xceed.Chart.GraphicsGL
             if( bReInitPrimitives)
             {
                 bReInitDeviceDepend = false;
-                InitPrimitives();
+                if( LineArray == null )     // a device disconnected from its surface keeps its primitives
+                    InitPrimitives();
             }
             else
             {
@@ -978,6 +979,24 @@ namespace Xceed.Chart.GraphicsGL
                 Sphere = null;
             }
 
+            if( Sphere1 != null )
+            {
+                Sphere1.Dispose();
+                Sphere1 = null;
+            }
+
+            if( Sphere2 != null )
+            {
+                Sphere2.Dispose();
+                Sphere2 = null;
+            }
+
+            if( Sphere3 != null )
+            {
+                Sphere3.Dispose();
+                Sphere3 = null;
+            }
+
             if( LineArray != null )
             {
                 LineArray.Dispose();
@@ -988,6 +1007,12 @@ namespace Xceed.Chart.GraphicsGL
             {
                 LineStrip.Dispose();
                 LineStrip = null;
+            }
+
+            if( m_pImageMap != null )
+            {
+                m_pImageMap.Dispose();
+                m_pImageMap = null;
             }
 
             FreeUnmanagedResources();
