@@ -679,7 +679,8 @@ namespace Seltenor
             return;
          }
 
-         // Live polling sends and reads on its own thread: the two would take each other's replies.
+         // Live polling sends and reads on its own thread: the two would take each other's replies,
+         // so this upload, the downloads and the simulator refuse while measuring.
          if (realExecute)
          {
             MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
@@ -1488,7 +1489,6 @@ namespace Seltenor
       {
          if (KCommon.Connected)
          {
-            // Live polling sends and reads on its own thread: the two would take each other's replies.
             if (realExecute)
             {
                MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
@@ -2348,7 +2348,6 @@ namespace Seltenor
          // else just re-enables the button.
          if (KCommon.Connected) //connected
          {
-            // Live polling sends and reads on its own thread: the two would take each other's replies.
             if (realExecute)
             {
                MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
@@ -3080,7 +3079,6 @@ namespace Seltenor
       {
          if (KCommon.Connected)
          {
-            // Live polling sends and reads on its own thread: the two would take each other's replies.
             if (realExecute)
             {
                MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
