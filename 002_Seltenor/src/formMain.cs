@@ -679,11 +679,8 @@ namespace Seltenor
             return;
          }
 
-         // Live polling sends and reads on its own thread: the two would take each other's replies,
-         // so this upload, the downloads and the simulator refuse while measuring.
-         if (realExecute)
+         if (RefusedWhileMeasuring())
          {
-            MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
             return;
          }
 
@@ -1489,9 +1486,8 @@ namespace Seltenor
       {
          if (KCommon.Connected)
          {
-            if (realExecute)
+            if (RefusedWhileMeasuring())
             {
-               MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
                return;
             }
 
@@ -2036,19 +2032,11 @@ namespace Seltenor
          // Starts polling without a device. Setting simlateRun before RunWorkerAsync makes
          // bwRealTime_DoWork take its random-value branch. Unlike btnDisplayStartMeasuring_Click,
          // it does not clear the stored real-time records. While polling runs it refuses.
-         if (realExecute)
+         if (RefusedWhileMeasuring())
          {
-            MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
             return;
          }
-
-         // After End the worker sleeps out its last cycle before it sees realExecute and ends; a
-         // worker still busy cannot be started again.
-         while (bwRealTime.IsBusy)
-         {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(20);
-         }
+         WaitForRealTimeWorkerToEnd();
 
          simlateRun = true;
 
@@ -2060,6 +2048,32 @@ namespace Seltenor
 
          // Start the asynchronous operation.
          bwRealTime.RunWorkerAsync();
+      }
+
+      /// <summary>
+      /// Live polling sends and reads on its own thread, and another job talking to the meter would
+      /// take its replies: while measuring, the upload, the downloads and the simulator are refused.
+      /// </summary>
+      private bool RefusedWhileMeasuring()
+      {
+         if (realExecute)
+         {
+            MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
+         }
+         return realExecute;
+      }
+
+      /// <summary>
+      /// After End the worker sleeps out its last cycle before it sees realExecute and ends; a
+      /// worker still busy cannot be started again.
+      /// </summary>
+      private void WaitForRealTimeWorkerToEnd()
+      {
+         while (bwRealTime.IsBusy)
+         {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+         }
       }
 
       /// REAL time operaiton
@@ -2232,13 +2246,7 @@ namespace Seltenor
             return;
          }
 
-         // After End the worker sleeps out its last cycle before it sees realExecute and ends; a
-         // worker still busy cannot be started again.
-         while (bwRealTime.IsBusy)
-         {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(20);
-         }
+         WaitForRealTimeWorkerToEnd();
 
          Seltenor.Helper.SQLiteHelper.RemoveEverytingFromReal();
 
@@ -2348,9 +2356,8 @@ namespace Seltenor
          // else just re-enables the button.
          if (KCommon.Connected) //connected
          {
-            if (realExecute)
+            if (RefusedWhileMeasuring())
             {
-               MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
                return;
             }
 
@@ -3079,9 +3086,8 @@ namespace Seltenor
       {
          if (KCommon.Connected)
          {
-            if (realExecute)
+            if (RefusedWhileMeasuring())
             {
-               MessageBox.Show(Program.RM.GetString("g088")); //Pls stop measuring before doing so!
                return;
             }
 
@@ -3334,7 +3340,7 @@ namespace Seltenor
          double max = dttemp.Rows.Count;
          // A recording paused before its first reading has no rows and no range: its chart is
          // empty.
-         if (max == 0)
+         if (dttemp.Rows.Count == 0)
          {
             chartReplay.Charts[0].Series.Clear();
             chartReplay.Refresh();
