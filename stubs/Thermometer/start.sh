@@ -3,7 +3,7 @@
 # `dotnet build`) on a pseudo-terminal serial port, then runs the given command with libptyshim.so
 # preloaded, so that the program's serial port opens on that terminal; the stand-in stops when the
 # command ends. For example:
-#   bash stubs/Thermometer/start.sh mono 002_Seltenor/bin/Debug/net48/Seltenor.exe
+#   bash stubs/Thermometer/start.sh mono Seltenor/bin/Debug/net48/Seltenor.exe
 # Without a command it prints the port and the LD_PRELOAD line for the program, and runs until
 # Ctrl-C. THERMOMETER_MODEL picks the model (Cu1M, the default, or Cu2M). Needs root (/dev names).
 set -eu
