@@ -26,56 +26,56 @@ namespace Xceed.Chart.GraphicsGL
 				vSub1.Subtract( ref v3, ref v2 );
 				
 				//	side 1
-				Module1.glBegin( GLDevice.GL_TRIANGLES );
+				GL.glBegin( GL.GL_TRIANGLES );
 				vNormal = vS.CrossProduct( ref vSub2 );
 				vNormal.Normalize();
-				Module1.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
+				GL.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
 				
-				Module1.glVertex3f( v1.x, v1.y, v1.z );
-				Module1.glVertex3f( v2.x, v2.y, v2.z );
-				Module1.glVertex3f( v4.x, v4.y, v4.z );
+				GL.glVertex3f( v1.x, v1.y, v1.z );
+				GL.glVertex3f( v2.x, v2.y, v2.z );
+				GL.glVertex3f( v4.x, v4.y, v4.z );
 				
 				vNormal.Invert();
-				Module1.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
+				GL.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
 				
-				Module1.glVertex3f( v2.x, v2.y, v2.z );
-				Module1.glVertex3f( v1.x, v1.y, v1.z );
-				Module1.glVertex3f( v4.x, v4.y, v4.z );
+				GL.glVertex3f( v2.x, v2.y, v2.z );
+				GL.glVertex3f( v1.x, v1.y, v1.z );
+				GL.glVertex3f( v4.x, v4.y, v4.z );
 				
 				//	side 2
 				vNormal = vSub1.CrossProduct( ref vS );
 				vNormal.Normalize();
-				Module1.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
+				GL.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
 				
-				Module1.glVertex3f( v4.x, v4.y, v4.z );
-				Module1.glVertex3f( v2.x, v2.y, v2.z );
-				Module1.glVertex3f( v3.x, v3.y, v3.z );
+				GL.glVertex3f( v4.x, v4.y, v4.z );
+				GL.glVertex3f( v2.x, v2.y, v2.z );
+				GL.glVertex3f( v3.x, v3.y, v3.z );
 				
 				vNormal.Invert();
-				Module1.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
+				GL.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
 				
-				Module1.glVertex3f( v4.x, v4.y, v4.z );
-				Module1.glVertex3f( v3.x, v3.y, v3.z );
-				Module1.glVertex3f( v2.x, v2.y, v2.z );
+				GL.glVertex3f( v4.x, v4.y, v4.z );
+				GL.glVertex3f( v3.x, v3.y, v3.z );
+				GL.glVertex3f( v2.x, v2.y, v2.z );
 				
-				Module1.glEnd();
+				GL.glEnd();
 			}
 			else
 			{
 				//	side 1
-				Module1.glBegin( GLDevice.GL_QUADS );
-				Module1.glVertex3f( v1.x, v1.y, v1.z );
-				Module1.glVertex3f( v2.x, v2.y, v2.z );
-				Module1.glVertex3f( v3.x, v3.y, v3.z );
-				Module1.glVertex3f( v4.x, v4.y, v4.z );
+				GL.glBegin( GL.GL_QUADS );
+				GL.glVertex3f( v1.x, v1.y, v1.z );
+				GL.glVertex3f( v2.x, v2.y, v2.z );
+				GL.glVertex3f( v3.x, v3.y, v3.z );
+				GL.glVertex3f( v4.x, v4.y, v4.z );
 				
 				//	side 2
-				Module1.glVertex3f( v4.x, v4.y, v4.z );
-				Module1.glVertex3f( v3.x, v3.y, v3.z );
-				Module1.glVertex3f( v2.x, v2.y, v2.z );
-				Module1.glVertex3f( v1.x, v1.y, v1.z );
+				GL.glVertex3f( v4.x, v4.y, v4.z );
+				GL.glVertex3f( v3.x, v3.y, v3.z );
+				GL.glVertex3f( v2.x, v2.y, v2.z );
+				GL.glVertex3f( v1.x, v1.y, v1.z );
 				
-				Module1.glEnd();
+				GL.glEnd();
 			}
 		}
 		#endregion

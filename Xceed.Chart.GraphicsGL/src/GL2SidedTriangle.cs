@@ -14,29 +14,29 @@ namespace Xceed.Chart.GraphicsGL
 			if( m_pDevice.m_bRenderNormals )
 			{
 				vTmp.CalculateNormal( ref v1, ref v2, ref v3 );
-				Module1.glNormal3f( vTmp.x, vTmp.y, vTmp.z );
-				Module1.glBegin( GLDevice.GL_TRIANGLES );
-				Module1.glVertex3f( v1.x, v1.y, v1.z );
-				Module1.glVertex3f( v2.x, v2.y, v2.z );
-				Module1.glVertex3f( v3.x, v3.y, v3.z );
+				GL.glNormal3f( vTmp.x, vTmp.y, vTmp.z );
+				GL.glBegin( GL.GL_TRIANGLES );
+				GL.glVertex3f( v1.x, v1.y, v1.z );
+				GL.glVertex3f( v2.x, v2.y, v2.z );
+				GL.glVertex3f( v3.x, v3.y, v3.z );
 				
 				vTmp.Invert();
-				Module1.glNormal3f( vTmp.x, vTmp.y, vTmp.z );
-				Module1.glVertex3f( v1.x, v1.y, v1.z );
-				Module1.glVertex3f( v3.x, v3.y, v3.z );
-				Module1.glVertex3f( v2.x, v2.y, v2.z );
-				Module1.glEnd();
+				GL.glNormal3f( vTmp.x, vTmp.y, vTmp.z );
+				GL.glVertex3f( v1.x, v1.y, v1.z );
+				GL.glVertex3f( v3.x, v3.y, v3.z );
+				GL.glVertex3f( v2.x, v2.y, v2.z );
+				GL.glEnd();
 			}
 			else
 			{
-				Module1.glBegin( GLDevice.GL_TRIANGLES );
-				Module1.glVertex3f( v1.x, v1.y, v1.z );
-				Module1.glVertex3f( v2.x, v2.y, v2.z );
-				Module1.glVertex3f( v3.x, v3.y, v3.z );
-				Module1.glVertex3f( v1.x, v1.y, v1.z );
-				Module1.glVertex3f( v3.x, v3.y, v3.z );
-				Module1.glVertex3f( v2.x, v2.y, v2.z );
-				Module1.glEnd();
+				GL.glBegin( GL.GL_TRIANGLES );
+				GL.glVertex3f( v1.x, v1.y, v1.z );
+				GL.glVertex3f( v2.x, v2.y, v2.z );
+				GL.glVertex3f( v3.x, v3.y, v3.z );
+				GL.glVertex3f( v1.x, v1.y, v1.z );
+				GL.glVertex3f( v3.x, v3.y, v3.z );
+				GL.glVertex3f( v2.x, v2.y, v2.z );
+				GL.glEnd();
 			}
 		}
 		#endregion

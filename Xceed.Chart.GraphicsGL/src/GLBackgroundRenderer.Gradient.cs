@@ -12,14 +12,14 @@ namespace Xceed.Chart.GraphicsGL
 			float fDepth = 0.5f;
 
 			m_pDevice.SetTexture( null, null, true );
-			Module1.glBegin( GL.GL_QUADS );
-			Module1.glColor4f( top.R / 255f, top.G / 255f, top.B / 255f, 1f );
-			Module1.glVertex3f( -1, -1, fDepth );
-			Module1.glVertex3f( szSurface.Width + 1, -1, fDepth );
-			Module1.glColor4f( bottom.R / 255f, bottom.G / 255f, bottom.B / 255f, 1f );
-			Module1.glVertex3f( szSurface.Width + 1, szSurface.Height + 1, fDepth );
-			Module1.glVertex3f( -1, szSurface.Height + 1, fDepth );
-			Module1.glEnd();
+			GL.glBegin( GL.GL_QUADS );
+			GL.glColor4f( top.R / 255f, top.G / 255f, top.B / 255f, 1f );
+			GL.glVertex3f( -1, -1, fDepth );
+			GL.glVertex3f( szSurface.Width + 1, -1, fDepth );
+			GL.glColor4f( bottom.R / 255f, bottom.G / 255f, bottom.B / 255f, 1f );
+			GL.glVertex3f( szSurface.Width + 1, szSurface.Height + 1, fDepth );
+			GL.glVertex3f( -1, szSurface.Height + 1, fDepth );
+			GL.glEnd();
 		}
 	}
 }

@@ -28,7 +28,7 @@ namespace Xceed.Chart.GraphicsGL
          if( m_pDevice.RenderMode == Xceed.Chart.GraphicsCore.DeviceRenderMode.Draw3D )
          {
             // We don't need to render black borders, so we'll just clear the buffer
-            Module1.glClear( (uint) ( Module1.GL_COLOR_BUFFER_BIT | Module1.GL_DEPTH_BUFFER_BIT ) );
+            GL.glClear( GL.GL_COLOR_BUFFER_BIT | GL.GL_DEPTH_BUFFER_BIT );
          }
          else
          {
@@ -39,8 +39,8 @@ namespace Xceed.Chart.GraphicsGL
             // If the background is transparent, we must discard this call
             if( m_pDevice.m_bTransparentBackground )
             {
-               Module1.glClearColor( 0, 0, 0, 0 );
-               Module1.glClear( (uint) ( Module1.GL_COLOR_BUFFER_BIT | Module1.GL_DEPTH_BUFFER_BIT ) );
+               GL.glClearColor( 0, 0, 0, 0 );
+               GL.glClear( GL.GL_COLOR_BUFFER_BIT | GL.GL_DEPTH_BUFFER_BIT );
             }
             else
             {
@@ -68,18 +68,18 @@ namespace Xceed.Chart.GraphicsGL
                {
                   if( nType == Xceed.Chart.GraphicsCore.FillEffectType.Color )
                   {
-                     Module1.glClearColor( pFillEffect.m_Material.Diffuse.R, pFillEffect.m_Material.Diffuse.G, pFillEffect.m_Material.Diffuse.B, 1 );
-                     Module1.glClear( (uint) ( Module1.GL_COLOR_BUFFER_BIT | Module1.GL_DEPTH_BUFFER_BIT ) );
+                     GL.glClearColor( pFillEffect.m_Material.Diffuse.R, pFillEffect.m_Material.Diffuse.G, pFillEffect.m_Material.Diffuse.B, 1 );
+                     GL.glClear( GL.GL_COLOR_BUFFER_BIT | GL.GL_DEPTH_BUFFER_BIT );
                   }
                   else
                   {
-                     Module1.glDisable( (uint) Module1.GL_DEPTH_TEST );
-                     Module1.glDisable( (uint) Module1.GL_LIGHTING );
-                     Module1.glDisable( (uint) Module1.GL_BLEND );
+                     GL.glDisable( GL.GL_DEPTH_TEST );
+                     GL.glDisable( GL.GL_LIGHTING );
+                     GL.glDisable( GL.GL_BLEND );
 
-                     Module1.glClear( (uint) Module1.GL_DEPTH_BUFFER_BIT );
+                     GL.glClear( GL.GL_DEPTH_BUFFER_BIT );
 
-                     Module1.glDepthMask( 0 );
+                     GL.glDepthMask( 0 );
 
                      if( nType == Xceed.Chart.GraphicsCore.FillEffectType.Gradient && pFillEffect.m_Mapping.m_nMapLayout ==
                         Xceed.Chart.GraphicsCore.MapLayout.NoMap )
@@ -91,17 +91,17 @@ namespace Xceed.Chart.GraphicsGL
                         RenderTextureBackground( pFillEffect );
                      }
 
-                     Module1.glDepthMask( 1 );
+                     GL.glDepthMask( 1 );
 
-                     Module1.glEnable( (uint) Module1.GL_DEPTH_TEST );
+                     GL.glEnable( GL.GL_DEPTH_TEST );
                   }
                } // bFillEffectErasesImageBackground
                else
                {
-                  Module1.glClearColor( ( (float) pImageFrameBase.m_BackgroundColor.R / 255.0f ),
+                  GL.glClearColor( ( (float) pImageFrameBase.m_BackgroundColor.R / 255.0f ),
                      ( (float) pImageFrameBase.m_BackgroundColor.G / 255.0f ),
                      ( (float) pImageFrameBase.m_BackgroundColor.B / 255.0f ), 1.0f );
-                  Module1.glClear( (uint) ( Module1.GL_COLOR_BUFFER_BIT | Module1.GL_DEPTH_BUFFER_BIT ) );
+                  GL.glClear( GL.GL_COLOR_BUFFER_BIT | GL.GL_DEPTH_BUFFER_BIT );
                }
 
                if( pImageFrameBase != null && pImageFrameBase.SupportsBackgroundFramePass() )
@@ -187,7 +187,7 @@ namespace Xceed.Chart.GraphicsGL
 
          m_pDevice.SetTexture( pTexture, pFillEffect.m_Mapping, true );
 
-         Module1.glColor3f( 1, 1, 1 ); // OpenGL's default texture environment
+         GL.glColor3f( 1, 1, 1 ); // OpenGL's default texture environment
          pQuad = m_pDevice.Quad;
 
          pQuad.v1.x =  -1;
@@ -236,12 +236,12 @@ namespace Xceed.Chart.GraphicsGL
          GLImageFrameRectangle pImageFrameRect = null;
 
          // IMPORTANT: Hack guarantees that render is done, even if the frame's the last object in scene
-         Module1.glFlush();
+         GL.glFlush();
 
          // FRAME RENDERING REQUIRES: NO DEPTH TEST & NO LIGHTING, NO DEPTH RECORD, TEXTURING ON
-         Module1.glDisable( (uint) Module1.GL_DEPTH_TEST );
-         Module1.glDisable( (uint) Module1.GL_LIGHTING );
-         Module1.glDepthMask( 0 );
+         GL.glDisable( GL.GL_DEPTH_TEST );
+         GL.glDisable( GL.GL_LIGHTING );
+         GL.glDepthMask( 0 );
 
          if( m_pDevice.IsBitmapRenderSurface() )
          {
@@ -280,8 +280,8 @@ namespace Xceed.Chart.GraphicsGL
             
          }
          // RESTORES SCENE STATE: USED BY GL BACKGROUND FILLING
-         Module1.glDepthMask( 1 );
-         Module1.glEnable( (uint) Module1.GL_DEPTH_TEST );
+         GL.glDepthMask( 1 );
+         GL.glEnable( GL.GL_DEPTH_TEST );
       }
    }
 }

@@ -25,7 +25,7 @@ namespace Xceed.Chart.GraphicsGL
 			bmi.biClrUsed = nBitsPerPixel == 8 ? 256u : 0u;
 
 			void* pBits = null;
-			IntPtr hBitmap = Win32.CreateDIBSection( m_hMemDC, &bmi, 0, &pBits, null, 0 );
+			IntPtr hBitmap = GL.CreateDIBSection( m_hMemDC, &bmi, 0, &pBits, null, 0 );
 			m_pBits = pBits;
 			return hBitmap;
 		}

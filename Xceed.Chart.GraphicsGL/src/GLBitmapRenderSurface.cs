@@ -78,7 +78,7 @@ namespace Xceed.Chart.GraphicsGL
 					m_pPaletteManager.ApplyPalette(m_hMemDC, nPaletteMode);
 				}
 
-				Win32.wglMakeCurrent( m_hMemDC, m_hGLContext );
+				GL.wglMakeCurrent( m_hMemDC, m_hGLContext );
 			}
 		}
 
@@ -88,9 +88,9 @@ namespace Xceed.Chart.GraphicsGL
 
 			if (m_nActivateCount == 0)
 			{
-				GLNativeMethods.glFinish();
+				GL.glFinish();
 
-				Win32.wglMakeCurrent( IntPtr.Zero, IntPtr.Zero );
+				GL.wglMakeCurrent( IntPtr.Zero, IntPtr.Zero );
 			}
 		}
 
@@ -132,9 +132,9 @@ namespace Xceed.Chart.GraphicsGL
 
 				m_hGLContext = IntPtr.Zero;
 
-				m_hGLContext = Win32.wglCreateContext(m_hMemDC);
+				m_hGLContext = GL.wglCreateContext(m_hMemDC);
 
-				m_nSaveDCCookie = Win32.SaveDC(m_hMemDC);
+				m_nSaveDCCookie = GL.SaveDC(m_hMemDC);
 			}
 			finally
 			{
@@ -293,12 +293,12 @@ namespace Xceed.Chart.GraphicsGL
 			hGraphicsDC = pGraphics.GetHdc();
 			hDesktopDC = hGraphicsDC;
 		
-			Win32.RestoreDC(m_hMemDC, m_nSaveDCCookie);
+			GL.RestoreDC(m_hMemDC, m_nSaveDCCookie);
 		
-			Win32.SelectObject(m_hMemDC, m_hbmOutput);
+			GL.SelectObject(m_hMemDC, m_hbmOutput);
 
-			Win32.SetWindowOrgEx(m_hMemDC, 0, 0, IntPtr.Zero);
-			Win32.SetViewportOrgEx(m_hMemDC, 0, 0, IntPtr.Zero);
+			GL.SetWindowOrgEx(m_hMemDC, 0, 0, IntPtr.Zero);
+			GL.SetViewportOrgEx(m_hMemDC, 0, 0, IntPtr.Zero);
 				
 			
 			if (m_bUpdateBitmap)
@@ -316,14 +316,14 @@ namespace Xceed.Chart.GraphicsGL
 			}
 		
 			
-			Win32.RestoreDC(m_hMemDC, m_nSaveDCCookie);
+			GL.RestoreDC(m_hMemDC, m_nSaveDCCookie);
 
 			if (!m_pDevice.m_bTransparentBackground)
 			{
-				Win32.BitBlt(hDesktopDC, 0, 0, 
+				GL.BitBlt(hDesktopDC, 0, 0, 
 					this.SurfaceDimensions.Width, this.SurfaceDimensions.Height,
 					m_hMemDC, 0, 0, 
-					Win32.SRCCOPY);
+					GL.SRCCOPY);
 				
 			}
 
@@ -353,13 +353,13 @@ namespace Xceed.Chart.GraphicsGL
 			if (m_hMemDC != IntPtr.Zero)
 			{
 				if (m_hbmOldBitmap != IntPtr.Zero)
-					Win32.SelectObject(m_hMemDC, m_hbmOldBitmap);
+					GL.SelectObject(m_hMemDC, m_hbmOldBitmap);
                 
 				//clear the graphics object
 				m_pCachedGraphics.Dispose();
 				m_pCachedGraphics = null;
 
-				Win32.DeleteDC(m_hMemDC);
+				GL.DeleteDC(m_hMemDC);
 
 				m_hMemDC = IntPtr.Zero;
 
@@ -368,7 +368,7 @@ namespace Xceed.Chart.GraphicsGL
 
 			if (m_hbmOutput != IntPtr.Zero)
 			{
-				Win32.DeleteObject(m_hbmOutput);
+				GL.DeleteObject(m_hbmOutput);
 		
 				m_hbmOutput = IntPtr.Zero;
 			}
@@ -395,15 +395,15 @@ namespace Xceed.Chart.GraphicsGL
 			{
 				IntPtr								hMemDC;
 
-				hMemDC = Win32.GetDC(IntPtr.Zero);
+				hMemDC = GL.GetDC(IntPtr.Zero);
 
-				m_nMaxBitmapWidth   = Win32.GetDeviceCaps(hMemDC, 
-					(int) Win32.DeviceCapabilities.HORZRES);
+				m_nMaxBitmapWidth   = GL.GetDeviceCaps(hMemDC, 
+					(int) GL.DeviceCapabilities.HORZRES);
 
-				m_nMaxBitmapHeight  = Win32.GetDeviceCaps(hMemDC, 
-					(int)Win32.DeviceCapabilities.VERTRES);
+				m_nMaxBitmapHeight  = GL.GetDeviceCaps(hMemDC, 
+					(int)GL.DeviceCapabilities.VERTRES);
 
-				Win32.ReleaseDC(IntPtr.Zero, hMemDC);
+				GL.ReleaseDC(IntPtr.Zero, hMemDC);
 			}
 			else 
 			{
@@ -433,20 +433,20 @@ namespace Xceed.Chart.GraphicsGL
 
 			if (m_hMemDC == IntPtr.Zero)
 			{
-				hDesktopDC = Win32.GetDC(IntPtr.Zero);
+				hDesktopDC = GL.GetDC(IntPtr.Zero);
 				
              
-				m_hMemDC = Win32.CreateCompatibleDC(hDesktopDC);
+				m_hMemDC = GL.CreateCompatibleDC(hDesktopDC);
 
-				Win32.ReleaseDC(IntPtr.Zero, hDesktopDC);				
+				GL.ReleaseDC(IntPtr.Zero, hDesktopDC);				
 			}
 			else
 			{
 				if (m_hbmOutput != IntPtr.Zero)
 				{
 					// clear old output bitmap
-					Win32.SelectObject(m_hMemDC, m_hbmOldBitmap);
-					Win32.DeleteObject(m_hbmOutput);
+					GL.SelectObject(m_hMemDC, m_hbmOldBitmap);
+					GL.DeleteObject(m_hbmOutput);
 
 					m_hbmOutput = IntPtr.Zero;
 				}
@@ -468,7 +468,7 @@ namespace Xceed.Chart.GraphicsGL
 			{
 				// init bitmap for output
 				m_hbmOutput	= CreateDIB(Size, nBitsPerPixel);
-				m_hbmOldBitmap = Win32.SelectObject(m_hMemDC, m_hbmOutput);
+				m_hbmOldBitmap = GL.SelectObject(m_hMemDC, m_hbmOutput);
 
 				IntPtr pGraphicsPtr = m_hMemDC;
 

@@ -56,12 +56,12 @@ namespace Xceed.Chart.GraphicsGL
 			float fWidth = Math.Max( 1f, m_fViewportWidth ), fHeight = Math.Max( 1f, m_fViewportHeight );
 			float fHalfWidth = fWidth / ( 2f * fScaleX ), fHalfHeight = fHeight / ( 2f * fScaleY );
 
-			NativeMethods.glMatrixMode( GL.PROJECTION );
-			NativeMethods.glLoadIdentity();
-			NativeMethods.glTranslatef( 2f * ptOffsetInPixels.X / fWidth, -2f * ptOffsetInPixels.Y / fHeight, 0f );
+			GL.glMatrixMode( GL.GL_PROJECTION );
+			GL.glLoadIdentity();
+			GL.glTranslatef( 2f * ptOffsetInPixels.X / fWidth, -2f * ptOffsetInPixels.Y / fHeight, 0f );
 			if( bEnableJittering && m_bUseJittering )
-				NativeMethods.glTranslatef( 2f * m_pDevice.JitterOffsetX / fWidth, 2f * m_pDevice.JitterOffsetY / fHeight, 0f );
-			NativeMethods.glOrtho( -fHalfWidth, fHalfWidth, -fHalfHeight, fHalfHeight, m_fNear, m_fFar );
+				GL.glTranslatef( 2f * m_pDevice.JitterOffsetX / fWidth, 2f * m_pDevice.JitterOffsetY / fHeight, 0f );
+			GL.glOrtho( -fHalfWidth, fHalfWidth, -fHalfHeight, fHalfHeight, m_fNear, m_fFar );
 
 			SetModelViewMatrix( fCamDistance );
 		}
@@ -77,9 +77,9 @@ namespace Xceed.Chart.GraphicsGL
 			fixed( double* pModelView = s_arrModelView, pProjection = s_arrProjection )
 			fixed( int* pViewport = s_arrViewport )
 			{
-				NativeMethods.glGetDoublev( GL.MODELVIEW_MATRIX, pModelView );
-				NativeMethods.glGetDoublev( GL.PROJECTION_MATRIX, pProjection );
-				NativeMethods.glGetIntegerv( GL.VIEWPORT, pViewport );
+				GL.glGetDoublev( GL.GL_MODELVIEW_MATRIX, pModelView );
+				GL.glGetDoublev( GL.GL_PROJECTION_MATRIX, pProjection );
+				GL.glGetIntegerv( GL.GL_VIEWPORT, pViewport );
 			}
 		}
 
@@ -92,7 +92,7 @@ namespace Xceed.Chart.GraphicsGL
 			pViewport[ 3 ] = s_arrViewport[ 3 ];
 			fixed( double* pModelView = s_arrModelView, pProjection = s_arrProjection )
 			{
-				NativeMethods.gluProject( vecSource.x, vecSource.y, vecSource.z, pModelView, pProjection, pViewport, &x, &y, &z );
+				GL.gluProject( vecSource.x, vecSource.y, vecSource.z, pModelView, pProjection, pViewport, &x, &y, &z );
 			}
 			vecDest.SetXYZ( (float)x, (float)y, (float)z );
 		}

@@ -111,12 +111,12 @@ namespace Xceed.Chart.GraphicsGL
 		/// <exclude/>
 		protected unsafe void TopFace( GLEdgeBarRenderInfo* r )
 		{
-			Module1.glNormal3f( 0.0F, 1.0F, 0.0F );
+			GL.glNormal3f( 0.0F, 1.0F, 0.0F );
 
-			Module1.glVertex3f( r->m_fLeftEdgePosX, r->m_fTopPosY, r->m_fFrontEdgePosZ );
-			Module1.glVertex3f( r->m_fRightEdgePosX, r->m_fTopPosY, r->m_fFrontEdgePosZ );
-			Module1.glVertex3f( r->m_fRightEdgePosX, r->m_fTopPosY, r->m_fBackEdgePosZ );
-			Module1.glVertex3f( r->m_fLeftEdgePosX, r->m_fTopPosY, r->m_fBackEdgePosZ );
+			GL.glVertex3f( r->m_fLeftEdgePosX, r->m_fTopPosY, r->m_fFrontEdgePosZ );
+			GL.glVertex3f( r->m_fRightEdgePosX, r->m_fTopPosY, r->m_fFrontEdgePosZ );
+			GL.glVertex3f( r->m_fRightEdgePosX, r->m_fTopPosY, r->m_fBackEdgePosZ );
+			GL.glVertex3f( r->m_fLeftEdgePosX, r->m_fTopPosY, r->m_fBackEdgePosZ );
 
 			return;
 		}
@@ -125,12 +125,12 @@ namespace Xceed.Chart.GraphicsGL
 		/// <exclude/>
 		protected unsafe void BottomFace( GLEdgeBarRenderInfo* r )
 		{
-			Module1.glNormal3f( 0.0F, -1.0F, 0.0F );
+			GL.glNormal3f( 0.0F, -1.0F, 0.0F );
 
-			Module1.glVertex3f( r->m_fRightEdgePosX, r->m_fBottomPosY, r->m_fFrontEdgePosZ );
-			Module1.glVertex3f( r->m_fLeftEdgePosX, r->m_fBottomPosY, r->m_fFrontEdgePosZ );
-			Module1.glVertex3f( r->m_fLeftEdgePosX, r->m_fBottomPosY, r->m_fBackEdgePosZ );
-			Module1.glVertex3f( r->m_fRightEdgePosX, r->m_fBottomPosY, r->m_fBackEdgePosZ );
+			GL.glVertex3f( r->m_fRightEdgePosX, r->m_fBottomPosY, r->m_fFrontEdgePosZ );
+			GL.glVertex3f( r->m_fLeftEdgePosX, r->m_fBottomPosY, r->m_fFrontEdgePosZ );
+			GL.glVertex3f( r->m_fLeftEdgePosX, r->m_fBottomPosY, r->m_fBackEdgePosZ );
+			GL.glVertex3f( r->m_fRightEdgePosX, r->m_fBottomPosY, r->m_fBackEdgePosZ );
 
 			return;
 		}
@@ -139,12 +139,12 @@ namespace Xceed.Chart.GraphicsGL
 		/// <exclude/>
 		protected unsafe void FrontFace( GLEdgeBarRenderInfo* r )
 		{
-			Module1.glNormal3f( 0.0F, 0.0F, 1.0F );
+			GL.glNormal3f( 0.0F, 0.0F, 1.0F );
 
-			Module1.glVertex3f( r->m_fLeftEdgePosX, r->m_fBottomEdgePosY, r->m_fFrontPosZ );
-			Module1.glVertex3f( r->m_fRightEdgePosX, r->m_fBottomEdgePosY, r->m_fFrontPosZ );
-			Module1.glVertex3f( r->m_fRightEdgePosX, r->m_fTopEdgePosY, r->m_fFrontPosZ );
-			Module1.glVertex3f( r->m_fLeftEdgePosX, r->m_fTopEdgePosY, r->m_fFrontPosZ );
+			GL.glVertex3f( r->m_fLeftEdgePosX, r->m_fBottomEdgePosY, r->m_fFrontPosZ );
+			GL.glVertex3f( r->m_fRightEdgePosX, r->m_fBottomEdgePosY, r->m_fFrontPosZ );
+			GL.glVertex3f( r->m_fRightEdgePosX, r->m_fTopEdgePosY, r->m_fFrontPosZ );
+			GL.glVertex3f( r->m_fLeftEdgePosX, r->m_fTopEdgePosY, r->m_fFrontPosZ );
 
 			return;
 		}
@@ -153,12 +153,12 @@ namespace Xceed.Chart.GraphicsGL
 		/// <exclude/>
 		protected unsafe void LeftFace( GLEdgeBarRenderInfo* r )
 		{
-			Module1.glNormal3f( -1.0F, 0.0F, 0.0F );
+			GL.glNormal3f( -1.0F, 0.0F, 0.0F );
 
-			Module1.glVertex3f( r->m_fLeftPosX, r->m_fBottomEdgePosY, r->m_fBackEdgePosZ );
-			Module1.glVertex3f( r->m_fLeftPosX, r->m_fBottomEdgePosY, r->m_fFrontEdgePosZ );
-			Module1.glVertex3f( r->m_fLeftPosX, r->m_fTopEdgePosY, r->m_fFrontEdgePosZ );
-			Module1.glVertex3f( r->m_fLeftPosX, r->m_fTopEdgePosY, r->m_fBackEdgePosZ );
+			GL.glVertex3f( r->m_fLeftPosX, r->m_fBottomEdgePosY, r->m_fBackEdgePosZ );
+			GL.glVertex3f( r->m_fLeftPosX, r->m_fBottomEdgePosY, r->m_fFrontEdgePosZ );
+			GL.glVertex3f( r->m_fLeftPosX, r->m_fTopEdgePosY, r->m_fFrontEdgePosZ );
+			GL.glVertex3f( r->m_fLeftPosX, r->m_fTopEdgePosY, r->m_fBackEdgePosZ );
 
 			return;
 		}
@@ -167,12 +167,12 @@ namespace Xceed.Chart.GraphicsGL
 		/// <exclude/>
 		protected unsafe void BackFace( GLEdgeBarRenderInfo* r )
 		{
-			Module1.glNormal3f( 0.0F, 0.0F, -1.0F );
+			GL.glNormal3f( 0.0F, 0.0F, -1.0F );
 
-			Module1.glVertex3f( r->m_fRightEdgePosX, r->m_fBottomEdgePosY, r->m_fBackPosZ );
-			Module1.glVertex3f( r->m_fLeftEdgePosX, r->m_fBottomEdgePosY, r->m_fBackPosZ );
-			Module1.glVertex3f( r->m_fLeftEdgePosX, r->m_fTopEdgePosY, r->m_fBackPosZ );
-			Module1.glVertex3f( r->m_fRightEdgePosX, r->m_fTopEdgePosY, r->m_fBackPosZ );
+			GL.glVertex3f( r->m_fRightEdgePosX, r->m_fBottomEdgePosY, r->m_fBackPosZ );
+			GL.glVertex3f( r->m_fLeftEdgePosX, r->m_fBottomEdgePosY, r->m_fBackPosZ );
+			GL.glVertex3f( r->m_fLeftEdgePosX, r->m_fTopEdgePosY, r->m_fBackPosZ );
+			GL.glVertex3f( r->m_fRightEdgePosX, r->m_fTopEdgePosY, r->m_fBackPosZ );
 
 			return;
 		}
@@ -181,12 +181,12 @@ namespace Xceed.Chart.GraphicsGL
 		/// <exclude/>
 		protected unsafe void RightFace( GLEdgeBarRenderInfo* r )
 		{
-			Module1.glNormal3f( 1.0F, 0.0F, 0.0F );
+			GL.glNormal3f( 1.0F, 0.0F, 0.0F );
 
-			Module1.glVertex3f( r->m_fRightPosX, r->m_fBottomEdgePosY, r->m_fFrontEdgePosZ );
-			Module1.glVertex3f( r->m_fRightPosX, r->m_fBottomEdgePosY, r->m_fBackEdgePosZ );
-			Module1.glVertex3f( r->m_fRightPosX, r->m_fTopEdgePosY, r->m_fBackEdgePosZ );
-			Module1.glVertex3f( r->m_fRightPosX, r->m_fTopEdgePosY, r->m_fFrontEdgePosZ );
+			GL.glVertex3f( r->m_fRightPosX, r->m_fBottomEdgePosY, r->m_fFrontEdgePosZ );
+			GL.glVertex3f( r->m_fRightPosX, r->m_fBottomEdgePosY, r->m_fBackEdgePosZ );
+			GL.glVertex3f( r->m_fRightPosX, r->m_fTopEdgePosY, r->m_fBackEdgePosZ );
+			GL.glVertex3f( r->m_fRightPosX, r->m_fTopEdgePosY, r->m_fFrontEdgePosZ );
 
 			return;
 		}
@@ -195,40 +195,40 @@ namespace Xceed.Chart.GraphicsGL
 		/// <exclude/>
 		protected unsafe void FrontMiddleEdges( GLEdgeBarRenderInfo* r )
 		{
-			Module1.glNormal3f( -Module1.sqrt2d2, 0.0F, (float)Module1.sqrt2d2 );
+			GL.glNormal3f( -GL.sqrt2d2, 0.0F, GL.sqrt2d2 );
 
-			Module1.glVertex3f( r->m_fLeftPosX, r->m_fBottomEdgePosY, r->m_fFrontEdgePosZ );
-			Module1.glVertex3f( r->m_fLeftEdgePosX, r->m_fBottomEdgePosY, r->m_fFrontPosZ );
-			Module1.glVertex3f( r->m_fLeftEdgePosX, r->m_fTopEdgePosY, r->m_fFrontPosZ );
-			Module1.glVertex3f( r->m_fLeftPosX, r->m_fTopEdgePosY, r->m_fFrontEdgePosZ );
+			GL.glVertex3f( r->m_fLeftPosX, r->m_fBottomEdgePosY, r->m_fFrontEdgePosZ );
+			GL.glVertex3f( r->m_fLeftEdgePosX, r->m_fBottomEdgePosY, r->m_fFrontPosZ );
+			GL.glVertex3f( r->m_fLeftEdgePosX, r->m_fTopEdgePosY, r->m_fFrontPosZ );
+			GL.glVertex3f( r->m_fLeftPosX, r->m_fTopEdgePosY, r->m_fFrontEdgePosZ );
 
 
-			Module1.glNormal3f( (float)Module1.sqrt2d2, 0.0F, (float)Module1.sqrt2d2 );
+			GL.glNormal3f( GL.sqrt2d2, 0.0F, GL.sqrt2d2 );
 
-			Module1.glVertex3f( r->m_fRightEdgePosX, r->m_fBottomEdgePosY, r->m_fFrontPosZ );
-			Module1.glVertex3f( r->m_fRightPosX, r->m_fBottomEdgePosY, r->m_fFrontEdgePosZ );
-			Module1.glVertex3f( r->m_fRightPosX, r->m_fTopEdgePosY, r->m_fFrontEdgePosZ );
-			Module1.glVertex3f( r->m_fRightEdgePosX, r->m_fTopEdgePosY, r->m_fFrontPosZ );
+			GL.glVertex3f( r->m_fRightEdgePosX, r->m_fBottomEdgePosY, r->m_fFrontPosZ );
+			GL.glVertex3f( r->m_fRightPosX, r->m_fBottomEdgePosY, r->m_fFrontEdgePosZ );
+			GL.glVertex3f( r->m_fRightPosX, r->m_fTopEdgePosY, r->m_fFrontEdgePosZ );
+			GL.glVertex3f( r->m_fRightEdgePosX, r->m_fTopEdgePosY, r->m_fFrontPosZ );
 		}
 
 		// Back and middle faces between edges
 		/// <exclude/>
 		protected unsafe void BackMiddleEdges( GLEdgeBarRenderInfo* r )
 		{
-			Module1.glNormal3f( (float)Module1.sqrt2d2, 0.0F, -(float)Module1.sqrt2d2 );
+			GL.glNormal3f( GL.sqrt2d2, 0.0F, -GL.sqrt2d2 );
 
-			Module1.glVertex3f( r->m_fRightPosX, r->m_fBottomEdgePosY, r->m_fBackEdgePosZ );
-			Module1.glVertex3f( r->m_fRightEdgePosX, r->m_fBottomEdgePosY, r->m_fBackPosZ );
-			Module1.glVertex3f( r->m_fRightEdgePosX, r->m_fTopEdgePosY, r->m_fBackPosZ );
-			Module1.glVertex3f( r->m_fRightPosX, r->m_fTopEdgePosY, r->m_fBackEdgePosZ );
+			GL.glVertex3f( r->m_fRightPosX, r->m_fBottomEdgePosY, r->m_fBackEdgePosZ );
+			GL.glVertex3f( r->m_fRightEdgePosX, r->m_fBottomEdgePosY, r->m_fBackPosZ );
+			GL.glVertex3f( r->m_fRightEdgePosX, r->m_fTopEdgePosY, r->m_fBackPosZ );
+			GL.glVertex3f( r->m_fRightPosX, r->m_fTopEdgePosY, r->m_fBackEdgePosZ );
 
 
-			Module1.glNormal3f( -(float)Module1.sqrt2d2, 0.0F, -(float)Module1.sqrt2d2 );
+			GL.glNormal3f( -GL.sqrt2d2, 0.0F, -GL.sqrt2d2 );
 
-			Module1.glVertex3f( r->m_fLeftEdgePosX, r->m_fBottomEdgePosY, r->m_fBackPosZ );
-			Module1.glVertex3f( r->m_fLeftPosX, r->m_fBottomEdgePosY, r->m_fBackEdgePosZ );
-			Module1.glVertex3f( r->m_fLeftPosX, r->m_fTopEdgePosY, r->m_fBackEdgePosZ );
-			Module1.glVertex3f( r->m_fLeftEdgePosX, r->m_fTopEdgePosY, r->m_fBackPosZ );
+			GL.glVertex3f( r->m_fLeftEdgePosX, r->m_fBottomEdgePosY, r->m_fBackPosZ );
+			GL.glVertex3f( r->m_fLeftPosX, r->m_fBottomEdgePosY, r->m_fBackEdgePosZ );
+			GL.glVertex3f( r->m_fLeftPosX, r->m_fTopEdgePosY, r->m_fBackEdgePosZ );
+			GL.glVertex3f( r->m_fLeftEdgePosX, r->m_fTopEdgePosY, r->m_fBackPosZ );
 		}
 	}
 }

@@ -68,10 +68,10 @@ namespace Xceed.Chart.GraphicsGL
 				m_fJitterOffsetX = c_arrJitter[ 2 * i ];
 				m_fJitterOffsetY = c_arrJitter[ 2 * i + 1 ];
 				InnerRender();
-				GLNative.glAccum( i == 0 ? GL.LOAD : GL.ACCUM, 1.0f / nPasses );
+				GL.glAccum( i == 0 ? GL.GL_LOAD : GL.GL_ACCUM, 1.0f / nPasses );
 			}
-			GLNative.glAccum( GL.RETURN, 1.0f );
-			GLNative.glFinish();
+			GL.glAccum( GL.GL_RETURN, 1.0f );
+			GL.glFinish();
 			m_fJitterOffsetX = 0;
 			m_fJitterOffsetY = 0;
 		}
@@ -119,21 +119,21 @@ namespace Xceed.Chart.GraphicsGL
 						// OpenGL's viewport and the memory DC's GDI origin move under the tile
 						pSurface.ViewportOffsetX = -nLeft;
 						pSurface.ViewportOffsetY = -( nHeight - nTop - h );
-						Win32.SetViewportOrgEx( pSurface.OutputMemDC, -nLeft, -( nTop - ( nTileHeight - h ) ), IntPtr.Zero );
+						GL.SetViewportOrgEx( pSurface.OutputMemDC, -nLeft, -( nTop - ( nTileHeight - h ) ), IntPtr.Zero );
 
 						RenderFrame();
 
 						if( data == null )
 						{
 							// the tile lies in the bottom rows of the surface (logical coordinates of the DC)
-							Win32.BitBlt( hBitmapDC, nLeft, nTop, w, h, pSurface.OutputMemDC, nLeft, nTop, Win32.SRCCOPY );
+							GL.BitBlt( hBitmapDC, nLeft, nTop, w, h, pSurface.OutputMemDC, nLeft, nTop, GL.SRCCOPY );
 							continue;
 						}
 
 						fixed( byte* pTile = arrTile )
 						{
-							GLNative.glPixelStorei( GL.PACK_ALIGNMENT, 1 );
-							GLNative.glReadPixels( 0, 0, w, h, GL.BGRA, GL.UNSIGNED_BYTE, pTile );
+							GL.glPixelStorei( GL.GL_PACK_ALIGNMENT, 1 );
+							GL.glReadPixels( 0, 0, w, h, GL.GL_BGRA, GL.GL_UNSIGNED_BYTE, pTile );
 
 							// OpenGL rows go up from the bottom, the bitmap's down from the top
 							for( int y = 0; y < h; y++ )
@@ -146,7 +146,7 @@ namespace Xceed.Chart.GraphicsGL
 			{
 				pSurface.ViewportOffsetX = 0;
 				pSurface.ViewportOffsetY = 0;
-				Win32.SetViewportOrgEx( pSurface.OutputMemDC, 0, 0, IntPtr.Zero );
+				GL.SetViewportOrgEx( pSurface.OutputMemDC, 0, 0, IntPtr.Zero );
 				SelectContext( false );
 				if( data != null )
 					pBitmap.UnlockBits( data );
@@ -161,9 +161,9 @@ namespace Xceed.Chart.GraphicsGL
 		internal unsafe void ObtainDeviceParams()
 		{
 			int n;
-			GLNative.glGetIntegerv( GL.MAX_TEXTURE_SIZE, &n );
+			GL.glGetIntegerv( GL.GL_MAX_TEXTURE_SIZE, &n );
 			m_nMaxTextureSize = n;
-			GLNative.glGetIntegerv( GL.MAX_LIGHTS, &n );
+			GL.glGetIntegerv( GL.GL_MAX_LIGHTS, &n );
 			m_nMaxLightsCount = n;
 		}
 
@@ -174,12 +174,12 @@ namespace Xceed.Chart.GraphicsGL
 				return;
 
 			float* arr = stackalloc float[ 4 ];
-			SetMaterialColor( GL.AMBIENT, ref material.Ambient, arr );
-			SetMaterialColor( GL.DIFFUSE, ref material.Diffuse, arr );
-			SetMaterialColor( GL.SPECULAR, ref material.Specular, arr );
-			SetMaterialColor( GL.EMISSION, ref material.Emission, arr );
+			SetMaterialColor( GL.GL_AMBIENT, ref material.Ambient, arr );
+			SetMaterialColor( GL.GL_DIFFUSE, ref material.Diffuse, arr );
+			SetMaterialColor( GL.GL_SPECULAR, ref material.Specular, arr );
+			SetMaterialColor( GL.GL_EMISSION, ref material.Emission, arr );
 			arr[ 0 ] = material.Shininess;
-			GLNative.glMaterialfv( GL.FRONT_AND_BACK, GL.SHININESS, arr );
+			GL.glMaterialfv( GL.GL_FRONT_AND_BACK, GL.GL_SHININESS, arr );
 		}
 
 		// the material, and its diffuse colour as the current colour (for unlit drawing)
@@ -192,7 +192,7 @@ namespace Xceed.Chart.GraphicsGL
 		private static unsafe void SetMaterialColor( uint nName, ref InternalColor c, float* arr )
 		{
 			arr[ 0 ] = c.R; arr[ 1 ] = c.G; arr[ 2 ] = c.B; arr[ 3 ] = c.A;
-			GLNative.glMaterialfv( GL.FRONT_AND_BACK, nName, arr );
+			GL.glMaterialfv( GL.GL_FRONT_AND_BACK, nName, arr );
 		}
 
 		// global ambient light and the model's lights (in world space: call after Camera.Activate)
@@ -207,31 +207,31 @@ namespace Xceed.Chart.GraphicsGL
 			float* arr = stackalloc float[ 4 ];
 			Color c = pLightModel.m_GlobalAmbientLight;
 			GLUtils.Color2FloatArray( ref c, arr );
-			GLNative.glLightModelfv( GL.LIGHT_MODEL_AMBIENT, arr );
+			GL.glLightModelfv( GL.GL_LIGHT_MODEL_AMBIENT, arr );
 
 			for( int i = 0; i < m_nMaxLightsCount; i++ )
 			{
-				uint nLight = GL.LIGHT0 + (uint)i;
+				uint nLight = GL.GL_LIGHT0 + (uint)i;
 				if( i >= pLightModel.m_Lights.Count )
 				{
-					GLNative.glDisable( nLight );
+					GL.glDisable( nLight );
 					continue;
 				}
 
 				LightSource pLight = (LightSource)pLightModel.m_Lights[ i ];
 				GLUtils.Vector2FloatArray4( ref pLight.m_vPosition, arr );
 				arr[ 3 ] = pLight.m_bDirectional ? 0f : 1f;
-				GLNative.glLightfv( nLight, GL.POSITION, arr );
+				GL.glLightfv( nLight, GL.GL_POSITION, arr );
 				c = pLight.m_AmbientColor;
 				GLUtils.Color2FloatArray( ref c, arr );
-				GLNative.glLightfv( nLight, GL.AMBIENT, arr );
+				GL.glLightfv( nLight, GL.GL_AMBIENT, arr );
 				c = pLight.m_DiffuseColor;
 				GLUtils.Color2FloatArray( ref c, arr );
-				GLNative.glLightfv( nLight, GL.DIFFUSE, arr );
+				GL.glLightfv( nLight, GL.GL_DIFFUSE, arr );
 				c = pLight.m_SpecularColor;
 				GLUtils.Color2FloatArray( ref c, arr );
-				GLNative.glLightfv( nLight, GL.SPECULAR, arr );
-				GLNative.glEnable( nLight );
+				GL.glLightfv( nLight, GL.GL_SPECULAR, arr );
+				GL.glEnable( nLight );
 			}
 		}
 

@@ -116,22 +116,22 @@ namespace Xceed.Chart.GraphicsGL
 
         public void ActivatePolygonRendering()
         {
-            GLNative.glEnable( (int)GL.CULL_FACE );
+            GL.glEnable( GL.GL_CULL_FACE );
 
             if( m_nRenderMode == DeviceRenderMode.RenderMode_RENDER )
             {
-                GLNative.glDisable( (int)GL.BLEND );
+                GL.glDisable( GL.GL_BLEND );
 
                 if( m_bLightsEnabled )
                 {
-                    GLNative.glEnableClientState( (int)GL.NORMAL_ARRAY );
-                    GLNative.glEnable( (int)GL.LIGHTING );
+                    GL.glEnableClientState( GL.GL_NORMAL_ARRAY );
+                    GL.glEnable( GL.GL_LIGHTING );
                     m_bRenderNormals = true;
                 }
                 else
                 {
-                    GLNative.glDisableClientState( (int)GL.NORMAL_ARRAY );
-                    GLNative.glDisable( (int)GL.LIGHTING );
+                    GL.glDisableClientState( GL.GL_NORMAL_ARRAY );
+                    GL.glDisable( GL.GL_LIGHTING );
                     m_bRenderNormals = false;
                 }
             }
@@ -144,23 +144,23 @@ namespace Xceed.Chart.GraphicsGL
 
         public void ActivateAlphaRendering()
         {
-            GLNative.glEnable( (int)GL.CULL_FACE );
+            GL.glEnable( GL.GL_CULL_FACE );
 
             if( m_nRenderMode == DeviceRenderMode.RenderMode_RENDER )
             {
-                GLNative.glEnable( (int)GL.BLEND );
-                GLNative.glDepthMask(0);
+                GL.glEnable( GL.GL_BLEND );
+                GL.glDepthMask(0);
 
                 if( m_bLightsEnabled )
                 {
-                    GLNative.glEnableClientState( (int)GL.NORMAL_ARRAY );
-                    GLNative.glEnable( (int)GL.LIGHTING );
+                    GL.glEnableClientState( GL.GL_NORMAL_ARRAY );
+                    GL.glEnable( GL.GL_LIGHTING );
                     m_bRenderNormals = true;
                 }
                 else
                 {
-                    GLNative.glDisableClientState( (int)GL.NORMAL_ARRAY );
-                    GLNative.glDisable( (int)GL.LIGHTING );
+                    GL.glDisableClientState( GL.GL_NORMAL_ARRAY );
+                    GL.glDisable( GL.GL_LIGHTING );
                     m_bRenderNormals = false;
                 }
 
@@ -170,33 +170,33 @@ namespace Xceed.Chart.GraphicsGL
         public void DeactivateAlphaRendering()
         {
             m_pVertexArray.FlushArrays();
-            GLNative.glDepthMask(1);
+            GL.glDepthMask(1);
         }
 
         public void ActivateLineRendering()
         {
             if( m_nRenderMode == DeviceRenderMode.RenderMode_RENDER )
             {
-                GLNative.glDisable( (int)GL.TEXTURE_2D );
+                GL.glDisable( GL.GL_TEXTURE_2D );
                 m_pCurrentTexture = null;
                 m_pFEMapping = null;
-                GLNative.glDisable( (int)GL.LIGHTING );
-                GLNative.glDisableClientState( (int)GL.NORMAL_ARRAY);
+                GL.glDisable( GL.GL_LIGHTING );
+                GL.glDisableClientState( GL.GL_NORMAL_ARRAY);
                 m_bRenderNormals = false;
 
                 if(m_bEnableAntialiasing && !m_bTransparentBackground)
                 {
-                    GLNative.glEnable( (int)GL.LINE_SMOOTH );
-                    GLNative.glEnable( (int)GL.POINT_SMOOTH );
-                    GLNative.glEnable( (int)GL.BLEND );
+                    GL.glEnable( GL.GL_LINE_SMOOTH );
+                    GL.glEnable( GL.GL_POINT_SMOOTH );
+                    GL.glEnable( GL.GL_BLEND );
 
                     m_bRenderLinesOnTwoStages = true;
                 }
                 else
                 {
-                    GLNative.glDisable( (int)GL.LINE_SMOOTH );
-                    GLNative.glDisable( (int)GL.POINT_SMOOTH );
-                    GLNative.glDisable( (int)GL.BLEND );
+                    GL.glDisable( GL.GL_LINE_SMOOTH );
+                    GL.glDisable( GL.GL_POINT_SMOOTH );
+                    GL.glDisable( GL.GL_BLEND );
 
                     m_bRenderLinesOnTwoStages = false;
                 }
@@ -204,9 +204,9 @@ namespace Xceed.Chart.GraphicsGL
             else
             {
                 if(m_bEnableAntialiasing)
-                    GLNative.glEnable( (int)GL.LINE_SMOOTH );
+                    GL.glEnable( GL.GL_LINE_SMOOTH );
                 else
-                    GLNative.glDisable( (int)GL.LINE_SMOOTH );
+                    GL.glDisable( GL.GL_LINE_SMOOTH );
             }
         }
 
@@ -214,25 +214,25 @@ namespace Xceed.Chart.GraphicsGL
         {
             m_pVertexArray.FlushArrays();
 
-            GLNative.glDisable( (int)GL.POINT_SMOOTH );
-            GLNative.glDepthMask(1);
-            GLNative.glColorMask( 1, 1, 1, 1 );
+            GL.glDisable( GL.GL_POINT_SMOOTH );
+            GL.glDepthMask(1);
+            GL.glColorMask( 1, 1, 1, 1 );
         }
 
         public void Activate2DRendering()
         {
             if( IsBitmapRenderSurface() )
-                GLNative.glFlush();
+                GL.glFlush();
 
-            GLNative.glDepthMask( 0 );
-            GLNative.glDisable( (int)GL.DEPTH_TEST );
-            GLNative.glDisable( (int)GL.CULL_FACE );
-            GLNative.glDisable( (int)GL.POLYGON_OFFSET_FILL );
+            GL.glDepthMask( 0 );
+            GL.glDisable( GL.GL_DEPTH_TEST );
+            GL.glDisable( GL.GL_CULL_FACE );
+            GL.glDisable( GL.GL_POLYGON_OFFSET_FILL );
 
             if( m_nRenderMode == DeviceRenderMode.RenderMode_RENDER )
             {
-                GLNative.glDisableClientState( (int)GL.NORMAL_ARRAY);
-                GLNative.glDisable( (int)GL.LIGHTING );
+                GL.glDisableClientState( GL.GL_NORMAL_ARRAY);
+                GL.glDisable( GL.GL_LIGHTING );
                 m_bRenderNormals = false;
 
                 m_bRenderLinesOnTwoStages = false;
@@ -243,18 +243,18 @@ namespace Xceed.Chart.GraphicsGL
         {
             m_pVertexArray.FlushArrays();
 
-            GLNative.glDepthMask(1);
-            GLNative.glEnable( (int)GL.DEPTH_TEST );
-            GLNative.glEnable( (int)GL.POLYGON_OFFSET_FILL );
-            GLNative.glDisable( (int)GL.BLEND );
+            GL.glDepthMask(1);
+            GL.glEnable( GL.GL_DEPTH_TEST );
+            GL.glEnable( GL.GL_POLYGON_OFFSET_FILL );
+            GL.glDisable( GL.GL_BLEND );
         }
 
         public void Activate2DTexts()
         {
             if (m_nRenderMode == DeviceRenderMode.RenderMode_RENDER )
             {
-                GLNative.glEnable( (int)GL.BLEND );
-                GLNative.glEnableClientState( (int)GL.TEXTURE_COORD_ARRAY);
+                GL.glEnable( GL.GL_BLEND );
+                GL.glEnableClientState( GL.GL_TEXTURE_COORD_ARRAY);
             }
         }
 
@@ -262,7 +262,7 @@ namespace Xceed.Chart.GraphicsGL
         {
             m_pVertexArray.FlushArrays();
 
-            GLNative.glDisableClientState( (int)GL.TEXTURE_COORD_ARRAY);
+            GL.glDisableClientState( GL.GL_TEXTURE_COORD_ARRAY);
         }
 
         public void Activate2DPolygons(
@@ -271,9 +271,9 @@ namespace Xceed.Chart.GraphicsGL
             if (m_nRenderMode == DeviceRenderMode.RenderMode_RENDER )
             {
                 if (bEnableBlending)
-                    GLNative.glEnable( (int)GL.BLEND );
+                    GL.glEnable( GL.GL_BLEND );
                 else
-                    GLNative.glDisable( (int)GL.BLEND );
+                    GL.glDisable( GL.GL_BLEND );
             }
         }
 
@@ -287,19 +287,19 @@ namespace Xceed.Chart.GraphicsGL
         {
             if (m_nRenderMode == DeviceRenderMode.RenderMode_RENDER )
             {
-                GLNative.glDisable( (int)GL.TEXTURE_2D );
+                GL.glDisable( GL.GL_TEXTURE_2D );
                 m_pCurrentTexture = null;
                 m_pFEMapping = null;
 
                 if(bEnableBlending && m_bEnableAntialiasing && !m_bTransparentBackground)
                 {
-                    GLNative.glEnable( (int)GL.BLEND );
-                    GLNative.glEnable( (int)GL.LINE_SMOOTH );
+                    GL.glEnable( GL.GL_BLEND );
+                    GL.glEnable( GL.GL_LINE_SMOOTH );
                 }
                 else
                 {
-                    GLNative.glDisable( (int)GL.BLEND );
-                    GLNative.glDisable( (int)GL.LINE_SMOOTH );
+                    GL.glDisable( GL.GL_BLEND );
+                    GL.glDisable( GL.GL_LINE_SMOOTH );
                 }
             }
         }
@@ -358,9 +358,9 @@ namespace Xceed.Chart.GraphicsGL
         public void ActivateOffsetNF( LinePropertiesBase lp )
         {
             if (lp.m_nWidth > 0)
-                GLNative.glPolygonOffset (lp.m_nWidth, (float)1.5);
+                GL.glPolygonOffset (lp.m_nWidth, (float)1.5);
             else
-                GLNative.glPolygonOffset (0, 0);
+                GL.glPolygonOffset (0, 0);
         }
 
         public override void SetEventSink( IObjectEventSink pObjectEventSink, int nID )
@@ -369,7 +369,7 @@ namespace Xceed.Chart.GraphicsGL
             {
                 m_pVertexArray.FlushArrays();
                 uint nColorKey =  m_pImageMap.AddEventSink( pObjectEventSink, nID );
-                GLNative.glColor3f(
+                GL.glColor3f(
                     ( ( nColorKey        & 0xFF)/255.0f ),
                     ( ( ( nColorKey >>8  & 0xFF))/255.0f),
                     ( ( ( nColorKey >>16 & 0xFF))/255.0f));
@@ -382,7 +382,7 @@ namespace Xceed.Chart.GraphicsGL
             {
                 m_pVertexArray.FlushArrays();
                 uint nColorKey = m_pImageMap.AddEventSink( pObjectEventSink, int.MaxValue );
-                GLNative.glClearColor(
+                GL.glClearColor(
                     ((nColorKey      & 0xFF)/255.0f),
                     ((nColorKey>>8  & 0xFF)/255.0f),
                     ((nColorKey>>16 & 0xFF)/255.0f),
@@ -414,28 +414,28 @@ namespace Xceed.Chart.GraphicsGL
                 pTexture.Activate();
                 if(pTextureMapper != null) 
                 {
-                    GLNative.glEnable( (int)GL.TEXTURE_GEN_S );
-                    GLNative.glEnable( (int)GL.TEXTURE_GEN_T );
+                    GL.glEnable( GL.GL_TEXTURE_GEN_S );
+                    GL.glEnable( GL.GL_TEXTURE_GEN_T );
                 }
                 else
                 {
-                    GLNative.glDisable( (int)GL.TEXTURE_GEN_S );
-                    GLNative.glDisable( (int)GL.TEXTURE_GEN_T );
+                    GL.glDisable( GL.GL_TEXTURE_GEN_S );
+                    GL.glDisable( GL.GL_TEXTURE_GEN_T );
                 }
                 
                 if(bNearestFilter)
                 {
-                    GLNative.glTexParameteri( (int)GL.TEXTURE_2D, (int)GL.TEXTURE_MAG_FILTER, GLNative.GL_NEAREST);
-                    GLNative.glTexParameteri( (int)GL.TEXTURE_2D, (int)GL.TEXTURE_MIN_FILTER, GLNative.GL_NEAREST);
+                    GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MAG_FILTER, GL.GL_NEAREST);
+                    GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MIN_FILTER, GL.GL_NEAREST);
                 }
                 else
                 {
-                    GLNative.glTexParameteri( (int)GL.TEXTURE_2D, (int)GL.TEXTURE_MAG_FILTER, GLNative.GL_LINEAR);
-                    GLNative.glTexParameteri( (int)GL.TEXTURE_2D, (int)GL.TEXTURE_MIN_FILTER, GLNative.GL_LINEAR);
+                    GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MAG_FILTER, GL.GL_LINEAR);
+                    GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MIN_FILTER, GL.GL_LINEAR);
                 }
             }
             else
-                GLNative.glDisable( (int)GL.TEXTURE_2D );
+                GL.glDisable( GL.GL_TEXTURE_2D );
         }
 
         public void SetColor(ref System.Drawing.Color c)
@@ -443,7 +443,7 @@ namespace Xceed.Chart.GraphicsGL
             if ( m_nRenderMode == DeviceRenderMode.RenderMode_RENDER ) 
             {
                 m_pVertexArray.FlushArrays();
-                GLNative.glColor4f(
+                GL.glColor4f(
                     ((float)c.R) / 255,
                     ((float)c.G) / 255,
                     ((float)c.B) / 255,
@@ -459,7 +459,7 @@ namespace Xceed.Chart.GraphicsGL
             if ( m_nRenderMode == DeviceRenderMode.RenderMode_RENDER ) 
             {
                 m_pVertexArray.FlushArrays();
-                GLNative.glColor4f(r, g, b, a);
+                GL.glColor4f(r, g, b, a);
             }
         }
 
@@ -469,14 +469,14 @@ namespace Xceed.Chart.GraphicsGL
         {
             m_pVertexArray.FlushArrays();
 
-            GLNative.glLineWidth(fWidth);
+            GL.glLineWidth(fWidth);
 
             if ((ushort)nPattern == 0xffff) 
-                GLNative.glDisable(0x0B24);
+                GL.glDisable(0x0B24);
             else 
             {
-                GLNative.glEnable(0x0B24);
-                GLNative.glLineStipple(nFactor, (ushort)nPattern);
+                GL.glEnable(0x0B24);
+                GL.glLineStipple(nFactor, (ushort)nPattern);
             }
         }
 
@@ -503,35 +503,35 @@ namespace Xceed.Chart.GraphicsGL
                 pTexture.Activate();
 				if(pTextureMapper != null) 
 				{
-                    GLNative.glEnable( (int)GL.TEXTURE_GEN_S );
-                    GLNative.glEnable( (int)GL.TEXTURE_GEN_T );
+                    GL.glEnable( GL.GL_TEXTURE_GEN_S );
+                    GL.glEnable( GL.GL_TEXTURE_GEN_T );
 				}
 				else
 				{
-                    GLNative.glDisable( (int)GL.TEXTURE_GEN_S );
-                    GLNative.glDisable( (int)GL.TEXTURE_GEN_T );
+                    GL.glDisable( GL.GL_TEXTURE_GEN_S );
+                    GL.glDisable( GL.GL_TEXTURE_GEN_T );
 				}
 
                 if( bNearestFilter )
                 {
-                    GLNative.glTexParameteri( (int)GL.TEXTURE_2D, (int)GL.TEXTURE_MAG_FILTER, GLNative.GL_NEAREST);
-                    GLNative.glTexParameteri( (int)GL.TEXTURE_2D, (int)GL.TEXTURE_MIN_FILTER, GLNative.GL_NEAREST);
+                    GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MAG_FILTER, GL.GL_NEAREST);
+                    GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MIN_FILTER, GL.GL_NEAREST);
                 }
                 else
                 {
-                    GLNative.glTexParameteri( (int)GL.TEXTURE_2D, (int)GL.TEXTURE_MAG_FILTER, GLNative.GL_LINEAR);
-                    GLNative.glTexParameteri( (int)GL.TEXTURE_2D, (int)GL.TEXTURE_MIN_FILTER, GLNative.GL_LINEAR);
+                    GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MAG_FILTER, GL.GL_LINEAR);
+                    GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MIN_FILTER, GL.GL_LINEAR);
                 }
             }
             else
-                GLNative.glDisable( (int)GL.TEXTURE_2D );
+                GL.glDisable( GL.GL_TEXTURE_2D );
         }
 
         public void SetColorNF(ref System.Drawing.Color c)
         {
             if ( m_nRenderMode == DeviceRenderMode.RenderMode_RENDER ) 
             {
-                GLNative.glColor4f(
+                GL.glColor4f(
                     ((float)c.R) / 255,
                     ((float)c.G) / 255,
                     ((float)c.B) / 255,
@@ -546,7 +546,7 @@ namespace Xceed.Chart.GraphicsGL
         {
             if ( m_nRenderMode == DeviceRenderMode.RenderMode_RENDER ) 
             {
-                GLNative.glColor4f(r, g, b, a);
+                GL.glColor4f(r, g, b, a);
             }
         }
 
@@ -554,71 +554,71 @@ namespace Xceed.Chart.GraphicsGL
                                             short nPattern,
                                             short nFactor)
         {
-            GLNative.glLineWidth(fWidth);
+            GL.glLineWidth(fWidth);
 
             if ((ushort)nPattern == 0xffff) 
-                GLNative.glDisable(0x0B24);
+                GL.glDisable(0x0B24);
             else 
             {
-                GLNative.glEnable(0x0B24);
-                GLNative.glLineStipple(nFactor, (ushort)nPattern);
+                GL.glEnable(0x0B24);
+                GL.glLineStipple(nFactor, (ushort)nPattern);
             }
         }
 
         public void SetTextureFilterNearestNF()
         {
-            GLNative.glTexParameteri( (int)GL.TEXTURE_2D, (int)GL.TEXTURE_MAG_FILTER, GLNative.GL_NEAREST);
-            GLNative.glTexParameteri( (int)GL.TEXTURE_2D, (int)GL.TEXTURE_MIN_FILTER, GLNative.GL_NEAREST);
+            GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MAG_FILTER, GL.GL_NEAREST);
+            GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MIN_FILTER, GL.GL_NEAREST);
         }
         public void SetTextureFilterLinearNF()
         {
-            GLNative.glTexParameteri( (int)GL.TEXTURE_2D, (int)GL.TEXTURE_MAG_FILTER, GLNative.GL_LINEAR);
-            GLNative.glTexParameteri( (int)GL.TEXTURE_2D, (int)GL.TEXTURE_MIN_FILTER, GLNative.GL_LINEAR);
+            GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MAG_FILTER, GL.GL_LINEAR);
+            GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MIN_FILTER, GL.GL_LINEAR);
         }
 
         public void EnablePolygonOffsetNF()
         {
-            GLNative.glEnable( (int)GL.POLYGON_OFFSET_FILL );
+            GL.glEnable( GL.GL_POLYGON_OFFSET_FILL );
             
         }
 
         public void DisablePolygonOffsetNF()
         {
-            GLNative.glDisable( (int)GL.POLYGON_OFFSET_FILL );
+            GL.glDisable( GL.GL_POLYGON_OFFSET_FILL );
         }
 
         public void PolygonOffsetNF( float fFactor, float fUnits )
         {
-            GLNative.glPolygonOffset( fFactor, fUnits );
+            GL.glPolygonOffset( fFactor, fUnits );
         }
 
         public void EnableCullingNF()
         {
-            GLNative.glEnable( (int)GL.CULL_FACE );
+            GL.glEnable( GL.GL_CULL_FACE );
         }
 
         public void DisableCullingNF()
         {
-            GLNative.glDisable( (int)GL.CULL_FACE );
+            GL.glDisable( GL.GL_CULL_FACE );
         }
 
         public void EnableDepthTestNF()
         {
-            GLNative.glEnable( (int)GL.DEPTH_TEST );
+            GL.glEnable( GL.GL_DEPTH_TEST );
         }
 
         public void DisableDepthTestNF()
         {
-            GLNative.glDisable( (int)GL.DEPTH_TEST );
+            GL.glDisable( GL.GL_DEPTH_TEST );
         }
 
         [return:MarshalAs(UnmanagedType.U1)]
         public bool EnableTwoSidedRenderingNF()
         {
-            bool bCullingEnabled = GLNative.glIsEnabled( (int)GL.CULL_FACE ) == 1;
+            bool bCullingEnabled = GL.glIsEnabled( GL.GL_CULL_FACE ) == 1;
 
-            GLNative.glDisable( (int)GL.CULL_FACE );
-            GLNative.glLightModeli((int)GL.LIGHT_MODEL_TWO_SIDE, 1 );
+            GL.glDisable( GL.GL_CULL_FACE );
+            GL.glLightModeli(GL.GL_LIGHT_MODEL_TWO_SIDE, 1 );
 
             return bCullingEnabled;
         }
@@ -626,67 +626,67 @@ namespace Xceed.Chart.GraphicsGL
         public void DisableTwoSidedRenderingNF(
             [MarshalAs(UnmanagedType.U1)] bool bEnableCulling )
         {
-            GLNative.glLightModeli((int)GL.LIGHT_MODEL_TWO_SIDE, 0 );
+            GL.glLightModeli(GL.GL_LIGHT_MODEL_TWO_SIDE, 0 );
 
             if( bEnableCulling )
-                GLNative.glEnable( (int)GL.CULL_FACE );
+                GL.glEnable( GL.GL_CULL_FACE );
         }
 
         public void EnableColorMaterialNF()
         {
-            GLNative.glEnable( (int)GL.COLOR_MATERIAL );
+            GL.glEnable( GL.GL_COLOR_MATERIAL );
         }
 
         public void DisableColorMaterialNF()
         {
-            GLNative.glDisable( (int)GL.COLOR_MATERIAL );
+            GL.glDisable( GL.GL_COLOR_MATERIAL );
         }
 
         public void DisableClipPlaneNF(
             int nClipPlane)
         {
-            nClipPlane += (int) GL.CLIP_PLANE0;
-            GLNative.glDisable( (uint)nClipPlane );
+            nClipPlane += (int)GL.GL_CLIP_PLANE0;
+            GL.glDisable( (uint)nClipPlane );
         }
 
         public void BeginTransform()
         {
             m_pVertexArray.FlushArrays();
-            GLNative.glPushMatrix();
+            GL.glPushMatrix();
         }
 
         public void EndTransform()
         {
             m_pVertexArray.FlushArrays();
-            GLNative.glPopMatrix();
+            GL.glPopMatrix();
         }
 
         public void BeginTransformNF()
         {
-            GLNative.glPushMatrix();
+            GL.glPushMatrix();
         }
 
         public void EndTransformNF()
         {
-            GLNative.glPopMatrix();
+            GL.glPopMatrix();
         }
 
 
         public void SetRotationNF(float angle, float x, float y, float z)
         {
-            GLNative.glRotatef(angle, x, y, z);
+            GL.glRotatef(angle, x, y, z);
         }
 
         public void SetTranslationNF(float x, float y, float z)
         {
-            GLNative.glTranslatef( x, y, z);
+            GL.glTranslatef( x, y, z);
         }
 
         public void SetScaleNF(float x,
                                 float y,
                                 float z )
         {
-            GLNative.glScalef( x, y, z );
+            GL.glScalef( x, y, z );
         }
 
         public void FlushArrays()
@@ -1139,19 +1139,19 @@ namespace Xceed.Chart.GraphicsGL
 
         private void SetDefaultGLStates()
         {
-            GLNative.glClearDepth(1.0);
-            GLNative.glEnable( (int)GL.DEPTH_TEST );
-            GLNative.glDepthFunc((int)GL.LEQUAL);
-            GLNative.glFrontFace((int)GL.CCW);
-            GLNative.glCullFace((int)GL.BACK);
+            GL.glClearDepth(1.0);
+            GL.glEnable( GL.GL_DEPTH_TEST );
+            GL.glDepthFunc(GL.GL_LEQUAL);
+            GL.glFrontFace(GL.GL_CCW);
+            GL.glCullFace(GL.GL_BACK);
 
-            GLNative.glHint( (int)GL.PERSPECTIVE_CORRECTION_HINT, (int)GL.NICEST);
-            GLNative.glHint( (int)GL.LINE_SMOOTH_HINT, (int)GL.NICEST);
+            GL.glHint( GL.GL_PERSPECTIVE_CORRECTION_HINT, GL.GL_NICEST);
+            GL.glHint( GL.GL_LINE_SMOOTH_HINT, GL.GL_NICEST);
 
-            GLNative.glBlendFunc( (int)GL.SRC_ALPHA, (int)GL.ONE_MINUS_SRC_ALPHA);
+            GL.glBlendFunc( GL.GL_SRC_ALPHA, GL.GL_ONE_MINUS_SRC_ALPHA);
 
-            GLNative.glEnableClientState( (int)GL.VERTEX_ARRAY );
-            GLNative.glEnable( (int)GL.POLYGON_OFFSET_FILL );
+            GL.glEnableClientState( GL.GL_VERTEX_ARRAY );
+            GL.glEnable( GL.GL_POLYGON_OFFSET_FILL );
         }
 
         private void InitPrimitives()
@@ -1334,18 +1334,18 @@ namespace Xceed.Chart.GraphicsGL
         {
             if ( m_nRenderMode == DeviceRenderMode.RenderMode_EVENT_SINK )
             {
-                GLNative.glDisable( (int)GL.TEXTURE_2D );
+                GL.glDisable( GL.GL_TEXTURE_2D );
                 m_pCurrentTexture = null;
                 m_pFEMapping = null;
-                GLNative.glDisable( (int)GL.LIGHTING );
-                GLNative.glDisableClientState((int)GL.NORMAL_ARRAY);
+                GL.glDisable( GL.GL_LIGHTING );
+                GL.glDisableClientState(GL.GL_NORMAL_ARRAY);
                 m_bRenderNormals = false;
-                GLNative.glDisable( (int)GL.BLEND );
+                GL.glDisable( GL.GL_BLEND );
                 m_bRenderLinesOnTwoStages = false;
             }
 
             OnRender();
-            GLNative.glFinish();
+            GL.glFinish();
         }
 
         internal GLTexture GetTextureFromFillEffect(

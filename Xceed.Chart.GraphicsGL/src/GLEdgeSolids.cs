@@ -19,7 +19,7 @@ namespace Xceed.Chart.GraphicsGL
 			if( m_pDevice.CurrentTexture != null && m_pDevice.TextureMapper != null )
 				GLPyramidFaces.SetFrontTexturePlanes( m_pDevice, ref Center, ref Dimensions );
 
-			Module1.glBegin( GL.GL_QUADS );
+			GL.glBegin( GL.GL_QUADS );
 			FrontFace( r );
 			LeftFace( r );
 			BackFace( r );
@@ -32,7 +32,7 @@ namespace Xceed.Chart.GraphicsGL
 				Chamfer( r, r->m_fTopEdgePosY, r->m_fTopPosY, true );
 			if( r->m_fBottomHeight > 0 )
 				Chamfer( r, r->m_fBottomEdgePosY, r->m_fBottomPosY, false );
-			Module1.glEnd();
+			GL.glEnd();
 		}
 
 		// from the octagon of the sides at y0 to the inset face at y1: four slopes and four corner triangles
@@ -59,11 +59,11 @@ namespace Xceed.Chart.GraphicsGL
 				if( a.x == b.x && a.z == b.z )
 					continue;
 				n.CalculateNormal( ref a, ref b, ref c.x == d.x && c.z == d.z ? ref d : ref c );
-				Module1.glNormal3f( n.x, n.y, n.z );
-				Module1.glVertex3f( a.x, a.y, a.z );
-				Module1.glVertex3f( b.x, b.y, b.z );
-				Module1.glVertex3f( c.x, c.y, c.z );
-				Module1.glVertex3f( d.x, d.y, d.z );
+				GL.glNormal3f( n.x, n.y, n.z );
+				GL.glVertex3f( a.x, a.y, a.z );
+				GL.glVertex3f( b.x, b.y, b.z );
+				GL.glVertex3f( c.x, c.y, c.z );
+				GL.glVertex3f( d.x, d.y, d.z );
 			}
 		}
 	}
@@ -101,16 +101,16 @@ namespace Xceed.Chart.GraphicsGL
 				p.x1, p.y1, p.z2, p.x1, p.y1, p.z1, p.x3, p.y2, p.z3, p.x3, p.y2, p.z4,
 				p.x3, p.y2, p.z3, p.x4, p.y2, p.z3, p.x4, p.y2, p.z4, p.x3, p.y2, p.z4,
 				p.x2, p.y1, p.z1, p.x1, p.y1, p.z1, p.x1, p.y1, p.z2, p.x2, p.y1, p.z2 };
-			Module1.glBegin( GL.GL_QUADS );
+			GL.glBegin( GL.GL_QUADS );
 			for( int i = 0; i < q.Length; i += 12 )
 			{
 				Vector a = new Vector( q[ i ], q[ i + 1 ], q[ i + 2 ] ), b = new Vector( q[ i + 3 ], q[ i + 4 ], q[ i + 5 ] ), c = new Vector( q[ i + 6 ], q[ i + 7 ], q[ i + 8 ] ), n = new Vector();
 				n.CalculateNormal( ref a, ref b, ref c );
-				Module1.glNormal3f( n.x, n.y, n.z );
+				GL.glNormal3f( n.x, n.y, n.z );
 				for( int k = 0; k < 12; k += 3 )
-					Module1.glVertex3f( q[ i + k ], q[ i + k + 1 ], q[ i + k + 2 ] );
+					GL.glVertex3f( q[ i + k ], q[ i + k + 1 ], q[ i + k + 2 ] );
 			}
-			Module1.glEnd();
+			GL.glEnd();
 		}
 
 		[EditorBrowsable( EditorBrowsableState.Never )]
@@ -153,10 +153,10 @@ namespace Xceed.Chart.GraphicsGL
 			{
 				float a1 = (float)Math.Min( a + fInc, 2 * Math.PI );
 				m_pArray.GetVertexSpace( GL.GL_QUADS, 4, &pV, &pN );
-				Module1.InitVector( pV, Center.x + ri.x2 * (float)Math.Cos( a ), ri.y1, Center.z - ri.z2 * (float)Math.Sin( a ) );
-				Module1.InitVector( pV + 1, Center.x + ri.x2 * (float)Math.Cos( a1 ), ri.y1, Center.z - ri.z2 * (float)Math.Sin( a1 ) );
-				Module1.InitVector( pV + 2, Center.x + ri.x1 * (float)Math.Cos( a1 ), ri.y2, Center.z - ri.z1 * (float)Math.Sin( a1 ) );
-				Module1.InitVector( pV + 3, Center.x + ri.x1 * (float)Math.Cos( a ), ri.y2, Center.z - ri.z1 * (float)Math.Sin( a ) );
+				GL.InitVector( pV, Center.x + ri.x2 * (float)Math.Cos( a ), ri.y1, Center.z - ri.z2 * (float)Math.Sin( a ) );
+				GL.InitVector( pV + 1, Center.x + ri.x2 * (float)Math.Cos( a1 ), ri.y1, Center.z - ri.z2 * (float)Math.Sin( a1 ) );
+				GL.InitVector( pV + 2, Center.x + ri.x1 * (float)Math.Cos( a1 ), ri.y2, Center.z - ri.z1 * (float)Math.Sin( a1 ) );
+				GL.InitVector( pV + 3, Center.x + ri.x1 * (float)Math.Cos( a ), ri.y2, Center.z - ri.z1 * (float)Math.Sin( a ) );
 				SideNormal( pN, a, h, ri.x2 - ri.x1 );
 				SideNormal( pN + 1, a1, h, ri.x2 - ri.x1 );
 				pN[ 2 ] = pN[ 1 ];
@@ -170,8 +170,8 @@ namespace Xceed.Chart.GraphicsGL
 
 		static void SideNormal( GLInternalVector* n, float a, float h, float fRadiusDrop )
 		{
-			Module1.InitVector( n, (float)Math.Cos( a ) * h, fRadiusDrop, -(float)Math.Sin( a ) * h );
-			Module1.Normalize( n );
+			GL.InitVector( n, (float)Math.Cos( a ) * h, fRadiusDrop, -(float)Math.Sin( a ) * h );
+			GL.Normalize( n );
 		}
 
 		[EditorBrowsable( EditorBrowsableState.Never )]

@@ -2,7 +2,6 @@ using System;
 
 namespace Xceed.Chart.GraphicsGL
 {
-	using OpenGL;
 	
 	public partial class GLEllipse : GLAxisParallelPrimitive
 	{

@@ -4,7 +4,6 @@ using System.ComponentModel;
 
 namespace Xceed.Chart.GraphicsGL
 {
-	using OpenGL;
 	
 	public class GLLineArray : GLPrimitive, IDisposable
 	{
@@ -28,14 +27,14 @@ namespace Xceed.Chart.GraphicsGL
 			if( m_pDevice.m_bRenderLinesOnTwoStages )
 			{
 				GLPrimitive.EnableLineColorPass();
-				Module1.glVertexPointer( 3, GLDevice.GL_FLOAT, 0, m_pArrVertex );
-				Module1.glDrawArrays( GLDevice.GL_LINES, 0, nVertCount );
+				GL.glVertexPointer( 3, GL.GL_FLOAT, 0, m_pArrVertex );
+				GL.glDrawArrays( GL.GL_LINES, 0, nVertCount );
 				
 				GLPrimitive.EnableLineDepthPass();
 			}
 			
-			Module1.glVertexPointer( 3, GLDevice.GL_FLOAT, 0, m_pArrVertex );
-			Module1.glDrawArrays( GLDevice.GL_LINES, 0, nVertCount );
+			GL.glVertexPointer( 3, GL.GL_FLOAT, 0, m_pArrVertex );
+			GL.glDrawArrays( GL.GL_LINES, 0, nVertCount );
 			m_nLinesCount = 0;
 		}
 		

@@ -2,7 +2,6 @@ using System;
 
 namespace Xceed.Chart.GraphicsGL
 {
-	using OpenGL;
 	using Xceed.Chart.GraphicsCore;
 	
 	public class GLLineStrip : GLPrimitive, IDisposable
@@ -26,17 +25,17 @@ namespace Xceed.Chart.GraphicsGL
 				GLPrimitive.EnableLineColorPass();
 				unsafe
 				{
-					Module1.glVertexPointer( 3, GLDevice.GL_FLOAT, 0, m_pArrVertex );
+					GL.glVertexPointer( 3, GL.GL_FLOAT, 0, m_pArrVertex );
 				}
-				Module1.glDrawArrays( GLDevice.GL_LINE_STRIP, 0, m_nVertexCount );
+				GL.glDrawArrays( GL.GL_LINE_STRIP, 0, m_nVertexCount );
 				GLPrimitive.EnableLineDepthPass();
 			}
 			
 			unsafe
 			{
-				Module1.glVertexPointer( 3, GLDevice.GL_FLOAT, 0, m_pArrVertex );
+				GL.glVertexPointer( 3, GL.GL_FLOAT, 0, m_pArrVertex );
 			}
-			Module1.glDrawArrays( GLDevice.GL_LINE_STRIP, 0, m_nVertexCount );
+			GL.glDrawArrays( GL.GL_LINE_STRIP, 0, m_nVertexCount );
 			m_nVertexCount = 0;
 		}
 		

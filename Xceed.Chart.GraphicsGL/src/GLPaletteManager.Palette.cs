@@ -13,7 +13,7 @@ namespace Xceed.Chart.GraphicsGL
 			pal.palNumEntries = 256;
 			pal.palPalEntry = new byte[ 1024 ];
 			InitPalEntries( ref pal );
-			m_hPalette = Win32.CreatePalette( ref pal );
+			m_hPalette = GL.CreatePalette( ref pal );
 		}
 
 		// the palette's colours as the colour table of the DIB selected into hDC
@@ -26,7 +26,7 @@ namespace Xceed.Chart.GraphicsGL
 				arrColors[ i ].rgbGreen = (byte)ComponentFromIndex( i, 3, 3 );
 				arrColors[ i ].rgbBlue = (byte)ComponentFromIndex( i, 2, 6 );
 			}
-			Win32.SetDIBColorTable( hDC, 0, 256, arrColors );
+			GL.SetDIBColorTable( hDC, 0, 256, arrColors );
 		}
 
 		// the 0..255 intensity of the nBits-wide component at nShift in the palette index

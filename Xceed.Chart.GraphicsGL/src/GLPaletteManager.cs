@@ -29,13 +29,13 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			if (m_hPalette != IntPtr.Zero)
 			{
-				Win32.SelectPalette(hDC, m_hPalette, bForceBackground);
-				Win32.RealizePalette(hDC);
+				GL.SelectPalette(hDC, m_hPalette, bForceBackground);
+				GL.RealizePalette(hDC);
 			}
 		}
 		public void GetPalEntry(int nIndex, ref PALETTEENTRY pPalEntry)
 		{
-			Win32.GetPaletteEntries(m_hPalette, nIndex, 1, ref pPalEntry);
+			GL.GetPaletteEntries(m_hPalette, nIndex, 1, ref pPalEntry);
 		}
 
 		public IntPtr GetPalette()
@@ -62,7 +62,7 @@ namespace Xceed.Chart.GraphicsGL
 
 		protected void DeleteContents()
 		{
-			Win32.DeleteObject(m_hPalette);
+			GL.DeleteObject(m_hPalette);
 		}		
 
 		#endregion

@@ -85,7 +85,7 @@ namespace Xceed.Chart.GraphicsGL {
 			GLInternalVector* v3) {
 			float fDepth = (float)(m_fDepth / 2.0);
 
-			Module1.CopyVector(v2, v1);
+			GL.CopyVector(v2, v1);
 
 			v2->z = (float)((double)v2->z + (double)fDepth);
 			v1->z = (float)((double)v1->z - (double)fDepth);

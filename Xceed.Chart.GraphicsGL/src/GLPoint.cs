@@ -23,16 +23,16 @@ namespace Xceed.Chart.GraphicsGL
 		[EditorBrowsable( EditorBrowsableState.Never )]
 		public override void RenderBorder()
 		{
-			Module1.glPointSize( m_fPointSize );
+			GL.glPointSize( m_fPointSize );
 
 			if( m_pDevice.m_bRenderLinesOnTwoStages == true )
 			{
 				GLPrimitive.EnableColorAndDepth();
 			}
 
-			Module1.glBegin( (uint)GLConstants.GL_POINTS );
-			Module1.glVertex3f( v.x, v.y, v.z );
-			Module1.glEnd();
+			GL.glBegin( GL.GL_POINTS );
+			GL.glVertex3f( v.x, v.y, v.z );
+			GL.glEnd();
 
 		}
 
@@ -50,19 +50,19 @@ namespace Xceed.Chart.GraphicsGL
 
 		public void BeginPoints( float fPointSize )
 		{
-			Module1.glPointSize( fPointSize );
+			GL.glPointSize( fPointSize );
 
 			if( m_pDevice.m_bRenderLinesOnTwoStages == true )
 			{
 				GLPrimitive.EnableColorAndDepth();
 			}
 
-			Module1.glBegin( (uint)GLConstants.GL_POINTS );
+			GL.glBegin( GL.GL_POINTS );
 		}
 
 		public void EndPoints()
 		{
-			Module1.glEnd();
+			GL.glEnd();
 		}
 
 	}

@@ -30,29 +30,29 @@ namespace Xceed.Chart.GraphicsGL
 
         protected static void EnableLineColorPass()
         {
-            Module1.glDepthMask( (int)eGLBoolean.GL_FALSE );
-            Module1.glColorMask( (int)eGLBoolean.GL_TRUE,
-                        (int)eGLBoolean.GL_TRUE,
-                        (int)eGLBoolean.GL_TRUE,
-                        (int)eGLBoolean.GL_TRUE );
+            GL.glDepthMask( GL.GL_FALSE );
+            GL.glColorMask( GL.GL_TRUE,
+                        GL.GL_TRUE,
+                        GL.GL_TRUE,
+                        GL.GL_TRUE );
         }
 	    
         protected static void EnableLineDepthPass()
         {
-            Module1.glDepthMask( (int)eGLBoolean.GL_TRUE );
-            Module1.glColorMask( (int)eGLBoolean.GL_FALSE,
-                        (int)eGLBoolean.GL_FALSE,
-                        (int)eGLBoolean.GL_FALSE,
-                        (int)eGLBoolean.GL_FALSE );
+            GL.glDepthMask( GL.GL_TRUE );
+            GL.glColorMask( GL.GL_FALSE,
+                        GL.GL_FALSE,
+                        GL.GL_FALSE,
+                        GL.GL_FALSE );
         }
 
         protected static void EnableColorAndDepth()
         {
-            Module1.glDepthMask( (int)eGLBoolean.GL_TRUE );
-            Module1.glColorMask( (int)eGLBoolean.GL_TRUE,
-                        (int)eGLBoolean.GL_TRUE,
-                        (int)eGLBoolean.GL_TRUE,
-                        (int)eGLBoolean.GL_TRUE );
+            GL.glDepthMask( GL.GL_TRUE );
+            GL.glColorMask( GL.GL_TRUE,
+                        GL.GL_TRUE,
+                        GL.GL_TRUE,
+                        GL.GL_TRUE );
         }
     }
 
@@ -281,16 +281,16 @@ namespace Xceed.Chart.GraphicsGL
             float* p;
 
             // 4 first points - rear
-            Module1.hm( v                           , -.5f, -.5f );
-            Module1.hm( (GLInternalVector*) (f + 3) , -.5f,  .5f );
-            Module1.hm( (GLInternalVector*) (f + 6) ,  .5f, -.5f );
-            Module1.hm( (GLInternalVector*) (f + 9) ,  .5f,  .5f );
+            GL.InitVector( v                           , -.5f, -.5f );
+            GL.InitVector( (GLInternalVector*) (f + 3) , -.5f,  .5f );
+            GL.InitVector( (GLInternalVector*) (f + 6) ,  .5f, -.5f );
+            GL.InitVector( (GLInternalVector*) (f + 9) ,  .5f,  .5f );
 
             // 4 last points - front
-            Module1.hm( (GLInternalVector*) (f +12) ,  .5f, -.5f );
-            Module1.hm( (GLInternalVector*) (f +15) ,  .5f,  .5f );
-            Module1.hm( (GLInternalVector*) (f +18) , -.5f, -.5f );
-            Module1.hm( (GLInternalVector*) (f +21) , -.5f,  .5f );
+            GL.InitVector( (GLInternalVector*) (f +12) ,  .5f, -.5f );
+            GL.InitVector( (GLInternalVector*) (f +15) ,  .5f,  .5f );
+            GL.InitVector( (GLInternalVector*) (f +18) , -.5f, -.5f );
+            GL.InitVector( (GLInternalVector*) (f +21) , -.5f,  .5f );
 
             // make the points in the right position and amount
             p = f;
@@ -334,11 +334,11 @@ namespace Xceed.Chart.GraphicsGL
             // 0 is the lowerest left
             // continue counter clock wise
             // from top
-            Module1.hq ( v                          , -.5f, -.5f,  .5f  );
-            Module1.hq ( (GLInternalVector*) (f+ 3) ,  .5f, -.5f,  .5f  );
-            Module1.hq ( (GLInternalVector*) (f+ 6) ,  .5f, -.5f, -.5f  );
-            Module1.hq ( (GLInternalVector*) (f+ 9) , -.5f, -.5f, -.5f  );
-            Module1.hq ( (GLInternalVector*) (f+12) ,   0f,  .5f,   0f  );
+            GL.InitVector ( v                          , -.5f, -.5f,  .5f  );
+            GL.InitVector ( (GLInternalVector*) (f+ 3) ,  .5f, -.5f,  .5f  );
+            GL.InitVector ( (GLInternalVector*) (f+ 6) ,  .5f, -.5f, -.5f  );
+            GL.InitVector ( (GLInternalVector*) (f+ 9) , -.5f, -.5f, -.5f  );
+            GL.InitVector ( (GLInternalVector*) (f+12) ,   0f,  .5f,   0f  );
                         
             p = f;
 
@@ -362,11 +362,11 @@ namespace Xceed.Chart.GraphicsGL
             // 0 is the lowerest left
             // continue counter clock wise
             // from top
-            Module1.hq ( v                          , -.5f,  .5f,  .5f  );
-            Module1.hq ( (GLInternalVector*) (f+ 3) ,  .5f,  .5f,  .5f  );
-            Module1.hq ( (GLInternalVector*) (f+ 6) ,  .5f,  .5f, -.5f  );
-            Module1.hq ( (GLInternalVector*) (f+ 9) , -.5f,  .5f, -.5f  );
-            Module1.hq ( (GLInternalVector*) (f+12) ,   0f, -.5f,   0f  );
+            GL.InitVector ( v                          , -.5f,  .5f,  .5f  );
+            GL.InitVector ( (GLInternalVector*) (f+ 3) ,  .5f,  .5f,  .5f  );
+            GL.InitVector ( (GLInternalVector*) (f+ 6) ,  .5f,  .5f, -.5f  );
+            GL.InitVector ( (GLInternalVector*) (f+ 9) , -.5f,  .5f, -.5f  );
+            GL.InitVector ( (GLInternalVector*) (f+12) ,   0f, -.5f,   0f  );
                         
             p = f;
 
@@ -397,43 +397,43 @@ namespace Xceed.Chart.GraphicsGL
         unsafe protected void WireHiRect( GLIntersectedPyramidInfo* p )
         {
             // the high rectangle is at this h, and it's simple
-            Module1.glBegin( (int) eGLBeginType.GL_LINE_LOOP );
-                Module1.glVertex3f( p->x3, p->y2, p->z3 );
-                Module1.glVertex3f( p->x4, p->y2, p->z3 );
-                Module1.glVertex3f( p->x4, p->y2, p->z4 );
-                Module1.glVertex3f( p->x3, p->y2, p->z4 );
-            Module1.glEnd();
+            GL.glBegin( GL.GL_LINE_LOOP );
+                GL.glVertex3f( p->x3, p->y2, p->z3 );
+                GL.glVertex3f( p->x4, p->y2, p->z3 );
+                GL.glVertex3f( p->x4, p->y2, p->z4 );
+                GL.glVertex3f( p->x3, p->y2, p->z4 );
+            GL.glEnd();
         } 
 
         unsafe protected void WireLowRect( GLIntersectedPyramidInfo* p )
         {
             // lower plane
-            Module1.glBegin( (int) eGLBeginType.GL_LINE_LOOP );
-                Module1.glVertex3f( p->x1, p->y1, p->z1 );
-                Module1.glVertex3f( p->x2, p->y1, p->z1 );
-                Module1.glVertex3f( p->x2, p->y1, p->z2 );
-                Module1.glVertex3f( p->x1, p->y1, p->z2 );
-            Module1.glEnd();  
+            GL.glBegin( GL.GL_LINE_LOOP );
+                GL.glVertex3f( p->x1, p->y1, p->z1 );
+                GL.glVertex3f( p->x2, p->y1, p->z1 );
+                GL.glVertex3f( p->x2, p->y1, p->z2 );
+                GL.glVertex3f( p->x1, p->y1, p->z2 );
+            GL.glEnd();  
         }
 
         unsafe protected void WireSideLines( GLIntersectedPyramidInfo* p )
         {
             // from low to high
-            Module1.glBegin( (int) eGLBeginType.GL_LINES );
+            GL.glBegin( GL.GL_LINES );
 
-                Module1.glVertex3f( p->x1, p->y1, p->z1 );
-                Module1.glVertex3f( p->x3, p->y2, p->z3 );
+                GL.glVertex3f( p->x1, p->y1, p->z1 );
+                GL.glVertex3f( p->x3, p->y2, p->z3 );
                 
-                Module1.glVertex3f( p->x2, p->y1, p->z1 );
-                Module1.glVertex3f( p->x4, p->y2, p->z3 );
+                GL.glVertex3f( p->x2, p->y1, p->z1 );
+                GL.glVertex3f( p->x4, p->y2, p->z3 );
                 
-                Module1.glVertex3f( p->x2, p->y1, p->z2 );
-                Module1.glVertex3f( p->x4, p->y2, p->z4 );
+                GL.glVertex3f( p->x2, p->y1, p->z2 );
+                GL.glVertex3f( p->x4, p->y2, p->z4 );
                 
-                Module1.glVertex3f( p->x1, p->y1, p->z2 );
-                Module1.glVertex3f( p->x3, p->y2, p->z4 );
+                GL.glVertex3f( p->x1, p->y1, p->z2 );
+                GL.glVertex3f( p->x3, p->y2, p->z4 );
         
-            Module1.glEnd();    
+            GL.glEnd();    
         }
 
     }

@@ -1,6 +1,5 @@
 namespace Xceed.Chart.GraphicsGL
 {
-	using OpenGL;
 	using System.Runtime.InteropServices;
 	using Xceed.Chart.GraphicsCore;
 	
@@ -15,12 +14,12 @@ namespace Xceed.Chart.GraphicsGL
 		public void RenderNoTextureUpdate( System.Drawing.RectangleF rcDraw, float fZ )
 		{
 			//	left bottom
-			Module1.glBegin( GLDevice.GL_TRIANGLE_STRIP );
-			Module1.glVertex3f( rcDraw.Left, rcDraw.Bottom, fZ );
-			Module1.glVertex3f( rcDraw.Right, rcDraw.Bottom, fZ );
-			Module1.glVertex3f( rcDraw.Left, rcDraw.Top, fZ );
-			Module1.glVertex3f( rcDraw.Right, rcDraw.Top, fZ );
-			Module1.glEnd();
+			GL.glBegin( GL.GL_TRIANGLE_STRIP );
+			GL.glVertex3f( rcDraw.Left, rcDraw.Bottom, fZ );
+			GL.glVertex3f( rcDraw.Right, rcDraw.Bottom, fZ );
+			GL.glVertex3f( rcDraw.Left, rcDraw.Top, fZ );
+			GL.glVertex3f( rcDraw.Right, rcDraw.Top, fZ );
+			GL.glEnd();
 		}
 		
 		
@@ -29,30 +28,30 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			if( m_pDevice.CurrentTexture == null )
 			{
-				Module1.glBegin( GLDevice.GL_TRIANGLE_STRIP );
-				Module1.glVertex3f( rcDraw.Left, rcDraw.Bottom, fZ );
-				Module1.glVertex3f( rcDraw.Right, rcDraw.Bottom, fZ );
-				Module1.glVertex3f( rcDraw.Left, rcDraw.Top, fZ );
-				Module1.glVertex3f( rcDraw.Right, rcDraw.Top, fZ );
-				Module1.glEnd();
+				GL.glBegin( GL.GL_TRIANGLE_STRIP );
+				GL.glVertex3f( rcDraw.Left, rcDraw.Bottom, fZ );
+				GL.glVertex3f( rcDraw.Right, rcDraw.Bottom, fZ );
+				GL.glVertex3f( rcDraw.Left, rcDraw.Top, fZ );
+				GL.glVertex3f( rcDraw.Right, rcDraw.Top, fZ );
+				GL.glEnd();
 			}
 			else
 			{
 				float fWidth = m_pDevice.CurrentTexture.TextureWidth;
 				float fHeight = m_pDevice.CurrentTexture.TextureHeight;
 				
-				Module1.glBegin( GLDevice.GL_TRIANGLE_STRIP );
+				GL.glBegin( GL.GL_TRIANGLE_STRIP );
 				
-				Module1.glTexCoord2f( rcTexture.Left / fWidth, rcTexture.Bottom / fHeight );
-				Module1.glVertex3f( rcDraw.Left, rcDraw.Bottom, fZ );
-				Module1.glTexCoord2f( rcTexture.Right / fWidth, rcTexture.Bottom / fHeight );
-				Module1.glVertex3f( rcDraw.Right, rcDraw.Bottom, fZ );
-				Module1.glTexCoord2f( rcTexture.Left / fWidth, rcTexture.Top / fHeight );
-				Module1.glVertex3f( rcDraw.Left, rcDraw.Top, fZ );
-				Module1.glTexCoord2f( rcTexture.Right / fWidth, rcTexture.Top / fHeight );
-				Module1.glVertex3f( rcDraw.Right, rcDraw.Top, fZ );
+				GL.glTexCoord2f( rcTexture.Left / fWidth, rcTexture.Bottom / fHeight );
+				GL.glVertex3f( rcDraw.Left, rcDraw.Bottom, fZ );
+				GL.glTexCoord2f( rcTexture.Right / fWidth, rcTexture.Bottom / fHeight );
+				GL.glVertex3f( rcDraw.Right, rcDraw.Bottom, fZ );
+				GL.glTexCoord2f( rcTexture.Left / fWidth, rcTexture.Top / fHeight );
+				GL.glVertex3f( rcDraw.Left, rcDraw.Top, fZ );
+				GL.glTexCoord2f( rcTexture.Right / fWidth, rcTexture.Top / fHeight );
+				GL.glVertex3f( rcDraw.Right, rcDraw.Top, fZ );
 				
-				Module1.glEnd();
+				GL.glEnd();
 			}
 		}
 		

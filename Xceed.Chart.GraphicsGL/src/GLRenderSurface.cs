@@ -87,18 +87,18 @@ namespace Xceed.Chart.GraphicsGL
 			int								nBitsPerPixel = 0;
 			IntPtr								hMemDC;
 
-			hMemDC = Win32.GetDC(IntPtr.Zero);
+			hMemDC = GL.GetDC(IntPtr.Zero);
 
-			nBitsPerPixel = Win32.GetDeviceCaps(hMemDC, (int) Win32.DeviceCapabilities.BITSPIXEL);
+			nBitsPerPixel = GL.GetDeviceCaps(hMemDC, (int) GL.DeviceCapabilities.BITSPIXEL);
 
-			Win32.ReleaseDC(IntPtr.Zero, hMemDC);
+			GL.ReleaseDC(IntPtr.Zero, hMemDC);
 
 			return nBitsPerPixel;
 		}
 
 		public void SetViewport(int nX, int nY, int nWidth, int nHeight)
 		{
-			GLNativeMethods.glViewport(nX + m_nViewportOffsetX, nY + m_nViewportOffsetY, nWidth, nHeight);
+			GL.glViewport(nX + m_nViewportOffsetX, nY + m_nViewportOffsetY, nWidth, nHeight);
 		}
 		
 		public virtual void Activate()
@@ -231,7 +231,7 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			if (m_hGLContext != IntPtr.Zero)
 			{
-				Win32.wglDeleteContext(m_hGLContext);
+				GL.wglDeleteContext(m_hGLContext);
 				
 				m_hGLContext = IntPtr.Zero;
 			}
@@ -257,7 +257,7 @@ namespace Xceed.Chart.GraphicsGL
 			nX = nX - GetViewportOffsetX(nX);
 			nY = nY - GetViewportOffsetY(nY);
 
-			uint dwPixel			= Win32.GetPixel(hDC, nX, nY);
+			uint dwPixel			= GL.GetPixel(hDC, nX, nY);
 
 			unsafe
 			{

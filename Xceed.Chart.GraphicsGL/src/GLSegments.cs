@@ -25,27 +25,27 @@ namespace Xceed.Chart.GraphicsGL
 			}
 
 			// front (+z) and back (-z) faces
-			Module1.glNormal3f( 0, 0, 1 );
-			Module1.glBegin( GL.GL_TRIANGLE_FAN );
-			Module1.glVertex3f( Center.x, Center.y, zFront );
+			GL.glNormal3f( 0, 0, 1 );
+			GL.glBegin( GL.GL_TRIANGLE_FAN );
+			GL.glVertex3f( Center.x, Center.y, zFront );
 			for( float a = m_fBeginAngle; ; a += fInc )
 			{
 				GetVectorFromAngle( &v, Math.Min( a, m_fEndAngle ) );
-				Module1.glVertex3f( v.x, v.y, zFront );
+				GL.glVertex3f( v.x, v.y, zFront );
 				if( a >= m_fEndAngle ) break;
 			}
-			Module1.glEnd();
+			GL.glEnd();
 
-			Module1.glNormal3f( 0, 0, -1 );
-			Module1.glBegin( GL.GL_TRIANGLE_FAN );
-			Module1.glVertex3f( Center.x, Center.y, zBack );
+			GL.glNormal3f( 0, 0, -1 );
+			GL.glBegin( GL.GL_TRIANGLE_FAN );
+			GL.glVertex3f( Center.x, Center.y, zBack );
 			for( float a = m_fEndAngle; ; a -= fInc )
 			{
 				GetVectorFromAngle( &v, Math.Max( a, m_fBeginAngle ) );
-				Module1.glVertex3f( v.x, v.y, zBack );
+				GL.glVertex3f( v.x, v.y, zBack );
 				if( a <= m_fBeginAngle ) break;
 			}
-			Module1.glEnd();
+			GL.glEnd();
 
 			// the outer side, quad by quad (each with its own texture face when textured)
 			for( float a = m_fBeginAngle; a < m_fEndAngle; a += fInc )
@@ -60,35 +60,35 @@ namespace Xceed.Chart.GraphicsGL
 				}
 				GetVectorFromAngle( &v, a );
 				GetVectorFromAngle( &w, a1 );
-				Module1.glBegin( GL.GL_QUADS );
-				Module1.glNormal3f( (float)Math.Cos( a ), (float)Math.Sin( a ), 0 );
-				Module1.glVertex3f( v.x, v.y, zBack );
-				Module1.glNormal3f( (float)Math.Cos( a1 ), (float)Math.Sin( a1 ), 0 );
-				Module1.glVertex3f( w.x, w.y, zBack );
-				Module1.glVertex3f( w.x, w.y, zFront );
-				Module1.glNormal3f( (float)Math.Cos( a ), (float)Math.Sin( a ), 0 );
-				Module1.glVertex3f( v.x, v.y, zFront );
-				Module1.glEnd();
+				GL.glBegin( GL.GL_QUADS );
+				GL.glNormal3f( (float)Math.Cos( a ), (float)Math.Sin( a ), 0 );
+				GL.glVertex3f( v.x, v.y, zBack );
+				GL.glNormal3f( (float)Math.Cos( a1 ), (float)Math.Sin( a1 ), 0 );
+				GL.glVertex3f( w.x, w.y, zBack );
+				GL.glVertex3f( w.x, w.y, zFront );
+				GL.glNormal3f( (float)Math.Cos( a ), (float)Math.Sin( a ), 0 );
+				GL.glVertex3f( v.x, v.y, zFront );
+				GL.glEnd();
 			}
 
 			// the two cut sides, from the centre to the rim
 			GetVectorFromAngle( &v, m_fBeginAngle );
-			Module1.InitVector( &n, (float)Math.Sin( m_fBeginAngle ), -(float)Math.Cos( m_fBeginAngle ), 0 );
+			GL.InitVector( &n, (float)Math.Sin( m_fBeginAngle ), -(float)Math.Cos( m_fBeginAngle ), 0 );
 			DrawCutSide( &v, &n, zFront, zBack, false );
 			GetVectorFromAngle( &v, m_fEndAngle );
-			Module1.InitVector( &n, -(float)Math.Sin( m_fEndAngle ), (float)Math.Cos( m_fEndAngle ), 0 );
+			GL.InitVector( &n, -(float)Math.Sin( m_fEndAngle ), (float)Math.Cos( m_fEndAngle ), 0 );
 			DrawCutSide( &v, &n, zFront, zBack, true );
 		}
 
 		void DrawCutSide( GLInternalVector* pRim, GLInternalVector* pNormal, float zFront, float zBack, bool bEnd )
 		{
-			Module1.EmitNormal( pNormal );
-			Module1.glBegin( GL.GL_QUADS );
-			Module1.glVertex3f( Center.x, Center.y, bEnd ? zBack : zFront );
-			Module1.glVertex3f( Center.x, Center.y, bEnd ? zFront : zBack );
-			Module1.glVertex3f( pRim->x, pRim->y, bEnd ? zFront : zBack );
-			Module1.glVertex3f( pRim->x, pRim->y, bEnd ? zBack : zFront );
-			Module1.glEnd();
+			GL.EmitNormal( pNormal );
+			GL.glBegin( GL.GL_QUADS );
+			GL.glVertex3f( Center.x, Center.y, bEnd ? zBack : zFront );
+			GL.glVertex3f( Center.x, Center.y, bEnd ? zFront : zBack );
+			GL.glVertex3f( pRim->x, pRim->y, bEnd ? zFront : zBack );
+			GL.glVertex3f( pRim->x, pRim->y, bEnd ? zBack : zFront );
+			GL.glEnd();
 		}
 
 		// the slice's outline on the front and back faces, and the rim edges joining them
@@ -99,27 +99,27 @@ namespace Xceed.Chart.GraphicsGL
 
 			foreach( float z in new float[] { zFront, zBack } )
 			{
-				Module1.glBegin( GL.GL_LINE_LOOP );
-				Module1.glVertex3f( Center.x, Center.y, z );
+				GL.glBegin( GL.GL_LINE_LOOP );
+				GL.glVertex3f( Center.x, Center.y, z );
 				for( float a = m_fBeginAngle; ; a += fIncrementAngle )
 				{
 					GetVectorFromAngle( &v, Math.Min( a, m_fEndAngle ) );
-					Module1.glVertex3f( v.x, v.y, z );
+					GL.glVertex3f( v.x, v.y, z );
 					if( a >= m_fEndAngle ) break;
 				}
-				Module1.glEnd();
+				GL.glEnd();
 			}
 
-			Module1.glBegin( GL.GL_LINES );
-			Module1.glVertex3f( Center.x, Center.y, zFront );
-			Module1.glVertex3f( Center.x, Center.y, zBack );
+			GL.glBegin( GL.GL_LINES );
+			GL.glVertex3f( Center.x, Center.y, zFront );
+			GL.glVertex3f( Center.x, Center.y, zBack );
 			foreach( float a in new float[] { m_fBeginAngle, m_fEndAngle } )
 			{
 				GetVectorFromAngle( &v, a );
-				Module1.glVertex3f( v.x, v.y, zFront );
-				Module1.glVertex3f( v.x, v.y, zBack );
+				GL.glVertex3f( v.x, v.y, zFront );
+				GL.glVertex3f( v.x, v.y, zBack );
 			}
-			Module1.glEnd();
+			GL.glEnd();
 		}
 	}
 
@@ -132,14 +132,14 @@ namespace Xceed.Chart.GraphicsGL
 			float r = m_fRadius1 + m_fRadius2 * (float)Math.Cos( fElevation );
 			float ca = (float)Math.Cos( fAngle ), sa = (float)Math.Sin( fAngle );
 			if( bNormal )
-				Module1.glNormal3f( (float)Math.Cos( fElevation ) * ca, (float)Math.Cos( fElevation ) * sa, (float)Math.Sin( fElevation ) );
-			Module1.glVertex3f( Center.x + r * ca, Center.y + r * sa, Center.z + m_fRadius2 * (float)Math.Sin( fElevation ) );
+				GL.glNormal3f( (float)Math.Cos( fElevation ) * ca, (float)Math.Cos( fElevation ) * sa, (float)Math.Sin( fElevation ) );
+			GL.glVertex3f( Center.x + r * ca, Center.y + r * sa, Center.z + m_fRadius2 * (float)Math.Sin( fElevation ) );
 		}
 
 		protected void DrawSegmentQuads( float fBeginAngle, float fEndAngle )
 		{
 			float fInc = GetIncrementAngleFromLOD();
-			Module1.glBegin( GL.GL_TRIANGLE_STRIP );
+			GL.glBegin( GL.GL_TRIANGLE_STRIP );
 			for( float e = m_fElevationAngleBegin; ; e += fInc )
 			{
 				float fElevation = Math.Min( e, m_fElevationAngleEnd );
@@ -147,7 +147,7 @@ namespace Xceed.Chart.GraphicsGL
 				TubePoint( fEndAngle, fElevation, true );
 				if( e >= m_fElevationAngleEnd ) break;
 			}
-			Module1.glEnd();
+			GL.glEnd();
 		}
 
 		// the tube's cut at an angle: facing back along the ring at the begin angle, forward at the end
@@ -155,9 +155,9 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			float fInc = GetIncrementAngleFromLOD();
 			float fSign = bEnd ? 1f : -1f;
-			Module1.glNormal3f( -fSign * (float)Math.Sin( fAngle ), fSign * (float)Math.Cos( fAngle ), 0 );
-			Module1.glBegin( GL.GL_TRIANGLE_FAN );
-			Module1.glVertex3f( Center.x + m_fRadius1 * (float)Math.Cos( fAngle ), Center.y + m_fRadius1 * (float)Math.Sin( fAngle ), Center.z );
+			GL.glNormal3f( -fSign * (float)Math.Sin( fAngle ), fSign * (float)Math.Cos( fAngle ), 0 );
+			GL.glBegin( GL.GL_TRIANGLE_FAN );
+			GL.glVertex3f( Center.x + m_fRadius1 * (float)Math.Cos( fAngle ), Center.y + m_fRadius1 * (float)Math.Sin( fAngle ), Center.z );
 			if( !bEnd )
 			{
 				for( float e = m_fElevationAngleBegin; ; e += fInc )
@@ -174,7 +174,7 @@ namespace Xceed.Chart.GraphicsGL
 					if( e <= m_fElevationAngleBegin ) break;
 				}
 			}
-			Module1.glEnd();
+			GL.glEnd();
 		}
 
 		protected void DrawBeginAngleTap()
@@ -253,7 +253,7 @@ namespace Xceed.Chart.GraphicsGL
 			for( int i = 0; i < 4; i++ )
 			{
 				float a = arrCornerAngle[ i ];
-				Module1.InitVector( &vc, arrCornerX[ i ], r->fTopMajorLine, arrCornerZ[ i ] );
+				GL.InitVector( &vc, arrCornerX[ i ], r->fTopMajorLine, arrCornerZ[ i ] );
 				GL.glNormal3f( 0, 1, 0 );
 				if( r->fTopEdgeHeight <= 0 )
 					DrawTopCircleSegment( &vc, a, a + PI / 2, r );
@@ -263,7 +263,7 @@ namespace Xceed.Chart.GraphicsGL
 					DrawBottomCircleSegment( &vc, a, a + PI / 2, r );
 
 				// the vertical edge
-				Module1.InitVector( &vd, r->fEdgeWidth, 0, r->fEdgeWidth );
+				GL.InitVector( &vd, r->fEdgeWidth, 0, r->fEdgeWidth );
 				DrawYTube( a, a + PI / 2, &vc, &vd, r );
 			}
 
@@ -278,17 +278,17 @@ namespace Xceed.Chart.GraphicsGL
 			{
 				if( arrEdgeHeight[ i ] <= 0 )
 					continue;
-				Module1.InitVector( &vc, 0, arrEdgeY[ i ], arrXTubeZ[ i ] );
-				Module1.InitVector( &vd, 0, arrEdgeHeight[ i ], r->fEdgeWidth );
+				GL.InitVector( &vc, 0, arrEdgeY[ i ], arrXTubeZ[ i ] );
+				GL.InitVector( &vd, 0, arrEdgeHeight[ i ], r->fEdgeWidth );
 				DrawXTube( arrXTubeAngle[ i ], arrXTubeAngle[ i ] + PI / 2, &vc, &vd, r );
-				Module1.InitVector( &vc, arrZTubeX[ i ], arrEdgeY[ i ], 0 );
-				Module1.InitVector( &vd, r->fEdgeWidth, arrEdgeHeight[ i ], 0 );
+				GL.InitVector( &vc, arrZTubeX[ i ], arrEdgeY[ i ], 0 );
+				GL.InitVector( &vd, r->fEdgeWidth, arrEdgeHeight[ i ], 0 );
 				DrawZTube( arrZTubeAngle[ i ], arrZTubeAngle[ i ] + PI / 2, &vc, &vd, r );
 			}
 
 			// the eight corners: sphere octants scaled to the edge's size (normals renormalized)
 			GLSphereSegment segment;
-			GLNative.glEnable( GL.NORMALIZE );
+			GL.glEnable( GL.GL_NORMALIZE );
 			for( int i = 0; i < 8; i++ )
 			{
 				bool bTop = i < 4;
@@ -299,12 +299,12 @@ namespace Xceed.Chart.GraphicsGL
 				m_pDevice.BeginTransformNF();
 				m_pDevice.SetTranslationNF( arrCornerX[ i % 4 ], bTop ? r->fTopMinorLine : r->fBottomMinorLine, arrCornerZ[ i % 4 ] );
 				m_pDevice.SetScaleNF( r->fEdgeWidth, fHeight, r->fEdgeWidth );
-				Module1.SetThetaRange( &segment, a, a + PI / 2 );
-				Module1.SetPhiRange( &segment, bTop ? 0 : -PI / 2, bTop ? PI / 2 : 0 );
-				Module1.DrawThetaSlices( &segment, r->fIncrementAngle );
+				GL.SetThetaRange( &segment, a, a + PI / 2 );
+				GL.SetPhiRange( &segment, bTop ? 0 : -PI / 2, bTop ? PI / 2 : 0 );
+				GL.DrawThetaSlices( &segment, r->fIncrementAngle );
 				m_pDevice.EndTransformNF();
 			}
-			GLNative.glDisable( GL.NORMALIZE );
+			GL.glDisable( GL.GL_NORMALIZE );
 		}
 	}
 
@@ -327,43 +327,43 @@ namespace Xceed.Chart.GraphicsGL
 				SetTorusTextureFace();
 
 			// the two faces, inside the rounded rim
-			Module1.glNormal3f( 0, 0, 1 );
-			Module1.glBegin( GL.GL_TRIANGLE_FAN );
-			Module1.glVertex3f( Center.x, Center.y, z0 );
+			GL.glNormal3f( 0, 0, 1 );
+			GL.glBegin( GL.GL_TRIANGLE_FAN );
+			GL.glVertex3f( Center.x, Center.y, z0 );
 			for( float a = m_fBeginAngle; ; a += fInc )
 			{
 				GetFaceVectorFromAngle( &v, Math.Min( a, m_fEndAngle ) );
-				Module1.glVertex3f( v.x, v.y, z0 );
+				GL.glVertex3f( v.x, v.y, z0 );
 				if( a >= m_fEndAngle ) break;
 			}
-			Module1.glEnd();
-			Module1.glNormal3f( 0, 0, -1 );
-			Module1.glBegin( GL.GL_TRIANGLE_FAN );
-			Module1.glVertex3f( Center.x, Center.y, z3 );
+			GL.glEnd();
+			GL.glNormal3f( 0, 0, -1 );
+			GL.glBegin( GL.GL_TRIANGLE_FAN );
+			GL.glVertex3f( Center.x, Center.y, z3 );
 			for( float a = m_fEndAngle; ; a -= fInc )
 			{
 				GetFaceVectorFromAngle( &v, Math.Max( a, m_fBeginAngle ) );
-				Module1.glVertex3f( v.x, v.y, z3 );
+				GL.glVertex3f( v.x, v.y, z3 );
 				if( a <= m_fBeginAngle ) break;
 			}
-			Module1.glEnd();
+			GL.glEnd();
 
 			// the flat band of the rim between the rounded edges
-			Module1.glBegin( GL.GL_QUADS );
+			GL.glBegin( GL.GL_QUADS );
 			for( float a = m_fBeginAngle; a < m_fEndAngle; a += fInc )
 			{
 				float a1 = Math.Min( a + fInc, m_fEndAngle );
 				GetVectorFromAngle( &v, a );
 				GetVectorFromAngle( &w, a1 );
-				Module1.glNormal3f( (float)Math.Cos( a ), (float)Math.Sin( a ), 0 );
-				Module1.glVertex3f( v.x, v.y, z2 );
-				Module1.glNormal3f( (float)Math.Cos( a1 ), (float)Math.Sin( a1 ), 0 );
-				Module1.glVertex3f( w.x, w.y, z2 );
-				Module1.glVertex3f( w.x, w.y, z1 );
-				Module1.glNormal3f( (float)Math.Cos( a ), (float)Math.Sin( a ), 0 );
-				Module1.glVertex3f( v.x, v.y, z1 );
+				GL.glNormal3f( (float)Math.Cos( a ), (float)Math.Sin( a ), 0 );
+				GL.glVertex3f( v.x, v.y, z2 );
+				GL.glNormal3f( (float)Math.Cos( a1 ), (float)Math.Sin( a1 ), 0 );
+				GL.glVertex3f( w.x, w.y, z2 );
+				GL.glVertex3f( w.x, w.y, z1 );
+				GL.glNormal3f( (float)Math.Cos( a ), (float)Math.Sin( a ), 0 );
+				GL.glVertex3f( v.x, v.y, z1 );
 			}
-			Module1.glEnd();
+			GL.glEnd();
 
 			// the rounded edges towards +z and -z, each closed at the cut sides
 			if( m_fRadius2 > 0 )

@@ -49,7 +49,7 @@ namespace Xceed.Chart.GraphicsGL
 
             m_pDevice.FlushArrays();
 
-            Module1.glFlush();
+            GL.glFlush();
 
          }
       }

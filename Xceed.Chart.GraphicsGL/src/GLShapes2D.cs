@@ -24,20 +24,20 @@ namespace Xceed.Chart.GraphicsGL
 				return;
 			}
 
-			Module1.glNormal3f( 0, 0, 1 );
-			Module1.glBegin( GL.GL_TRIANGLE_FAN );
-			Module1.glVertex3f( c.x, c.y, c.z );
+			GL.glNormal3f( 0, 0, 1 );
+			GL.glBegin( GL.GL_TRIANGLE_FAN );
+			GL.glVertex3f( c.x, c.y, c.z );
 			for( int i = 0; i <= arrPoints.Length; i += 2 )
-				Module1.glVertex3f( arrPoints[ i % arrPoints.Length ], arrPoints[ ( i + 1 ) % arrPoints.Length ], c.z );
-			Module1.glEnd();
+				GL.glVertex3f( arrPoints[ i % arrPoints.Length ], arrPoints[ ( i + 1 ) % arrPoints.Length ], c.z );
+			GL.glEnd();
 		}
 
 		static void Loop( ref Vector c, float[] arrPoints )
 		{
-			Module1.glBegin( GL.GL_LINE_LOOP );
+			GL.glBegin( GL.GL_LINE_LOOP );
 			for( int i = 0; i < arrPoints.Length; i += 2 )
-				Module1.glVertex3f( arrPoints[ i ], arrPoints[ i + 1 ], c.z );
-			Module1.glEnd();
+				GL.glVertex3f( arrPoints[ i ], arrPoints[ i + 1 ], c.z );
+			GL.glEnd();
 		}
 
 		// the points (x, y pairs) at the fractions of the half dimensions round the centre
@@ -142,11 +142,11 @@ namespace Xceed.Chart.GraphicsGL
 			float l = Center.x - Dimensions.x / 2, r = Center.x + Dimensions.x / 2, t = Center.y - Dimensions.y / 2, b = Center.y + Dimensions.y / 2;
 
 			m_pArray.FlushArrays();
-			Module1.glBegin( GL.GL_QUADS );
+			GL.glBegin( GL.GL_QUADS );
 			Quad( l + e, t, r - e, b, z );
 			Quad( l, t + e, l + e, b - e, z );
 			Quad( r - e, t + e, r, b - e, z );
-			Module1.glEnd();
+			GL.glEnd();
 
 			GLInternalVector vc;
 			for( int i = 0; i < 4; i++ )
@@ -163,27 +163,27 @@ namespace Xceed.Chart.GraphicsGL
 			float l = Center.x - Dimensions.x / 2, r = Center.x + Dimensions.x / 2, t = Center.y - Dimensions.y / 2, b = Center.y + Dimensions.y / 2;
 			GLInternalVector vc;
 
-			Module1.glBegin( GL.GL_LINE_LOOP );
+			GL.glBegin( GL.GL_LINE_LOOP );
 			for( int i = 0; i < 4; i++ )
 			{
 				Corner( i, l, r, t, b, e, &vc );
 				DrawBorderSegment( &vc, i * (float)Math.PI / 2, ( i + 1 ) * (float)Math.PI / 2, fInc, e );
 			}
-			Module1.glEnd();
+			GL.glEnd();
 		}
 
 		// the centres of the corner arcs: top-right, top-left, bottom-left, bottom-right
 		void Corner( int i, float l, float r, float t, float b, float e, GLInternalVector* vc )
 		{
-			Module1.InitVector( vc, i == 0 || i == 3 ? r - e : l + e, i < 2 ? t + e : b - e, Center.z );
+			GL.InitVector( vc, i == 0 || i == 3 ? r - e : l + e, i < 2 ? t + e : b - e, Center.z );
 		}
 
 		static void Quad( float x1, float y1, float x2, float y2, float z )
 		{
-			Module1.glVertex3f( x1, y1, z );
-			Module1.glVertex3f( x2, y1, z );
-			Module1.glVertex3f( x2, y2, z );
-			Module1.glVertex3f( x1, y2, z );
+			GL.glVertex3f( x1, y1, z );
+			GL.glVertex3f( x2, y1, z );
+			GL.glVertex3f( x2, y2, z );
+			GL.glVertex3f( x1, y2, z );
 		}
 	}
 

@@ -73,25 +73,25 @@ namespace Xceed.Chart.GraphicsGL
 			x1 = (float)( this.Center.x + ( cosAngle * m_fRadius ) );
 			y1 = (float)( this.Center.y + ( sinAngle * m_fRadius ) );
 			beginAngle = (float)( m_fBeginAngle - Math.PI / 2.0F );
-			Module1.glNormal3f( (float)Math.Cos( beginAngle ), (float)Math.Sin( beginAngle ), 0.0F );
-			Module1.glBegin( (uint)GLConstants.GL_QUADS );
-			Module1.glVertex3f( this.Center.x, this.Center.y, z1 );
-			Module1.glVertex3f( x0, y0, z1 );
-			Module1.glVertex3f( x0, y0, z0 );
-			Module1.glVertex3f( this.Center.x, this.Center.y, z0 );
-			Module1.glVertex3f( this.Center.x, this.Center.y, z2 );
-			Module1.glVertex3f( x0, y0, z2 );
-			Module1.glVertex3f( x0, y0, z1 );
-			Module1.glVertex3f( this.Center.x, this.Center.y, z1 );
-			Module1.glVertex3f( this.Center.x, this.Center.y, z3 );
-			Module1.glVertex3f( x0, y0, z3 );
-			Module1.glVertex3f( x0, y0, z2 );
-			Module1.glVertex3f( this.Center.x, this.Center.y, z2 );
-			Module1.glVertex3f( x0, y0, z2 );
-			Module1.glVertex3f( x1, y1, z2 );
-			Module1.glVertex3f( x1, y1, z1 );
-			Module1.glVertex3f( x0, y0, z1 );
-			Module1.glEnd();
+			GL.glNormal3f( (float)Math.Cos( beginAngle ), (float)Math.Sin( beginAngle ), 0.0F );
+			GL.glBegin( GL.GL_QUADS );
+			GL.glVertex3f( this.Center.x, this.Center.y, z1 );
+			GL.glVertex3f( x0, y0, z1 );
+			GL.glVertex3f( x0, y0, z0 );
+			GL.glVertex3f( this.Center.x, this.Center.y, z0 );
+			GL.glVertex3f( this.Center.x, this.Center.y, z2 );
+			GL.glVertex3f( x0, y0, z2 );
+			GL.glVertex3f( x0, y0, z1 );
+			GL.glVertex3f( this.Center.x, this.Center.y, z1 );
+			GL.glVertex3f( this.Center.x, this.Center.y, z3 );
+			GL.glVertex3f( x0, y0, z3 );
+			GL.glVertex3f( x0, y0, z2 );
+			GL.glVertex3f( this.Center.x, this.Center.y, z2 );
+			GL.glVertex3f( x0, y0, z2 );
+			GL.glVertex3f( x1, y1, z2 );
+			GL.glVertex3f( x1, y1, z1 );
+			GL.glVertex3f( x0, y0, z1 );
+			GL.glEnd();
 		}
 
 		protected void DrawEndAngleInnerSides()
@@ -114,25 +114,25 @@ namespace Xceed.Chart.GraphicsGL
 			y1 = (float)( Center.y + ( sinAngle * m_fRadius ) );
 
 			angle = (float)( m_fEndAngle + ( Math.PI / 2.0F ) );
-			Module1.glNormal3f( (float)Math.Cos( angle ), (float)Math.Sin( angle ), 0.0F );
-			Module1.glBegin( (uint)GLConstants.GL_QUADS );
-			Module1.glVertex3f( Center.x, Center.y, z0 );
-			Module1.glVertex3f( x0, y0, z0 );
-			Module1.glVertex3f( x0, y0, z1 );
-			Module1.glVertex3f( Center.x, Center.y, z1 );
-			Module1.glVertex3f( Center.x, Center.y, z1 );
-			Module1.glVertex3f( x0, y0, z1 );
-			Module1.glVertex3f( x0, y0, z2 );
-			Module1.glVertex3f( Center.x, Center.y, z2 );
-			Module1.glVertex3f( Center.x, Center.y, z2 );
-			Module1.glVertex3f( x0, y0, z2 );
-			Module1.glVertex3f( x0, y0, z3 );
-			Module1.glVertex3f( Center.x, Center.y, z3 );
-			Module1.glVertex3f( x0, y0, z1 );
-			Module1.glVertex3f( x1, y1, z1 );
-			Module1.glVertex3f( x1, y1, z2 );
-			Module1.glVertex3f( x0, y0, z2 );
-			Module1.glEnd();
+			GL.glNormal3f( (float)Math.Cos( angle ), (float)Math.Sin( angle ), 0.0F );
+			GL.glBegin( GL.GL_QUADS );
+			GL.glVertex3f( Center.x, Center.y, z0 );
+			GL.glVertex3f( x0, y0, z0 );
+			GL.glVertex3f( x0, y0, z1 );
+			GL.glVertex3f( Center.x, Center.y, z1 );
+			GL.glVertex3f( Center.x, Center.y, z1 );
+			GL.glVertex3f( x0, y0, z1 );
+			GL.glVertex3f( x0, y0, z2 );
+			GL.glVertex3f( Center.x, Center.y, z2 );
+			GL.glVertex3f( Center.x, Center.y, z2 );
+			GL.glVertex3f( x0, y0, z2 );
+			GL.glVertex3f( x0, y0, z3 );
+			GL.glVertex3f( Center.x, Center.y, z3 );
+			GL.glVertex3f( x0, y0, z1 );
+			GL.glVertex3f( x1, y1, z1 );
+			GL.glVertex3f( x1, y1, z2 );
+			GL.glVertex3f( x0, y0, z2 );
+			GL.glEnd();
 		}
 
 		protected unsafe void SetOuterSidesTextureFace(
@@ -142,7 +142,7 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			float depth2 = (float)( m_fDepth / 2.0 );
 
-			Module1.CopyVector( v2, v1 );
+			GL.CopyVector( v2, v1 );
 			v2->z = (float)( ( double )v2->z + depth2 );
 			v1->z = (float)( ( double )v1->z - depth2 );
 			v3->z = (float)( ( double )v3->z - depth2 );

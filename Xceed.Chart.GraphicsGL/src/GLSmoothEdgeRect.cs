@@ -2,7 +2,6 @@ using System;
 
 namespace Xceed.Chart.GraphicsGL
 {
-	using OpenGL;
 	using Xceed.Chart.GraphicsCore;
 	using System.ComponentModel;
 	
@@ -71,20 +70,20 @@ namespace Xceed.Chart.GraphicsGL
 		
 		protected unsafe void DrawCircleSegment( GLInternalVector* vc, float fBeginAngle, float fEndAngle, float fIncrement, float fRad )
 		{
-			Module1.glBegin( GLDevice.GL_TRIANGLE_FAN );
-			Module1.glVertex3f( vc->x, vc->y, vc->z );
+			GL.glBegin( GL.GL_TRIANGLE_FAN );
+			GL.glVertex3f( vc->x, vc->y, vc->z );
 			float x, y;
 			while( fBeginAngle < fEndAngle )
 			{
 				x = ( float )( vc->x + System.Math.Cos( fBeginAngle ) * fRad );
 				y = ( float )( vc->y - System.Math.Sin( fBeginAngle ) * fRad );
-				Module1.glVertex3f( x, y, vc->z );
+				GL.glVertex3f( x, y, vc->z );
 				fBeginAngle = fBeginAngle + fIncrement;
 			}
 			x = ( float )( vc->x + System.Math.Cos( fEndAngle ) * fRad );
 			y = ( float )( vc->y - System.Math.Sin( fEndAngle ) * fRad );
-			Module1.glVertex3f( x, y, vc->z );
-			Module1.glEnd();
+			GL.glVertex3f( x, y, vc->z );
+			GL.glEnd();
 		}
 		
 		protected unsafe void DrawBorderSegment( GLInternalVector* vc, float fBeginAngle, float fEndAngle, float fIncrement, float fRad )
@@ -94,12 +93,12 @@ namespace Xceed.Chart.GraphicsGL
 			{
 				x = ( float )( vc->x + System.Math.Cos( fBeginAngle ) * fRad );
 				y = ( float )( vc->y - System.Math.Sin( fBeginAngle ) * fRad );
-				Module1.glVertex3f( x, y, vc->z );
+				GL.glVertex3f( x, y, vc->z );
 				fBeginAngle = fBeginAngle + fIncrement;
 			}
 			x = ( float )( vc->x + System.Math.Cos( fEndAngle ) * fRad );
 			y = ( float )( vc->y - System.Math.Sin( fEndAngle ) * fRad );
-			Module1.glVertex3f( x, y, vc->z );
+			GL.glVertex3f( x, y, vc->z );
 		}
 		
 		#endregion

@@ -49,18 +49,18 @@ namespace Xceed.Chart.GraphicsGL
 		// the 12 edges: the four sides of the top and bottom faces, and the four joining them (corners 2k and 2k + 1)
 		unsafe void WireEdges( GLInternalVector* v )
 		{
-			Module1.glBegin( GL.GL_LINES );
+			GL.glBegin( GL.GL_LINES );
 			for( int nFace = 4; nFace < 6; nFace++ )
 			{
 				for( int i = 0; i < 4; i++ )
 				{
-					Module1.EmitVertex( v + m_pBarVertexIndices[ nFace * 4 + i ] );
-					Module1.EmitVertex( v + m_pBarVertexIndices[ nFace * 4 + ( i + 1 ) % 4 ] );
+					GL.EmitVertex( v + m_pBarVertexIndices[ nFace * 4 + i ] );
+					GL.EmitVertex( v + m_pBarVertexIndices[ nFace * 4 + ( i + 1 ) % 4 ] );
 				}
 			}
 			for( int i = 0; i < 8; i++ )
-				Module1.EmitVertex( v + i );
-			Module1.glEnd();
+				GL.EmitVertex( v + i );
+			GL.glEnd();
 		}
 	}
 
@@ -70,22 +70,22 @@ namespace Xceed.Chart.GraphicsGL
 		public static void Draw( GLInternalVector* v, int[] arrSides, int[] arrBase )
 		{
 			Vector n = new Vector();
-			Module1.glBegin( GL.GL_TRIANGLES );
+			GL.glBegin( GL.GL_TRIANGLES );
 			for( int i = 0; i < arrSides.Length; i += 3 )
 			{
 				Normal( ref n, v + arrSides[ i ], v + arrSides[ i + 1 ], v + arrSides[ i + 2 ] );
-				Module1.glNormal3f( n.x, n.y, n.z );
+				GL.glNormal3f( n.x, n.y, n.z );
 				for( int k = 0; k < 3; k++ )
-					Module1.EmitVertex( v + arrSides[ i + k ] );
+					GL.EmitVertex( v + arrSides[ i + k ] );
 			}
-			Module1.glEnd();
+			GL.glEnd();
 
 			Normal( ref n, v + arrBase[ 0 ], v + arrBase[ 1 ], v + arrBase[ 2 ] );
-			Module1.glNormal3f( n.x, n.y, n.z );
-			Module1.glBegin( GL.GL_QUADS );
+			GL.glNormal3f( n.x, n.y, n.z );
+			GL.glBegin( GL.GL_QUADS );
 			for( int k = 0; k < 4; k++ )
-				Module1.EmitVertex( v + arrBase[ k ] );
-			Module1.glEnd();
+				GL.EmitVertex( v + arrBase[ k ] );
+			GL.glEnd();
 		}
 
 		// the edges, first in the line colour pass when the device draws lines in two stages
@@ -102,15 +102,15 @@ namespace Xceed.Chart.GraphicsGL
 
 		static void Wire( GLInternalVector* v )
 		{
-			Module1.glBegin( GL.GL_LINES );
+			GL.glBegin( GL.GL_LINES );
 			for( int i = 0; i < 4; i++ )
 			{
-				Module1.EmitVertex( v + i );
-				Module1.EmitVertex( v + ( i + 1 ) % 4 );
-				Module1.EmitVertex( v + i );
-				Module1.EmitVertex( v + 4 );
+				GL.EmitVertex( v + i );
+				GL.EmitVertex( v + ( i + 1 ) % 4 );
+				GL.EmitVertex( v + i );
+				GL.EmitVertex( v + 4 );
 			}
-			Module1.glEnd();
+			GL.glEnd();
 		}
 
 		static void Normal( ref Vector n, GLInternalVector* a, GLInternalVector* b, GLInternalVector* c )
@@ -195,9 +195,9 @@ namespace Xceed.Chart.GraphicsGL
 				float a1 = (float)Math.Min( a + fInc, 2 * Math.PI );
 				float a0 = bInverted ? a1 : a, a2 = bInverted ? a : a1;	// keeps the outside counter-clockwise
 				pArray.GetVertexSpace( GL.GL_TRIANGLES, 3, &pV, &pN );
-				Module1.InitVector( pV, c.x + rx * (float)Math.Cos( a0 ), yBase, c.z - rz * (float)Math.Sin( a0 ) );
-				Module1.InitVector( pV + 1, c.x + rx * (float)Math.Cos( a2 ), yBase, c.z - rz * (float)Math.Sin( a2 ) );
-				Module1.InitVector( pV + 2, c.x, yApex, c.z );
+				GL.InitVector( pV, c.x + rx * (float)Math.Cos( a0 ), yBase, c.z - rz * (float)Math.Sin( a0 ) );
+				GL.InitVector( pV + 1, c.x + rx * (float)Math.Cos( a2 ), yBase, c.z - rz * (float)Math.Sin( a2 ) );
+				GL.InitVector( pV + 2, c.x, yApex, c.z );
 				SideNormal( pN, a0, rx, rz, h, fSign );
 				SideNormal( pN + 1, a2, rx, rz, h, fSign );
 				SideNormal( pN + 2, ( a0 + a2 ) / 2, rx, rz, h, fSign );
@@ -206,8 +206,8 @@ namespace Xceed.Chart.GraphicsGL
 
 		static void SideNormal( GLInternalVector* n, float a, float rx, float rz, float h, float fSign )
 		{
-			Module1.InitVector( n, (float)Math.Cos( a ) / Math.Max( rx, 1e-6f ), fSign / Math.Max( h, 1e-6f ), -(float)Math.Sin( a ) / Math.Max( rz, 1e-6f ) );
-			Module1.Normalize( n );
+			GL.InitVector( n, (float)Math.Cos( a ) / Math.Max( rx, 1e-6f ), fSign / Math.Max( h, 1e-6f ), -(float)Math.Sin( a ) / Math.Max( rz, 1e-6f ) );
+			GL.Normalize( n );
 		}
 
 		// the disk at y, facing up or down
@@ -222,21 +222,21 @@ namespace Xceed.Chart.GraphicsGL
 				float a1 = (float)Math.Min( a + fInc, 2 * Math.PI );
 				float a0 = bUp ? a : a1, a2 = bUp ? a1 : a;
 				pArray.GetVertexSpace( GL.GL_TRIANGLES, 3, &pV, &pN );
-				Module1.InitVector( pV, c.x, y, c.z );
-				Module1.InitVector( pV + 1, c.x + rx * (float)Math.Cos( a0 ), y, c.z - rz * (float)Math.Sin( a0 ) );
-				Module1.InitVector( pV + 2, c.x + rx * (float)Math.Cos( a2 ), y, c.z - rz * (float)Math.Sin( a2 ) );
+				GL.InitVector( pV, c.x, y, c.z );
+				GL.InitVector( pV + 1, c.x + rx * (float)Math.Cos( a0 ), y, c.z - rz * (float)Math.Sin( a0 ) );
+				GL.InitVector( pV + 2, c.x + rx * (float)Math.Cos( a2 ), y, c.z - rz * (float)Math.Sin( a2 ) );
 				for( int i = 0; i < 3; i++ )
-					Module1.InitVector( pN + i, 0, bUp ? 1 : -1, 0 );
+					GL.InitVector( pN + i, 0, bUp ? 1 : -1, 0 );
 			}
 		}
 
 		// the outline of the disk at y
 		public static void WireCircle( ref Vector c, ref Vector d, float y, float fInc )
 		{
-			Module1.glBegin( GL.GL_LINE_LOOP );
+			GL.glBegin( GL.GL_LINE_LOOP );
 			for( float a = 0; a < 2 * Math.PI - 1e-4; a += fInc )
-				Module1.glVertex3f( c.x + d.x / 2 * (float)Math.Cos( a ), y, c.z - d.z / 2 * (float)Math.Sin( a ) );
-			Module1.glEnd();
+				GL.glVertex3f( c.x + d.x / 2 * (float)Math.Cos( a ), y, c.z - d.z / 2 * (float)Math.Sin( a ) );
+			GL.glEnd();
 		}
 
 		// texture planes on the side (x up y) and on a base (x across z)
@@ -326,14 +326,14 @@ namespace Xceed.Chart.GraphicsGL
 				float a1 = (float)Math.Min( a + fInc, 2 * Math.PI );
 				m_pArray.GetVertexSpace( GL.GL_QUADS, 4, &pV, &pN );
 				float c0 = (float)Math.Cos( a ), s0 = (float)Math.Sin( a ), c1 = (float)Math.Cos( a1 ), s1 = (float)Math.Sin( a1 );
-				Module1.InitVector( pV, Center.x + rx * c0, yBottom, Center.z - rz * s0 );
-				Module1.InitVector( pV + 1, Center.x + rx * c1, yBottom, Center.z - rz * s1 );
-				Module1.InitVector( pV + 2, Center.x + rx * c1, yTop, Center.z - rz * s1 );
-				Module1.InitVector( pV + 3, Center.x + rx * c0, yTop, Center.z - rz * s0 );
-				Module1.InitVector( pN, c0, 0, -s0 );
-				Module1.InitVector( pN + 1, c1, 0, -s1 );
-				Module1.InitVector( pN + 2, c1, 0, -s1 );
-				Module1.InitVector( pN + 3, c0, 0, -s0 );
+				GL.InitVector( pV, Center.x + rx * c0, yBottom, Center.z - rz * s0 );
+				GL.InitVector( pV + 1, Center.x + rx * c1, yBottom, Center.z - rz * s1 );
+				GL.InitVector( pV + 2, Center.x + rx * c1, yTop, Center.z - rz * s1 );
+				GL.InitVector( pV + 3, Center.x + rx * c0, yTop, Center.z - rz * s0 );
+				GL.InitVector( pN, c0, 0, -s0 );
+				GL.InitVector( pN + 1, c1, 0, -s1 );
+				GL.InitVector( pN + 2, c1, 0, -s1 );
+				GL.InitVector( pN + 3, c0, 0, -s0 );
 			}
 		}
 
@@ -401,20 +401,20 @@ namespace Xceed.Chart.GraphicsGL
 				{
 					GLInternalVector* s = m_pArrVertex + i + k;
 					pN[ k ] = *s;
-					Module1.InitVector( pV + k, Center.x + s->x * sx, Center.y + s->y * sy, Center.z + s->z * sz );
+					GL.InitVector( pV + k, Center.x + s->x * sx, Center.y + s->y * sy, Center.z + s->z * sz );
 				}
 			}
 		}
 	}
 }
 
-internal unsafe partial class Module1
+internal unsafe partial class GL
 {
 	// one slice of a sphere segment: the unit sphere between the longitudes fStart and fEnd, from its
 	// start to its end latitude in fIncrementAngle steps
 	internal static void ii( Xceed.Chart.GraphicsGL.GLSphereSegment* a, float fIncrementAngle, float fStart, float fEnd )
 	{
-		glBegin( Xceed.Chart.GraphicsGL.GL.GL_TRIANGLE_STRIP );
+		glBegin( GL.GL_TRIANGLE_STRIP );
 		float fPhi = a->startPhi;
 		while( true )
 		{

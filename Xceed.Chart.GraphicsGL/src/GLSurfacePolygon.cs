@@ -23,47 +23,47 @@ namespace Xceed.Chart.GraphicsGL
 				GLPrimitive.EnableColorAndDepth();
 			}
 
-			Module1.glBegin( (uint)GLConstants.GL_LINES );
+			GL.glBegin( GL.GL_LINES );
 		}
 
 		public static void BeginTriangles()
 		{
-			Module1.glBegin( (uint)GLConstants.GL_TRIANGLES );
+			GL.glBegin( GL.GL_TRIANGLES );
 		}
 
 		public static void BeginFan()
 		{
-			Module1.glBegin( (uint)GLConstants.GL_TRIANGLE_FAN );
+			GL.glBegin( GL.GL_TRIANGLE_FAN );
 		}
 
 		public static void End()
 		{
-			Module1.glEnd();
+			GL.glEnd();
 		}
 
 		public static void Vertex( float x, float y, float z )
 		{
-			Module1.glVertex3f( x, y, z );
+			GL.glVertex3f( x, y, z );
 		}
 
 		public static void Vertex( ref Vector v )
 		{
-			Module1.glVertex3f( v.x, v.y, v.z );
+			GL.glVertex3f( v.x, v.y, v.z );
 		}
 
 		public static void Normal( float x, float y, float z )
 		{
-			Module1.glNormal3f( x, y, z );
+			GL.glNormal3f( x, y, z );
 		}
 
 		public static void Color( Color c, float fAlpha )
 		{
-			Module1.glColor4f( (float)c.R / 255, (float)c.G / 255, (float)c.B / 255, fAlpha );
+			GL.glColor4f( (float)c.R / 255, (float)c.G / 255, (float)c.B / 255, fAlpha );
 		}
 
 		public static void Color( Color c )
 		{
-			Module1.glColor4f( (float)c.R / 255,
+			GL.glColor4f( (float)c.R / 255,
 												(float)c.G / 255,
 												(float)c.B / 255,
 												(float)c.A / 255 );

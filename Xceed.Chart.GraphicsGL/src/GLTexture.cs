@@ -69,20 +69,20 @@ namespace Xceed.Chart.GraphicsGL
 			uint nIndex = m_nTextureIndex;
 			if( nIndex == 0 )
 			{
-				NativeMethods.glGenTextures( 1, &nIndex );
+				GL.glGenTextures( 1, &nIndex );
 				m_nTextureIndex = nIndex;
 			}
 
-			uint nFormat = m_bAlphaTexture ? GL.RGBA : GL.RGB;
-			NativeMethods.glBindTexture( GL.TEXTURE_2D, nIndex );
-			NativeMethods.glPixelStorei( GL.UNPACK_ALIGNMENT, 1 );
-			NativeMethods.glTexParameteri( GL.TEXTURE_2D, GL.TEXTURE_WRAP_S, (int)GL.CLAMP );
-			NativeMethods.glTexParameteri( GL.TEXTURE_2D, GL.TEXTURE_WRAP_T, (int)GL.CLAMP );
-			NativeMethods.glTexParameteri( GL.TEXTURE_2D, GL.TEXTURE_MAG_FILTER, (int)GL.GL_LINEAR );
-			NativeMethods.glTexParameteri( GL.TEXTURE_2D, GL.TEXTURE_MIN_FILTER, (int)GL.GL_LINEAR );
+			uint nFormat = m_bAlphaTexture ? GL.GL_RGBA : GL.GL_RGB;
+			GL.glBindTexture( GL.GL_TEXTURE_2D, nIndex );
+			GL.glPixelStorei( GL.GL_UNPACK_ALIGNMENT, 1 );
+			GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_S, GL.GL_CLAMP );
+			GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_T, GL.GL_CLAMP );
+			GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MAG_FILTER, GL.GL_LINEAR );
+			GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_MIN_FILTER, GL.GL_LINEAR );
 			fixed( byte* pImage = m_pImage )
 			{
-				NativeMethods.glTexImage2D( GL.TEXTURE_2D, 0, (int)nFormat, m_nTextureWidth, m_nTextureHeight, 0, nFormat, GL.UNSIGNED_BYTE, pImage );
+				GL.glTexImage2D( GL.GL_TEXTURE_2D, 0, (int)nFormat, m_nTextureWidth, m_nTextureHeight, 0, nFormat, GL.GL_UNSIGNED_BYTE, pImage );
 			}
 		}
 
@@ -90,7 +90,7 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			uint nIndex = m_nTextureIndex;
 			if( nIndex != 0 )
-				NativeMethods.glDeleteTextures( 1, &nIndex );
+				GL.glDeleteTextures( 1, &nIndex );
 			m_nTextureIndex = 0;
 		}
 
@@ -114,24 +114,24 @@ namespace Xceed.Chart.GraphicsGL
 			GLPlane plane;
 			float* arr = stackalloc float[ 4 ];
 
-			Module1.InitVector( &p1, x1, y1, z1 );
-			Module1.InitVector( &p2, x2, y2, z2 );
+			GL.InitVector( &p1, x1, y1, z1 );
+			GL.InitVector( &p2, x2, y2, z2 );
 
-			Module1.InitVector( &n, x3 - x1, y3 - y1, z3 - z1 );
-			float fLength = Module1.VectorLength( &n );
-			Module1.MultiplyVector( &n, fLength == 0 ? 0 : m_fNormX / ( fLength * fLength ) );
-			Module1.InitPlane( &plane, &n, &p1 );
-			Module1.GetPlaneValues( &plane, arr );
-			NativeMethods.glTexGeni( GL.S, GL.TEXTURE_GEN_MODE, (int)GL.OBJECT_LINEAR );
-			NativeMethods.glTexGenfv( GL.S, GL.OBJECT_PLANE, arr );
+			GL.InitVector( &n, x3 - x1, y3 - y1, z3 - z1 );
+			float fLength = GL.VectorLength( &n );
+			GL.MultiplyVector( &n, fLength == 0 ? 0 : m_fNormX / ( fLength * fLength ) );
+			GL.InitPlane( &plane, &n, &p1 );
+			GL.GetPlaneValues( &plane, arr );
+			GL.glTexGeni( GL.GL_S, GL.GL_TEXTURE_GEN_MODE, GL.GL_OBJECT_LINEAR );
+			GL.glTexGenfv( GL.GL_S, GL.GL_OBJECT_PLANE, arr );
 
-			Module1.InitVector( &n, x1 - x2, y1 - y2, z1 - z2 );
-			fLength = Module1.VectorLength( &n );
-			Module1.MultiplyVector( &n, fLength == 0 ? 0 : m_fNormY / ( fLength * fLength ) );
-			Module1.InitPlane( &plane, &n, &p2 );
-			Module1.GetPlaneValues( &plane, arr );
-			NativeMethods.glTexGeni( GL.T, GL.TEXTURE_GEN_MODE, (int)GL.OBJECT_LINEAR );
-			NativeMethods.glTexGenfv( GL.T, GL.OBJECT_PLANE, arr );
+			GL.InitVector( &n, x1 - x2, y1 - y2, z1 - z2 );
+			fLength = GL.VectorLength( &n );
+			GL.MultiplyVector( &n, fLength == 0 ? 0 : m_fNormY / ( fLength * fLength ) );
+			GL.InitPlane( &plane, &n, &p2 );
+			GL.GetPlaneValues( &plane, arr );
+			GL.glTexGeni( GL.GL_T, GL.GL_TEXTURE_GEN_MODE, GL.GL_OBJECT_LINEAR );
+			GL.glTexGenfv( GL.GL_T, GL.GL_OBJECT_PLANE, arr );
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // The library's own value types that the translated code walks through pointers, and the Win32
-// structures of Module1's imports (Windows layouts).
+// structures of GL's imports (Windows layouts).
 using System;
 using System.Runtime.InteropServices;
 

@@ -23,7 +23,7 @@ namespace Xceed.Chart.GraphicsGL
 			RegisterWindowClass();
 
 			sbyte nEmptyTitle = 0;
-			m_hInnerWnd = NativeMethods.CreateWindowExA( 0, GLDevice.GetGLWindowClassName(), &nEmptyTitle, WS_CHILD_VISIBLE_CLIP,
+			m_hInnerWnd = GL.CreateWindowExA( 0, GLDevice.GetGLWindowClassName(), &nEmptyTitle, WS_CHILD_VISIBLE_CLIP,
 				0, 0, this.SurfaceDimensions.Width, this.SurfaceDimensions.Height, this.OuterControl.Handle, IntPtr.Zero, IntPtr.Zero, null );
 
 			lock( s_Lock )
@@ -41,9 +41,9 @@ namespace Xceed.Chart.GraphicsGL
 				tagWNDCLASSA wc = new tagWNDCLASSA();
 				wc.style = CS_OWNDC_HREDRAW_VREDRAW;
 				wc.lpfnWndProc = Marshal.GetFunctionPointerForDelegate( s_WindowProcedure );
-				wc.hCursor = NativeMethods.LoadCursorA( IntPtr.Zero, (sbyte*)32512 );	// IDC_ARROW
+				wc.hCursor = GL.LoadCursorA( IntPtr.Zero, (sbyte*)32512 );	// IDC_ARROW
 				wc.lpszClassName = (sbyte*)Marshal.StringToHGlobalAnsi( "XceedChartGLWindow" );
-				NativeMethods.RegisterClassA( &wc );
+				GL.RegisterClassA( &wc );
 				GLDevice.m_sGLWindowClassName = wc.lpszClassName;
 			}
 		}
@@ -64,11 +64,11 @@ namespace Xceed.Chart.GraphicsGL
 					return 0;
 				}
 				else if( nMessage >= WM_MOUSEFIRST && nMessage <= WM_MOUSELAST )
-					return Module1.SendMessage( NativeMethods.GetParent( hWnd ), nMessage, wParam, lParam );
+					return GL.SendMessage( GL.GetParent( hWnd ), nMessage, wParam, lParam );
 			}
 
 			// validates the painted window too
-			return NativeMethods.DefWindowProcA( hWnd, nMessage, wParam, lParam );
+			return GL.DefWindowProcA( hWnd, nMessage, wParam, lParam );
 		}
 
 		protected void SetupPixelFormat( IntPtr hDC, uint dwFlags )
@@ -89,10 +89,10 @@ namespace Xceed.Chart.GraphicsGL
 			pfd.cAccumBits = 64;
 			pfd.cDepthBits = 24;
 
-			int nFormat = NativeMethods.ChoosePixelFormat( hDC, &pfd );
-			NativeMethods.SetPixelFormat( hDC, nFormat, &pfd );
+			int nFormat = GL.ChoosePixelFormat( hDC, &pfd );
+			GL.SetPixelFormat( hDC, nFormat, &pfd );
 			fixed( PIXELFORMATDESCRIPTOR* pOut = &pfdOut )
-				NativeMethods.DescribePixelFormat( hDC, nFormat, (uint)sizeof( PIXELFORMATDESCRIPTOR ), pOut );
+				GL.DescribePixelFormat( hDC, nFormat, (uint)sizeof( PIXELFORMATDESCRIPTOR ), pOut );
 			return nFormat;
 		}
 
@@ -114,11 +114,11 @@ namespace Xceed.Chart.GraphicsGL
 				this.OuterControl.Resize -= new EventHandler( ResizeHandler );
 
 			IntPtr hWnd = m_hInnerWnd;
-			if( NativeMethods.IsWindow( hWnd ) != 0 )
-				NativeMethods.DestroyWindow( hWnd );
+			if( GL.IsWindow( hWnd ) != 0 )
+				GL.DestroyWindow( hWnd );
 			else
 				base.Clear();
-			NativeMethods.ReleaseDC( hWnd, m_hInnerWndDC );
+			GL.ReleaseDC( hWnd, m_hInnerWndDC );
 
 			lock( s_Lock )
 				g_pmapHWNDToRenderSurface.Remove( hWnd.ToInt64() );

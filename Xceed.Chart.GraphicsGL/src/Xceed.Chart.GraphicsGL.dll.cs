@@ -42,15 +42,15 @@ namespace Xceed.Chart.GraphicsGL {
             this.InternalActivate(this.m_pDevice.EnableJittering);
         }
         protected void CalculateOrthoFrustrumViewport(bool bEnableJittering, System.Drawing.Point ptOffsetInPixels, bool bIgnoreZoom) {
-            NativeMethods.glMatrixMode(5888);
-            NativeMethods.glLoadIdentity();
-            NativeMethods.glMatrixMode(5889);
-            NativeMethods.glLoadIdentity();
+            GL.glMatrixMode(5888);
+            GL.glLoadIdentity();
+            GL.glMatrixMode(5889);
+            GL.glLoadIdentity();
             if (this.m_fViewportWidth != 0.0 && this.m_fViewportHeight != 0.0) {
-                NativeMethods.glOrtho(0.0, this.m_fViewportWidth, this.m_fViewportHeight, 0.0, 0.0, -1.0);
-                NativeMethods.glTranslatef(0.3f, 0.3f, 0f);
+                GL.glOrtho(0.0, this.m_fViewportWidth, this.m_fViewportHeight, 0.0, 0.0, -1.0);
+                GL.glTranslatef(0.3f, 0.3f, 0f);
                 if (bEnableJittering && this.m_bUseJittering) {
-                    NativeMethods.glTranslatef(this.m_pDevice.JitterOffsetX, -this.m_pDevice.JitterOffsetY, 0f);
+                    GL.glTranslatef(this.m_pDevice.JitterOffsetX, -this.m_pDevice.JitterOffsetY, 0f);
                 }
             }
         }
@@ -82,8 +82,8 @@ namespace Xceed.Chart.GraphicsGL {
             this.m_fAspect = this.m_fViewportWidth / this.m_fViewportHeight;
         }
         protected void SetModelViewMatrix(float fCamDistance) {
-            NativeMethods.glMatrixMode(5888);
-            NativeMethods.glLoadIdentity();
+            GL.glMatrixMode(5888);
+            GL.glLoadIdentity();
             float fElevation = Xceed.Chart.Utilities.CommonFunctions.Degree2Rad(this.m_pView.m_fElevation);
             float fRotation = Xceed.Chart.Utilities.CommonFunctions.Degree2Rad(this.m_pView.m_fRotation + 90f);
             float fCosElevation = (float)Math.Cos((double)fElevation);
@@ -96,8 +96,8 @@ namespace Xceed.Chart.GraphicsGL {
             float fUpX = -(fSinElevation * fCosRotation);
             float fUpY = fCosElevation;
             float fUpZ = -(fSinElevation * fSinRotation);
-            NativeMethods.gluLookAt(fEyeX, fEyeY, fEyeZ, 0.0, 0.0, 0.0, fUpX, fUpY, fUpZ);
-            NativeMethods.glTranslatef(this.m_vecSceneOffset.x, this.m_vecSceneOffset.y, this.m_vecSceneOffset.z);
+            GL.gluLookAt(fEyeX, fEyeY, fEyeZ, 0.0, 0.0, 0.0, fUpX, fUpY, fUpZ);
+            GL.glTranslatef(this.m_vecSceneOffset.x, this.m_vecSceneOffset.y, this.m_vecSceneOffset.z);
         }
         protected System.Drawing.Size GetAvailableCameraSurfaceDimensions() {
             System.Drawing.Size surfaceDimensions = this.m_pDevice.m_RenderSurface.SurfaceDimensions;
@@ -273,27 +273,27 @@ namespace Xceed.Chart.GraphicsGL {
         }
         public void FlushArrays() {
             if (this.m_nOccupied > 0) {
-                NativeMethods.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
-                NativeMethods.glNormalPointer(5126, 0, (void*)this.m_pNormalData);
-                NativeMethods.glTexCoordPointer(2, 5126, 0, (void*)this.m_pTextureData);
-                NativeMethods.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
+                GL.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
+                GL.glNormalPointer(5126, 0, (void*)this.m_pNormalData);
+                GL.glTexCoordPointer(2, 5126, 0, (void*)this.m_pTextureData);
+                GL.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
                 this.m_nOccupied = 0;
             }
         }
         public void FlushArraysNC() {
-            NativeMethods.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
-            NativeMethods.glNormalPointer(5126, 0, (void*)this.m_pNormalData);
-            NativeMethods.glTexCoordPointer(2, 5126, 0, (void*)this.m_pTextureData);
-            NativeMethods.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
+            GL.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
+            GL.glNormalPointer(5126, 0, (void*)this.m_pNormalData);
+            GL.glTexCoordPointer(2, 5126, 0, (void*)this.m_pTextureData);
+            GL.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
             this.m_nOccupied = 0;
         }
         public void LineStage1Flush() {
-            NativeMethods.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
-            NativeMethods.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
+            GL.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
+            GL.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
         }
         public void LineStage2Flush() {
-            NativeMethods.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
-            NativeMethods.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
+            GL.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
+            GL.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
             this.m_nOccupied = 0;
         }
         public bool IsEmpty() {
@@ -311,11 +311,11 @@ namespace Xceed.Chart.GraphicsGL {
             base.Init(pOuterControl, rcSurfaceDimensions, nColorDepth);
             this.CreateInnerWindow();
             pOuterControl.Resize += new System.EventHandler(ResizeHandler);
-            this.m_hInnerWndDC = NativeMethods.GetDC(this.m_hInnerWnd);
+            this.m_hInnerWndDC = GL.GetDC(this.m_hInnerWnd);
             this.UpdateGLDeviceCachedMembers();
             this.SetupPixelFormat(this.m_hInnerWndDC, 37);
             this.InitPaletteManager();
-            this.m_hGLContext = NativeMethods.wglCreateContext(this.m_hInnerWndDC);
+            this.m_hGLContext = GL.wglCreateContext(this.m_hInnerWndDC);
             if (this.m_hGLContext != IntPtr.Zero) {
                 base.SetBitmapSurfaceControlFlags();
             }
@@ -337,29 +337,29 @@ namespace Xceed.Chart.GraphicsGL {
                     }
                     this.m_pPaletteManager.ApplyPalette(this.m_hInnerWndDC, nModeS);
                 }
-                NativeMethods.wglMakeCurrent(this.m_hInnerWndDC, this.m_hGLContext);
+                GL.wglMakeCurrent(this.m_hInnerWndDC, this.m_hGLContext);
             }
         }
         public override void Deactivate() {
             this.m_nActivateCount--;
             if (this.m_nActivateCount == 0) {
-                NativeMethods.wglMakeCurrent(IntPtr.Zero, IntPtr.Zero);
-                NativeMethods.SwapBuffers(this.m_hInnerWndDC);
+                GL.wglMakeCurrent(IntPtr.Zero, IntPtr.Zero);
+                GL.SwapBuffers(this.m_hInnerWndDC);
             }
         }
         public override void Refresh() {
             if (this.m_hInnerWnd != IntPtr.Zero) {
-                NativeMethods.InvalidateRect(this.m_hInnerWnd, null, 1);
+                GL.InvalidateRect(this.m_hInnerWnd, null, 1);
             }
         }
         public override void Invalidate() {
             if (this.m_hInnerWnd != IntPtr.Zero) {
-                NativeMethods.InvalidateRect(this.m_hInnerWnd, null, 1);
+                GL.InvalidateRect(this.m_hInnerWnd, null, 1);
             }
         }
         public override void CaptureMouse() {
             if (this.m_hInnerWnd != IntPtr.Zero) {
-                NativeMethods.SetCapture(this.m_hInnerWnd);
+                GL.SetCapture(this.m_hInnerWnd);
             }
         }
         public override void SetCursor(System.Windows.Forms.Cursor pCursor) {
@@ -367,7 +367,7 @@ namespace Xceed.Chart.GraphicsGL {
         }
         public override void ReleaseMouseCapture() {
             if (this.m_hInnerWnd != IntPtr.Zero) {
-                NativeMethods.ReleaseCapture();
+                GL.ReleaseCapture();
             }
         }
         public IntPtr InnerHWND { get {
@@ -381,10 +381,10 @@ namespace Xceed.Chart.GraphicsGL {
             base.Clear();
         }
         internal override void GetPixelColor(int nX, int nY, IntPtr arrPoint) {
-            NativeMethods.glPixelStorei(3333, 1);
-            NativeMethods.glDisable(3024);
-            NativeMethods.glReadPixels(nX, nY, 1, 1, 6407, 5121, (void*)arrPoint);
-            NativeMethods.glEnable(3024);
+            GL.glPixelStorei(3333, 1);
+            GL.glDisable(3024);
+            GL.glReadPixels(nX, nY, 1, 1, 6407, 5121, (void*)arrPoint);
+            GL.glEnable(3024);
         }
         internal override void GetSurfaceInfo(ref Xceed.Chart.GraphicsGL.GLRenderSurfaceInfo pRenderSurfaceInfo) {
             pRenderSurfaceInfo.m_bRenderToBitmap = false;
@@ -402,7 +402,7 @@ namespace Xceed.Chart.GraphicsGL {
         protected override void OnResize(System.EventArgs e) {
             System.Drawing.Size clientSize = this.OuterControl.ClientSize;
             this.SurfaceDimensions = clientSize;
-            NativeMethods.MoveWindow(this.m_hInnerWnd, 0, 0, clientSize.Width, clientSize.Height, 1);
+            GL.MoveWindow(this.m_hInnerWnd, 0, 0, clientSize.Width, clientSize.Height, 1);
             base.OnResize(e);
         }
         internal static System.Collections.SortedList g_pmapHWNDToRenderSurface = new System.Collections.SortedList();
@@ -440,8 +440,8 @@ namespace Xceed.Chart.GraphicsGL {
             if (this.m_nTextureIndex == 0) {
                 this.GenerateTexture();
             }
-            NativeMethods.glBindTexture(3553, this.m_nTextureIndex);
-            NativeMethods.glEnable(3553);
+            GL.glBindTexture(3553, this.m_nTextureIndex);
+            GL.glEnable(3553);
         }
         public override void Dispose() {
             GC.SuppressFinalize(this);

@@ -147,8 +147,8 @@ namespace GraphicsGL.Tests
         [Fact]
         public void ColourComponentBecomesAUnitFloat()
         {
-            Assert.Equal(0.5f, Module1.Component2Float(127.5f));
-            Assert.Equal(1f, Module1.Component2Float(300));
+            Assert.Equal(0.5f, GL.Component2Float(127.5f));
+            Assert.Equal(1f, GL.Component2Float(300));
         }
 
         [Fact]

@@ -12,7 +12,7 @@ using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.GraphicsGL;
 #pragma warning restore 436
 
-internal unsafe partial class Module1 {
+internal unsafe partial class GL {
 
 	#region WinAPI
 
