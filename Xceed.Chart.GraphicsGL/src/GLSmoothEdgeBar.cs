@@ -129,11 +129,10 @@ namespace Xceed.Chart.GraphicsGL {
 
 		// TopFace.
 		protected unsafe void TopFace(GLSmoothBarRenderInfo* r) {
-			const uint nGLQuads = 7;
 			GL.glNormal3f(0.0f, 1.0f, 0.0f);
 
 			// Top Face.
-			GL.glBegin(nGLQuads);	// Begin Drawing Quads
+			GL.glBegin(GL.GL_QUADS);
 				// Vertex 1.
 				GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fTopMajorLine,
 					(float)r->fFrontMinorLine);
@@ -154,11 +153,10 @@ namespace Xceed.Chart.GraphicsGL {
 
 		// BottomFace.
 		protected unsafe void BottomFace(GLSmoothBarRenderInfo* r) {
-			const uint nGLQuads = 7;
 			GL.glNormal3f(0.0f, -1.0f, 0.0f);
 		
 			// Bottom Face.
-			GL.glBegin(nGLQuads);	// Begin Drawing Quads
+			GL.glBegin(GL.GL_QUADS);
 				// Vertex 4.
 				GL.glVertex3f((float)r->fRightMinorLine, (float)r->fBottomMajorLine,
 					(float)r->fFrontMinorLine);
@@ -247,8 +245,7 @@ namespace Xceed.Chart.GraphicsGL {
 
 		// DrawTopFaceRects.
 		protected unsafe void DrawTopFaceRects(GLSmoothBarRenderInfo* r) {
-			const uint nGLQuads = 7;
-			GL.glBegin(nGLQuads);	// Begin Drawing Quads
+			GL.glBegin(GL.GL_QUADS);
 				// Front And Back Small Rects.
 					GL.glVertex3f((float)r->fLeftMinorLine, (float)r->fTopMajorLine,
 						(float)r->fFrontMajorLine);
@@ -305,9 +302,7 @@ namespace Xceed.Chart.GraphicsGL {
 
 		// DrawBottomFaceRects.
 		protected unsafe void DrawBottomFaceRects(GLSmoothBarRenderInfo* r) {
-			const uint nGLQuads = 7;
-
-			GL.glBegin(nGLQuads);	// Begin Drawing Quads
+			GL.glBegin(GL.GL_QUADS);
 				// Front And Back Small Rects.
 					GL.glVertex3f((float)r->fRightMinorLine, (float)r->fBottomMajorLine, 
 						(float)r->fFrontMajorLine);
