@@ -408,13 +408,13 @@ namespace Xceed.Chart.GraphicsGL {
 					(double)r->fIncrementAngle);
 			}
 
-			float cosine = (float)(vc->x + Math.Cos(fBeginAngle) *
+			float xLast = (float)(vc->x + Math.Cos(fBeginAngle) *
 				(float)r->fEdgeWidth);
 
-			float sine = (float)(vc->z - Math.Sin(fBeginAngle) *
+			float zLast = (float)(vc->z - Math.Sin(fBeginAngle) *
 				(float)r->fEdgeWidth);
 
-			GL.glVertex3f(cosine, vc->y, sine);
+			GL.glVertex3f(xLast, vc->y, zLast);
 			GL.glEnd();	// End Drawing Triangle Fan
 		}
 
@@ -426,36 +426,32 @@ namespace Xceed.Chart.GraphicsGL {
 			GL.glBegin(GL.GL_TRIANGLE_STRIP);
 
 			while (fBeginAngle < fEndAngle) {
-				float varx;
-				float x;
 				float y;
-				varx = (float)((double)0.0);
-				y =  (float)Math.Cos(fBeginAngle);
-				x = (float)Math.Sin(fBeginAngle);
-				GL.glNormal3f(varx, x, -y);
-				x = (float)(vc->y + x * vd->y);
-				y = (float)(vc->z - y * vd->z);
+				float z;
+				z = (float)Math.Cos(fBeginAngle);
+				y = (float)Math.Sin(fBeginAngle);
+				GL.glNormal3f(0, y, -z);
+				y = (float)(vc->y + y * vd->y);
+				z = (float)(vc->z - z * vd->z);
 
-				GL.glVertex3f((float)r->fRightMinorLine, x, y);
-				GL.glVertex3f((float)r->fLeftMinorLine, x, y);
+				GL.glVertex3f(r->fRightMinorLine, y, z);
+				GL.glVertex3f(r->fLeftMinorLine, y, z);
 
 				fBeginAngle = (float)(fBeginAngle + (double)r->fIncrementAngle);
 			}
 
 			unsafe {
-				float varx;
-				float x;
 				float y;
+				float z;
 
-				varx = (float)((double)0.0);
-				y =   (float)Math.Cos(fEndAngle);
-				x = (float)Math.Sin(fEndAngle);
-				GL.glNormal3f(varx, x, -y);
-				x = (float)(vc->y + x * vd->y);
-				y = (float)(vc->z - y * vd->z);
+				z = (float)Math.Cos(fEndAngle);
+				y = (float)Math.Sin(fEndAngle);
+				GL.glNormal3f(0, y, -z);
+				y = (float)(vc->y + y * vd->y);
+				z = (float)(vc->z - z * vd->z);
 
-				GL.glVertex3f((float)r->fRightMinorLine, x, y);
-				GL.glVertex3f((float)r->fLeftMinorLine, x, y);
+				GL.glVertex3f(r->fRightMinorLine, y, z);
+				GL.glVertex3f(r->fLeftMinorLine, y, z);
 			}
 
 			GL.glEnd();	// End Drawing Triangle Strip.
@@ -468,33 +464,29 @@ namespace Xceed.Chart.GraphicsGL {
 			GL.glBegin(GL.GL_TRIANGLE_STRIP);
 
 			while (fBeginAngle < fEndAngle) {
-				float xva;
 				float x;
-				float y;
-				xva = (float)Math.Cos(fBeginAngle);
-				y = (float)((double)0.0);
-				x = -(float)Math.Sin(fBeginAngle);
-				GL.glNormal3f(xva, y, x);
-				xva = (float)(vc->x + xva * vd->x);
-				x = (float)(vc->z + x * vd->z);
-				GL.glVertex3f(xva, (float)r->fTopMinorLine, x);
-				GL.glVertex3f(xva, (float)r->fBottomMinorLine, x);
+				float z;
+				x = (float)Math.Cos(fBeginAngle);
+				z = -(float)Math.Sin(fBeginAngle);
+				GL.glNormal3f(x, 0, z);
+				x = (float)(vc->x + x * vd->x);
+				z = (float)(vc->z + z * vd->z);
+				GL.glVertex3f(x, r->fTopMinorLine, z);
+				GL.glVertex3f(x, r->fBottomMinorLine, z);
 
 				fBeginAngle = (float)(fBeginAngle + r->fIncrementAngle);
 			}
 
 			unsafe {
-				float xva;
 				float x;
-				float y;
-				xva =  (float)Math.Cos(fEndAngle);
-				y = (float)((double)0.0);
-				x = -(float)Math.Sin(fEndAngle);
-				GL.glNormal3f(xva, y, x);
-				xva = (float)(vc->x + xva * vd->x);
-				x = (float)(vc->z + x * vd->z);
-				GL.glVertex3f((float)xva, (float)r->fTopMinorLine, (float)x);
-				GL.glVertex3f((float)xva, (float)r->fBottomMinorLine, (float)x);
+				float z;
+				x = (float)Math.Cos(fEndAngle);
+				z = -(float)Math.Sin(fEndAngle);
+				GL.glNormal3f(x, 0, z);
+				x = (float)(vc->x + x * vd->x);
+				z = (float)(vc->z + z * vd->z);
+				GL.glVertex3f(x, r->fTopMinorLine, z);
+				GL.glVertex3f(x, r->fBottomMinorLine, z);
 			}
 
 			GL.glEnd();	// End Drawing Triangle Strip.
@@ -508,33 +500,29 @@ namespace Xceed.Chart.GraphicsGL {
 			GL.glBegin(GL.GL_TRIANGLE_STRIP);
 
 			while (fBeginAngle < fEndAngle) {
-				float xva;
 				float x;
 				float y;
-				xva = (float)Math.Cos(fBeginAngle);
+				x = (float)Math.Cos(fBeginAngle);
 				y = (float)Math.Sin(fBeginAngle);
-				x = (float)((double)0.0);
-				GL.glNormal3f(xva, y, x);
-				xva = (float)(vc->x + xva * vd->x);
-				x = (float)(vc->y + y * vd->y);
-				GL.glVertex3f(xva, x, (float)r->fFrontMinorLine);
-				GL.glVertex3f(xva, x, (float)r->fBackMinorLine);
+				GL.glNormal3f(x, y, 0);
+				x = (float)(vc->x + x * vd->x);
+				y = (float)(vc->y + y * vd->y);
+				GL.glVertex3f(x, y, r->fFrontMinorLine);
+				GL.glVertex3f(x, y, r->fBackMinorLine);
 
 				fBeginAngle = (float)(fBeginAngle + r->fIncrementAngle);
 			}
 
 			unsafe {
-				float xva;
 				float x;
 				float y;
-				xva =  (float)Math.Cos(fEndAngle);
-				y =  (float)Math.Sin(fEndAngle);
-				x = (float)((double)0.0);
-				GL.glNormal3f(xva, y, x);
-				xva = (float)(vc->x + xva * vd->x);
-				x = (float)(vc->y + y * vd->y);
-				GL.glVertex3f(xva, x, (float)r->fFrontMinorLine);
-				GL.glVertex3f(xva, x, (float)r->fBackMinorLine);
+				x = (float)Math.Cos(fEndAngle);
+				y = (float)Math.Sin(fEndAngle);
+				GL.glNormal3f(x, y, 0);
+				x = (float)(vc->x + x * vd->x);
+				y = (float)(vc->y + y * vd->y);
+				GL.glVertex3f(x, y, r->fFrontMinorLine);
+				GL.glVertex3f(x, y, r->fBackMinorLine);
 			}
 
 			GL.glEnd();	// End Drawing Triangle Strip.
