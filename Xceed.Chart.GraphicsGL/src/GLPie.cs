@@ -16,16 +16,14 @@ namespace Xceed.Chart.GraphicsGL {
         public GLPie() {
 			m_fRadius = 1.0f;
 			m_fDepth = 1.0f;
-			m_fBeginAngle = (float)((double)0);
-            m_fEndAngle = (float)((double)Math.PI);
+			m_fBeginAngle = 0;
+            m_fEndAngle = (float)Math.PI;
             m_nLevelOfDetail = 34;
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void RenderBorder() {
-            float fIncrementAngle;
-
-            fIncrementAngle = GetIncrementAngleFromLOD();
+            float fIncrementAngle = GetIncrementAngleFromLOD();
 
             if (m_pDevice.m_bRenderLinesOnTwoStages == true) {
                 EnableLineColorPass();
@@ -39,9 +37,7 @@ namespace Xceed.Chart.GraphicsGL {
 		// Public Properties.
 		public int LevelOfDetail {
 			get {
-				int nLevelOfDetail;
-				nLevelOfDetail = m_nLevelOfDetail;
-				return nLevelOfDetail;
+				return m_nLevelOfDetail;
 			}
 
 			set {
@@ -67,16 +63,13 @@ namespace Xceed.Chart.GraphicsGL {
 		protected unsafe void GetVectorFromAngle(GLInternalVector* v, float fAngle) {
 			v->x = (float)(Center.x + Math.Cos(fAngle) * m_fRadius);
 			v->y = (float)(Center.y + Math.Sin(fAngle) * m_fRadius);
-			v->z = (float)Center.z;
+			v->z = Center.z;
 		}
 		
 
 		// GetIncrementAngleFromLOD.
 		protected float GetIncrementAngleFromLOD() {
-			float fIncrementAngle;
-			fIncrementAngle =  (float)((float)((double)Math.PI) / (float)m_nLevelOfDetail);
-
-			return fIncrementAngle;
+			return (float)Math.PI / m_nLevelOfDetail;
 		}
 
 
@@ -87,9 +80,9 @@ namespace Xceed.Chart.GraphicsGL {
 
 			GL.CopyVector(v2, v1);
 
-			v2->z = (float)((double)v2->z + (double)fDepth);
-			v1->z = (float)((double)v1->z - (double)fDepth);
-			v3->z = (float)((double)v3->z - (double)fDepth);
+			v2->z += fDepth;
+			v1->z -= fDepth;
+			v3->z -= fDepth;
 
 			m_pDevice.CurrentTexture.SetTextureGenerationPlanes(v1, v2, v3);
 		}

@@ -4,8 +4,6 @@ using Xceed.Chart.GraphicsCore;
 
 namespace Xceed.Chart.GraphicsGL {
 	public partial class GLSmoothEdgeBar : GLEdgeBar {
-		// Continuation Of Protected Variables.
-		// Protected Numeric Types.
 		protected int m_nLevelOfDetail;
 
 		// Public Constructor.
@@ -31,9 +29,7 @@ namespace Xceed.Chart.GraphicsGL {
 		// Public Properties.
 		public int LevelOfDetail {
 			get {
-				int nLevelOfDetail;
-				nLevelOfDetail = m_nLevelOfDetail;
-				return nLevelOfDetail;
+				return m_nLevelOfDetail;
 			}
 
 			set {
@@ -531,11 +527,7 @@ namespace Xceed.Chart.GraphicsGL {
 
 		// GetIncrementAngleFromLOD.
 		protected float GetIncrementAngleFromLOD() {
-			float fIncrementAngle;
-			fIncrementAngle =  (float)((float)((double)Math.PI) /
-				(float)m_nLevelOfDetail);
-
-			return fIncrementAngle;
+			return (float)Math.PI / m_nLevelOfDetail;
 		}
 	}
 }
