@@ -20,8 +20,6 @@ namespace Xceed.Chart.GraphicsGL
 			m_fDepth = 1.0F;
 			m_fRadius = 1.0F;
 			m_nEdgePercent = 25;
-
-			return;
 		}
 
 		public int EdgePercent
@@ -143,9 +141,9 @@ namespace Xceed.Chart.GraphicsGL
 			float depth2 = (float)( m_fDepth / 2.0 );
 
 			GL.CopyVector( v2, v1 );
-			v2->z = (float)( ( double )v2->z + depth2 );
-			v1->z = (float)( ( double )v1->z - depth2 );
-			v3->z = (float)( ( double )v3->z - depth2 );
+			v2->z += depth2;
+			v1->z -= depth2;
+			v3->z -= depth2;
 			this.m_pDevice.CurrentTexture.SetTextureGenerationPlanes( v1, v2, v3 );
 		}
 
@@ -153,8 +151,8 @@ namespace Xceed.Chart.GraphicsGL
 		  GLInternalVector* v,
 		  float fAngle )
 		{
-			v->x = (float)( ( double )this.Center.x + ( double )(float)Math.Cos( ( double )fAngle ) * ( double )this.m_fRadius1 );
-			v->y = (float)( ( double )this.Center.y + ( double )(float)Math.Sin( ( double )fAngle ) * ( double )this.m_fRadius1 );
+			v->x = (float)( Center.x + (float)Math.Cos( fAngle ) * (double)m_fRadius1 );
+			v->y = (float)( Center.y + (float)Math.Sin( fAngle ) * (double)m_fRadius1 );
 			v->z = this.Center.z;
 		}
 
@@ -162,14 +160,14 @@ namespace Xceed.Chart.GraphicsGL
 		  GLInternalVector* v,
 		  float fAngle )
 		{
-			v->x = (float)( ( double )this.Center.x + ( double )(float)Math.Cos( ( double )fAngle ) * ( double )this.m_fRadius );
-			v->y = (float)( ( double )this.Center.y + ( double )(float)Math.Sin( ( double )fAngle ) * ( double )this.m_fRadius );
+			v->x = (float)( Center.x + (float)Math.Cos( fAngle ) * (double)m_fRadius );
+			v->y = (float)( Center.y + (float)Math.Sin( fAngle ) * (double)m_fRadius );
 			v->z = this.Center.z;
 		}
 
 		protected void SetTopEdgeElevations()
 		{
-			m_fElevationAngleBegin = (float)( ( double )Math.PI * 3.0 / 2.0 );
+			m_fElevationAngleBegin = (float)( Math.PI * 3.0 / 2.0 );
 			m_fElevationAngleEnd = (float)( Math.PI * 2.0 );
 		}
 
