@@ -20,20 +20,20 @@ namespace Xceed.Chart.GraphicsGL
 		[EditorBrowsable( EditorBrowsableState.Never )]
 		public override void Render()
 		{
-			float fAngle = GetIncrementAngleFromLOD();
-			float fElevStart = m_fBeginAngle;
-			float fElevEnd = (float)( fElevStart + fAngle );
+			float fIncrementAngle = GetIncrementAngleFromLOD();
+			float fStart = m_fBeginAngle;
+			float fEnd = fStart + fIncrementAngle;
 			
 			if( m_pDevice.CurrentTexture == null )
 			{
-				while( fElevEnd < m_fEndAngle )
+				while( fEnd < m_fEndAngle )
 				{
-					DrawSegmentQuads( fElevStart, fElevEnd );
-					fElevStart = fElevEnd;
-					fElevEnd = (float)( fElevEnd + fAngle );
+					DrawSegmentQuads( fStart, fEnd );
+					fStart = fEnd;
+					fEnd += fIncrementAngle;
 				}
 				
-				DrawSegmentQuads( fElevStart, m_fEndAngle );
+				DrawSegmentQuads( fStart, m_fEndAngle );
 				DrawBeginAngleTap();
 				DrawEndAngleTap();
 			}
@@ -43,14 +43,14 @@ namespace Xceed.Chart.GraphicsGL
 				
 				SetTorusTextureFace();
 				
-				while( fElevEnd < m_fEndAngle )
+				while( fEnd < m_fEndAngle )
 				{
-					DrawSegmentQuads( fElevStart, fElevEnd );
-					fElevStart = fElevEnd;
-					fElevEnd = (float)( fElevEnd + fAngle );
+					DrawSegmentQuads( fStart, fEnd );
+					fStart = fEnd;
+					fEnd += fIncrementAngle;
 				}
 				
-				DrawSegmentQuads( fElevStart, m_fEndAngle );
+				DrawSegmentQuads( fStart, m_fEndAngle );
 				
 				SetTapTextureFace( m_fBeginAngle );
 				DrawBeginAngleTap();
