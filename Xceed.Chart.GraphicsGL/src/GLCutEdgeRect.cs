@@ -20,19 +20,18 @@ namespace Xceed.Chart.GraphicsGL
 		
 		protected float CalcEdgeSize()
 		{
-			float fMinRadius, fRetVal;
+			float fMinRadius;
 			float fEdgeSizeTmp;
 			fMinRadius = ( float )( System.Math.Min( Dimensions.x, Dimensions.y ) / 2 );
 			fEdgeSizeTmp = ( float )( ( ( double )fMinRadius * ( double )m_fEdgePercent ) / 50d );
 			if( fEdgeSizeTmp > fMinRadius )
 			{
-				fRetVal = fMinRadius;
+				return fMinRadius;
 			}
 			else
 			{
-				fRetVal = fEdgeSizeTmp;
+				return fEdgeSizeTmp;
 			}
-			return fRetVal;
 		}
 	}
 	

@@ -21,8 +21,7 @@ namespace Xceed.Chart.GraphicsGL
 			get { return m_nLevelOfDetail; }
 			set
 			{
-				int
-				nMax = 512;
+				int nMax = 512;
 				if( value <= 0 )
 				{
 					value = 1;
@@ -42,7 +41,7 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			v->x = ( float )( Center.x + System.Math.Cos( fAngle ) * ( Dimensions.x / 2 ) );
 			v->y = ( float )( Center.y + System.Math.Sin( fAngle ) * ( Dimensions.y / 2 ) );
-			v->z = ( float )( Center.z );
+			v->z = Center.z;
 		}
 		
 		internal float GetIncrementAngleFromLOD()

@@ -45,7 +45,7 @@ namespace Xceed.Chart.GraphicsGL
 			m_pImageFrameDrawer.m_bDrawFrameBackground = m_bDrawFrameBackground;
 			m_pImageFrameDrawer.m_ImageFrameProperties = m_pImageFrameProperties;
 			m_pImageFrameDrawer.m_Rect = rc;
-			m_pImageFrameDrawer.m_fZ = (float)Center.z;
+			m_pImageFrameDrawer.m_fZ = Center.z;
 			m_pImageFrameDrawer.m_BackgroundRect = m_BackgroundRect;
 			
 			m_pImageFrameDrawer.m_Device = m_pDevice.GraphicsDeviceGDIToTexture.m_pGraphicsDeviceGDI;
@@ -77,7 +77,6 @@ namespace Xceed.Chart.GraphicsGL
 			int nSize;
 			System.Drawing.RectangleF rcBounds = new System.Drawing.RectangleF( (float)( (int)( Center.x - Dimensions.x / 2 ) ),
 				(float)( (int)( Center.y - Dimensions.y / 2 + 0.5 ) ), (float)Dimensions.x, (float)Dimensions.y );
-			;
 			System.Drawing.Color pColorDark = new System.Drawing.Color();
 			System.Drawing.Color pColorLight = new System.Drawing.Color();
 			
@@ -138,14 +137,11 @@ namespace Xceed.Chart.GraphicsGL
 		protected void RenderBevel( ref System.Drawing.RectangleF prcBounds, int nSize, ref System.Drawing.Color pColorLight, ref System.Drawing.Color pColorDark )
 		{
 			int i;
-			GLLineArray pArray = null;
-			pArray = m_pDevice.LineArray;
+			GLLineArray pArray = m_pDevice.LineArray;
 			Vector vTopLeft;
 			Vector vBottomRight;
 			Vector vBottomLeft;
-			float fZ;
-			
-			fZ = (float)Center.z;
+			float fZ = Center.z;
 			
 			vTopLeft.x = prcBounds.Left;
 			vTopLeft.y = prcBounds.Bottom;
@@ -210,12 +206,8 @@ namespace Xceed.Chart.GraphicsGL
 		protected void RenderFrameSize( System.Drawing.RectangleF rcBounds, int nSize )
 		{
 			float x1, x2, y1, y2;
-			GLLineArray pArray = null;
-			float fZ;
-			
-			fZ = (float)Center.z;
-			
-			pArray = m_pDevice.LineArray;
+			GLLineArray pArray = m_pDevice.LineArray;
+			float fZ = Center.z;
 			
 			x1 = rcBounds.Left;
 			y1 = rcBounds.Top;

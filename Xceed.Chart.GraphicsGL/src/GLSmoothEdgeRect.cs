@@ -31,8 +31,7 @@ namespace Xceed.Chart.GraphicsGL
 			get { return m_nLevelOfDetail; }
 			set
 			{
-				int
-				nMax = 64;
+				int nMax = 64;
 				if( value <= 0 )
 				{
 					value = 1;
