@@ -13,7 +13,7 @@ namespace Xceed.Chart.GraphicsGL {
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void RenderBorder() {
             unsafe {
-                if (m_pDevice.m_bRenderLinesOnTwoStages == true) {
+                if (m_pDevice.m_bRenderLinesOnTwoStages) {
                     EnableColorAndDepth();
                 }
 
@@ -40,7 +40,7 @@ namespace Xceed.Chart.GraphicsGL {
 			unsafe {
 				GL.glDepthRange(0.0, 0.999);
 
-                if(m_pDevice.m_bRenderLinesOnTwoStages == true) {
+                if(m_pDevice.m_bRenderLinesOnTwoStages) {
                     EnableLineColorPass();
                     GL.glBegin(GL.GL_LINES);
                     GL.glVertex3f(v1.x, v1.y, v1.z);

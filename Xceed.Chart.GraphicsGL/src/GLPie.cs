@@ -25,7 +25,7 @@ namespace Xceed.Chart.GraphicsGL {
         public override void RenderBorder() {
             float fIncrementAngle = GetIncrementAngleFromLOD();
 
-            if (m_pDevice.m_bRenderLinesOnTwoStages == true) {
+            if (m_pDevice.m_bRenderLinesOnTwoStages) {
                 EnableLineColorPass();
                 WireBorders(fIncrementAngle);
                 EnableLineDepthPass();

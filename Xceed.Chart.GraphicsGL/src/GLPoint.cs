@@ -16,8 +16,6 @@ namespace Xceed.Chart.GraphicsGL
 		public GLPoint()
 		{
 			m_fPointSize = 1;
-
-			return;
 		}
 
 		[EditorBrowsable( EditorBrowsableState.Never )]
@@ -25,7 +23,7 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			GL.glPointSize( m_fPointSize );
 
-			if( m_pDevice.m_bRenderLinesOnTwoStages == true )
+			if( m_pDevice.m_bRenderLinesOnTwoStages )
 			{
 				GLPrimitive.EnableColorAndDepth();
 			}
@@ -52,7 +50,7 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			GL.glPointSize( fPointSize );
 
-			if( m_pDevice.m_bRenderLinesOnTwoStages == true )
+			if( m_pDevice.m_bRenderLinesOnTwoStages )
 			{
 				GLPrimitive.EnableColorAndDepth();
 			}

@@ -9,7 +9,7 @@ namespace Xceed.Chart.GraphicsGL {
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void Render() {
             unsafe {
-                if (m_pDevice.m_bRenderNormals == true) {
+                if (m_pDevice.m_bRenderNormals) {
                     Vector v, v1v2 = new Vector(), v2v1 = new Vector(), v2v3 = new Vector();
 
                     v1v2.Subtract(ref v4, ref v2);
@@ -48,7 +48,7 @@ namespace Xceed.Chart.GraphicsGL {
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void RenderBorder() {
             unsafe {
-                if(m_pDevice.m_bRenderLinesOnTwoStages == true) {
+                if(m_pDevice.m_bRenderLinesOnTwoStages) {
                     EnableLineColorPass();
                     GL.glBegin(GL.GL_LINE_LOOP);
                     GL.glVertex3f(v1.x, v1.y, v1.z);
@@ -94,23 +94,23 @@ namespace Xceed.Chart.GraphicsGL {
             
             GL.glNormal3f(0.0f, 1.0f, 0.0f);
             GL.glBegin(GL.GL_QUADS);
-            GL.glVertex3f(x2, (float)y2, z3);
-            GL.glVertex3f(x3, (float)y2, z3);
+            GL.glVertex3f(x2, y2, z3);
+            GL.glVertex3f(x3, y2, z3);
             GL.glVertex3f(x_minus_offset, y, z_minus_offset);
             GL.glVertex3f(x_plus_offset, y, z_minus_offset);
 
-            GL.glVertex3f(x3, (float)y2, z3);
-            GL.glVertex3f(x3, (float)y2, z2);
+            GL.glVertex3f(x3, y2, z3);
+            GL.glVertex3f(x3, y2, z2);
             GL.glVertex3f(x_minus_offset, y, z_plus_offset);
             GL.glVertex3f(x_minus_offset, y, z_minus_offset);
 
-            GL.glVertex3f(x3, (float)y2, z2);
-            GL.glVertex3f(x2, (float)y2, z2);
+            GL.glVertex3f(x3, y2, z2);
+            GL.glVertex3f(x2, y2, z2);
             GL.glVertex3f(x_plus_offset, y, z_plus_offset);
             GL.glVertex3f(x_minus_offset, y, z_plus_offset);
 
-            GL.glVertex3f(x2, (float)y2, z2);
-            GL.glVertex3f(x2, (float)y2, z3);
+            GL.glVertex3f(x2, y2, z2);
+            GL.glVertex3f(x2, y2, z3);
             GL.glVertex3f(x_plus_offset, y, z_minus_offset);
             GL.glVertex3f(x_plus_offset, y, z_plus_offset);
             

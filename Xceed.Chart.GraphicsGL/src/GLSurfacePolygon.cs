@@ -18,7 +18,7 @@ namespace Xceed.Chart.GraphicsGL
 
 		public void BeginLines()
 		{
-			if( m_pDevice.m_bRenderLinesOnTwoStages == true )
+			if( m_pDevice.m_bRenderLinesOnTwoStages )
 			{
 				GLPrimitive.EnableColorAndDepth();
 			}

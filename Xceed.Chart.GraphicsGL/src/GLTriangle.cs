@@ -13,7 +13,7 @@ namespace Xceed.Chart.GraphicsGL {
         public override void Render() {
 			unsafe {
 				Vector v = new Vector();
-				if(m_pDevice.m_bRenderNormals == true) {
+				if(m_pDevice.m_bRenderNormals) {
 					v.CalculateNormal(ref v1, ref v2, ref v3);
 					GL.glNormal3f(v.x, v.y, v.z);
 				}
@@ -29,7 +29,7 @@ namespace Xceed.Chart.GraphicsGL {
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void RenderBorder() {
             unsafe {
-                if (m_pDevice.m_bRenderLinesOnTwoStages == true) {
+                if (m_pDevice.m_bRenderLinesOnTwoStages) {
                     EnableLineColorPass();
                     GL.glBegin(GL.GL_LINE_LOOP);
                     GL.glVertex3f(v1.x, v1.y, v1.z);
