@@ -14,12 +14,9 @@ namespace Xceed.Chart.GraphicsGL
 				//	normal
 				Vector vNormal = new Vector();
 				
-				Vector vSub1;
-				Vector vSub2;
-				Vector vS;
-				vSub1 = new Vector();
-				vSub2 = new Vector();
-				vS = new Vector();
+				Vector vSub1 = new Vector();
+				Vector vSub2 = new Vector();
+				Vector vS = new Vector();
 				
 				vS.Subtract( ref v4, ref v2 );
 				vSub2.Subtract( ref v1, ref v2 );

@@ -10,18 +10,18 @@ namespace Xceed.Chart.GraphicsGL
 		[EditorBrowsable( EditorBrowsableState.Never )]
 		public override void Render()
 		{
-			Vector vTmp = new Vector();
+			Vector vNormal = new Vector();
 			if( m_pDevice.m_bRenderNormals )
 			{
-				vTmp.CalculateNormal( ref v1, ref v2, ref v3 );
-				GL.glNormal3f( vTmp.x, vTmp.y, vTmp.z );
+				vNormal.CalculateNormal( ref v1, ref v2, ref v3 );
+				GL.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
 				GL.glBegin( GL.GL_TRIANGLES );
 				GL.glVertex3f( v1.x, v1.y, v1.z );
 				GL.glVertex3f( v2.x, v2.y, v2.z );
 				GL.glVertex3f( v3.x, v3.y, v3.z );
 				
-				vTmp.Invert();
-				GL.glNormal3f( vTmp.x, vTmp.y, vTmp.z );
+				vNormal.Invert();
+				GL.glNormal3f( vNormal.x, vNormal.y, vNormal.z );
 				GL.glVertex3f( v1.x, v1.y, v1.z );
 				GL.glVertex3f( v3.x, v3.y, v3.z );
 				GL.glVertex3f( v2.x, v2.y, v2.z );
