@@ -90,7 +90,7 @@ namespace Xceed.Chart.GraphicsGL {
 					if (r->fBottomEdgeHeight == 0.0) {
 						r->fTopEdgeHeight = Dimensions.y;
 					} else {
-						r->fBottomEdgeHeight = (float)((double)Dimensions.y / 2.0);
+						r->fBottomEdgeHeight = Dimensions.y / 2;
 						r->fTopEdgeHeight = r->fBottomEdgeHeight;
 					}
 				}
@@ -100,26 +100,20 @@ namespace Xceed.Chart.GraphicsGL {
 				// Calculate Horizontal Dimensions.
 				r->fLeftMajorLine = (float)(Center.x - Dimensions.x / 2.0);
 				r->fRightMajorLine = (float)(Center.x + Dimensions.x / 2.0);
-				r->fLeftMinorLine = (float)((double)r->fLeftMajorLine +
-					(double)r->fEdgeWidth);
-				r->fRightMinorLine = (float)((double)r->fRightMajorLine -
-					(double)r->fEdgeWidth);
+				r->fLeftMinorLine = r->fLeftMajorLine + r->fEdgeWidth;
+				r->fRightMinorLine = r->fRightMajorLine - r->fEdgeWidth;
 
 				// Calculate Vertical Dimensions.
 				r->fBottomMajorLine = (float)(Center.y - Dimensions.y / 2.0);
 				r->fTopMajorLine = (float)(Center.y + Dimensions.y / 2.0);
-				r->fBottomMinorLine = (float)((double)r->fBottomMajorLine 
-					+ (double)r->fBottomEdgeHeight);
-				r->fTopMinorLine = (float)((double)r->fTopMajorLine - 
-					(double)r->fTopEdgeHeight);
+				r->fBottomMinorLine = r->fBottomMajorLine + r->fBottomEdgeHeight;
+				r->fTopMinorLine = r->fTopMajorLine - r->fTopEdgeHeight;
 
 				// Calculate Depth.
 				r->fFrontMajorLine = (float)(Center.z + Dimensions.z / 2.0);
 				r->fBackMajorLine = (float)(Center.z - Dimensions.z / 2.0);
-				r->fFrontMinorLine = (float)((double)r->fFrontMajorLine -
-					(double)r->fEdgeWidth);
-				r->fBackMinorLine = (float)((double)r->fBackMajorLine +
-					(double)r->fEdgeWidth);
+				r->fFrontMinorLine = r->fFrontMajorLine - r->fEdgeWidth;
+				r->fBackMinorLine = r->fBackMajorLine + r->fEdgeWidth;
 			}
 		}
 
@@ -369,7 +363,7 @@ namespace Xceed.Chart.GraphicsGL {
 					(float)r->fEdgeWidth;
 
 				GL.glVertex3f(x, vc->y, z);
-				fBeginAngle = (float)((double)fBeginAngle + (double)r->fIncrementAngle);
+				fBeginAngle += r->fIncrementAngle;
 			}
 
 			unsafe {
@@ -400,8 +394,7 @@ namespace Xceed.Chart.GraphicsGL {
 				x = (float)(vc->x + Math.Cos(fEndAngle) * r->fEdgeWidth);
 				z = (float)(vc->z - Math.Sin(fEndAngle) * r->fEdgeWidth); 
 				GL.glVertex3f(x, vc->y, z);
-				fEndAngle = (float)((double)fEndAngle -
-					(double)r->fIncrementAngle);
+				fEndAngle -= r->fIncrementAngle;
 			}
 
 			float xLast = (float)(vc->x + Math.Cos(fBeginAngle) *
@@ -433,7 +426,7 @@ namespace Xceed.Chart.GraphicsGL {
 				GL.glVertex3f(r->fRightMinorLine, y, z);
 				GL.glVertex3f(r->fLeftMinorLine, y, z);
 
-				fBeginAngle = (float)(fBeginAngle + (double)r->fIncrementAngle);
+				fBeginAngle += r->fIncrementAngle;
 			}
 
 			unsafe {
@@ -470,7 +463,7 @@ namespace Xceed.Chart.GraphicsGL {
 				GL.glVertex3f(x, r->fTopMinorLine, z);
 				GL.glVertex3f(x, r->fBottomMinorLine, z);
 
-				fBeginAngle = (float)(fBeginAngle + r->fIncrementAngle);
+				fBeginAngle += r->fIncrementAngle;
 			}
 
 			unsafe {
@@ -506,7 +499,7 @@ namespace Xceed.Chart.GraphicsGL {
 				GL.glVertex3f(x, y, r->fFrontMinorLine);
 				GL.glVertex3f(x, y, r->fBackMinorLine);
 
-				fBeginAngle = (float)(fBeginAngle + r->fIncrementAngle);
+				fBeginAngle += r->fIncrementAngle;
 			}
 
 			unsafe {
