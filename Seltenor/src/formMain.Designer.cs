@@ -552,7 +552,7 @@ namespace Seltenor
          this.btnStartRecording.Location = new System.Drawing.Point(352, 4);
          this.btnStartRecording.Name = "btnStartRecording";
          this.btnStartRecording.Size = new System.Drawing.Size(120, 26);
-         this.btnStartRecording.Click += new System.EventHandler(this.buttonX15_Click);
+         this.btnStartRecording.Click += new System.EventHandler(this.btnStartRecording_Click);
          this.btnRealPauseUpdate.Enabled = false;
          this.btnRealPauseUpdate.Location = new System.Drawing.Point(478, 4);
          this.btnRealPauseUpdate.Name = "btnRealPauseUpdate";

@@ -1863,7 +1863,7 @@ namespace Seltenor
             chartReplay.Height = panelReplayGraph.Height - 45;
             gcReplayRight.Height = panelReplayGraph.Height - 45;
 
-            UpdateDateCheckBox();
+            UpdateDateComboBox();
          }
       }
 
@@ -2126,7 +2126,7 @@ namespace Seltenor
 
             System.Threading.Thread.Sleep(120);
 
-            int sleepSecond = System.Convert.ToInt32(Program.TimeSpanForRealTime * 1000) - 140;
+            int sleepMilliseconds = System.Convert.ToInt32(Program.TimeSpanForRealTime * 1000) - 140;
             while (realExecute)
             {
                tempCurrentRecord = new CurrentRecord();
@@ -2171,7 +2171,7 @@ namespace Seltenor
                }
 
                bwRealTime.ReportProgress(0, tempCurrentRecord);
-               System.Threading.Thread.Sleep(sleepSecond);
+               System.Threading.Thread.Sleep(sleepMilliseconds);
             }
          }
          else
@@ -2297,7 +2297,7 @@ namespace Seltenor
       /// then on, bwRealTime_ProgressChanged passes startSave as true with every reading. The
       /// record button stays disabled until the recording is paused.
       /// </summary>
-      private void buttonX15_Click(object sender, EventArgs e)
+      private void btnStartRecording_Click(object sender, EventArgs e)
       {
          if (!KCommon.Connected && !simlateRun)
          {
@@ -3282,7 +3282,7 @@ namespace Seltenor
       /// Binds the replay date combo to the dates of stored recordings; the recording list follows
       /// through cboReplayDate_SelectedIndexChanged.
       /// </summary>
-      private void UpdateDateCheckBox()
+      private void UpdateDateComboBox()
       {
          System.Data.DataTable dt = Seltenor.Helper.SQLiteHelper.GetRecordTitlesDatePick();
          cboReplayDate.DisplayMember = "DatePick";
@@ -3492,7 +3492,7 @@ namespace Seltenor
          if (MessageBox.Show(string.Format(Program.RM.GetString("g166"), cboReplayRecords.Text), lblTitle.Text, MessageBoxButtons.YesNo) == DialogResult.Yes)//delete
          {
             Seltenor.Helper.SQLiteHelper.DeleteReplayStoreData(cboReplayRecords.SelectedValue.ToString());
-            UpdateDateCheckBox();
+            UpdateDateComboBox();
          }
       }
 
