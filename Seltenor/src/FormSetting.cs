@@ -101,7 +101,7 @@ namespace Seltenor
 
 		#region Public Properties
 
-		public bool IsSimilateRun { get; set; }
+		public bool IsSimulateRun { get; set; }
 
 		#endregion
 

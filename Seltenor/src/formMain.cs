@@ -301,7 +301,7 @@ namespace Seltenor
       /// True while the simulator feeds random readings. It lets start-measuring and
       /// start-recording proceed without a connection, and both connect and disconnect clear it.
       /// </summary>
-      private bool simlateRun = false;
+      private bool simulateRun = false;
       /// <summary>
       /// GUID of the recording in progress. It is created when recording starts, tags each stored
       /// reading and identifies the title row that is named on pause.
@@ -317,7 +317,7 @@ namespace Seltenor
       /// Complete point table of the selected trend curve. Range filtering on the bottom gauge
       /// always starts from this copy, so narrowing and then widening the range never loses rows.
       /// </summary>
-      private System.Data.DataTable tempTreadGraph = new System.Data.DataTable();
+      private System.Data.DataTable tempTrendGraph = new System.Data.DataTable();
 
       /// <summary>
       /// Order matters here. Controls must exist before SwitchLanguage writes their text, and the
@@ -466,7 +466,7 @@ namespace Seltenor
          FormCreateProfile form = new FormCreateProfile();
          if (form.ShowDialog() == DialogResult.OK)
          {
-            RefreshProfilLocalTreeRoot();
+            RefreshProfileLocalTreeRoot();
          }
       }
 
@@ -525,7 +525,7 @@ namespace Seltenor
          {
             Seltenor.Helper.SQLiteHelper.DeleteProfile(atProfileLocalName.SelectedNode.DataKeyString);
 
-            RefreshProfilLocalTreeRoot();
+            RefreshProfileLocalTreeRoot();
          }
       }
 
@@ -795,7 +795,7 @@ namespace Seltenor
       /// Each node's DataKeyString is its own text, which atProfileLocalName_AfterExpand passes on
       /// to look up the level-2 names.
       /// </summary>
-      private void RefreshProfilLocalTreeRoot()
+      private void RefreshProfileLocalTreeRoot()
       {
          System.Data.DataTable dtLevel1 = Seltenor.Helper.SQLiteHelper.ReturnUniqueProfileLevel1Name();
          atProfileLocalName.Nodes.Clear();
@@ -829,10 +829,10 @@ namespace Seltenor
 
             if (level == 0)
             {
-               System.Data.DataTable dtLaeverl2 = Seltenor.Helper.SQLiteHelper.ReturnUniqueProfileLevel2Names(e.Node.DataKeyString);
+               System.Data.DataTable dtLevel2 = Seltenor.Helper.SQLiteHelper.ReturnUniqueProfileLevel2Names(e.Node.DataKeyString);
                e.Node.Nodes.Clear();
 
-               foreach (System.Data.DataRow row in dtLaeverl2.Rows)
+               foreach (System.Data.DataRow row in dtLevel2.Rows)
                {
                   DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
                   node.FullRowBackground = true;
@@ -1007,12 +1007,12 @@ namespace Seltenor
             Seltenor.DB.Profile dbProfile = Seltenor.Helper.SQLiteHelper.ReturnProfile(guid);
 
 
-            string filenanme = "";
+            string fileName = "";
             SFD.FileName = "";
             SFD.Filter = "*.CSV|*.CSV";
             if (SFD.ShowDialog() == DialogResult.OK)
             {
-               filenanme = SFD.FileName;
+               fileName = SFD.FileName;
             }
             else
             {
@@ -1020,7 +1020,7 @@ namespace Seltenor
             }
 
             // Create and Write the CSV file that receives your exported data.
-            using (StreamWriter output = new StreamWriter(filenanme, false, System.Text.Encoding.UTF8))
+            using (StreamWriter output = new StreamWriter(fileName, false, System.Text.Encoding.UTF8))
             {
                output.WriteLine(Program.RM.GetString("g192"));
 
@@ -1036,9 +1036,9 @@ namespace Seltenor
                string tempTransEn;
                string tempBackComp;
                string tempBackCompEn;
-               string tempHighAlam;
+               string tempHighAlarm;
                string tempHighAlarmEn;
-               string tempLowAlam;
+               string tempLowAlarm;
                string tempLowAlarmEn;
 
                // Each test point adds one row per stored value. A point without stored readings
@@ -1051,10 +1051,10 @@ namespace Seltenor
                   tempBackCompEn = tp.BackgroundCompensationEnabled.ToString();
                   tempBackComp = tp.DisplayBackgroundCompensation;
 
-                  tempHighAlam = tp.DisplayHighAlarm;
+                  tempHighAlarm = tp.DisplayHighAlarm;
                   tempHighAlarmEn = tp.HighAlarmEnable.ToString();
 
-                  tempLowAlam = tp.DisplayLowAlarm;
+                  tempLowAlarm = tp.DisplayLowAlarm;
                   tempLowAlarmEn = tp.LowAlarmEnable.ToString();
 
                   foreach (ProfileTestPointValue tpv in tp.ProfilePointValue)
@@ -1070,7 +1070,7 @@ namespace Seltenor
                      output.WriteLine(level1 + "," + level2 + "," + tempNumStr + "," + tempTemp + "," + tempTempType
                         + "," + tempReadtime + "," + tempEmiss + "," +
                         tempTransEn + "," + tempTrans + "," + tempBackCompEn + "," + tempBackComp + "," +
-                        tempHighAlam + "," + tempHighAlarmEn + "," + tempLowAlam + "," + tempLowAlarmEn);
+                        tempHighAlarm + "," + tempHighAlarmEn + "," + tempLowAlarm + "," + tempLowAlarmEn);
                   }
 
                   // The writer is flushed once per test point rather than once per row.
@@ -1079,7 +1079,7 @@ namespace Seltenor
             }
 
             // Process.Start on a directory path opens that folder through the shell.
-            System.Diagnostics.Process.Start(Path.GetDirectoryName(filenanme));
+            System.Diagnostics.Process.Start(Path.GetDirectoryName(fileName));
          }
          else
          {
@@ -1683,7 +1683,7 @@ namespace Seltenor
             Seltenor.Helper.SQLiteHelper.AddConnectionHistory(model, Program.GrampusMeterSN);
             lblModel.Text = String.Format(Program.RM.GetString("g074"), model.ModelName, Program.GrampusMeterSN);
             // A real connection ends simulation mode.
-            simlateRun = false;
+            simulateRun = false;
          }
       }
 
@@ -1694,7 +1694,7 @@ namespace Seltenor
          // still run.
          try
          {
-            simlateRun = false;
+            simulateRun = false;
 
             if (Program.CurrentPort != null && Program.CurrentPort.IsOpen)
             {
@@ -1818,7 +1818,7 @@ namespace Seltenor
          {
             epProfileDevice.Expanded = false;
             epProfileLocal.Height = superTabProfile.Height - epProfileDevice.TitleHeight - 1;
-            RefreshProfilLocalTreeRoot();
+            RefreshProfileLocalTreeRoot();
          }
       }
 
@@ -1900,13 +1900,13 @@ namespace Seltenor
             return;
          }
 
-         string filenanme = "";
+         string fileName = "";
 
          SFD.FileName = "";
          SFD.Filter = "*.CSV|*.CSV";
          if (SFD.ShowDialog() == DialogResult.OK)
          {
-            filenanme = SFD.FileName;
+            fileName = SFD.FileName;
          }
          else
          {
@@ -1918,7 +1918,7 @@ namespace Seltenor
             decimal tempDecimal;
 
             // Create and Write the CSV file that receives your exported data.
-            using (StreamWriter output = new StreamWriter(filenanme, false, System.Text.Encoding.UTF8))
+            using (StreamWriter output = new StreamWriter(fileName, false, System.Text.Encoding.UTF8))
             {
                output.WriteLine(Program.RM.GetString("g168") + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                output.WriteLine(Program.RM.GetString("g169") + Program.TimeSpanForRealTime + "s");
@@ -2012,7 +2012,7 @@ namespace Seltenor
          else
          {
             // Create and Write the CSV file that receives your exported data.
-            using (StreamWriter output = new StreamWriter(filenanme, false, System.Text.Encoding.UTF8))
+            using (StreamWriter output = new StreamWriter(fileName, false, System.Text.Encoding.UTF8))
             {
                output.WriteLine(Program.RM.GetString("g168") + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                output.WriteLine(Program.RM.GetString("g169") + Program.TimeSpanForRealTime + "s");
@@ -2021,15 +2021,15 @@ namespace Seltenor
          }
 
          //Export
-         Seltenor.Helper.CSVHelper.ExportRealTimeToCSV(filenanme);
+         Seltenor.Helper.CSVHelper.ExportRealTimeToCSV(fileName);
 
-         System.Diagnostics.Process.Start(Path.GetDirectoryName(filenanme));
+         System.Diagnostics.Process.Start(Path.GetDirectoryName(fileName));
       }
 
       //open test simulator
       private void toolStripMenuSimulator_Click(object sender, EventArgs e)
       {
-         // Starts polling without a device. Setting simlateRun before RunWorkerAsync makes
+         // Starts polling without a device. Setting simulateRun before RunWorkerAsync makes
          // bwRealTime_DoWork take its random-value branch. Unlike btnDisplayStartMeasuring_Click,
          // it does not clear the stored real-time records. While polling runs it refuses.
          if (RefusedWhileMeasuring())
@@ -2038,7 +2038,7 @@ namespace Seltenor
          }
          WaitForRealTimeWorkerToEnd();
 
-         simlateRun = true;
+         simulateRun = true;
 
          btnDisplayEndMeasuring.Enabled = true;
          btnDisplayStartMeasuring.Enabled = false;
@@ -2105,7 +2105,7 @@ namespace Seltenor
       /// </summary>
       private void bwRealTime_DoWork(object sender, DoWorkEventArgs e)
       {
-         if (!simlateRun)
+         if (!simulateRun)
          {
             //send Unit comand
             double lowestTemp;
@@ -2240,7 +2240,7 @@ namespace Seltenor
       /// </summary>
       private void btnDisplayStartMeasuring_Click(object sender, EventArgs e)
       {
-         if (!KCommon.Connected && !simlateRun)
+         if (!KCommon.Connected && !simulateRun)
          {
             MessageBox.Show(Program.RM.GetString("g248"));
             return;
@@ -2299,7 +2299,7 @@ namespace Seltenor
       /// </summary>
       private void btnStartRecording_Click(object sender, EventArgs e)
       {
-         if (!KCommon.Connected && !simlateRun)
+         if (!KCommon.Connected && !simulateRun)
          {
             MessageBox.Show(Program.RM.GetString("g248"));
             return;
@@ -2627,7 +2627,7 @@ namespace Seltenor
       /// Shows the clicked curve's settings and points. Emissivity and transmittance are scaled as
       /// in the profile download, so 950 shows 0.95 and 855 shows 85.5%. The interval is in
       /// milliseconds, so 1500 shows 1.5s. The point column is renumbered 1, 2, 3 in list order
-      /// rather than taken from each record's PointNum. The table is kept in tempTreadGraph for
+      /// rather than taken from each record's PointNum. The table is kept in tempTrendGraph for
       /// gcTrendBottom_PointerChanged. It is drawn with setXScope true, which also rescales the
       /// right gauge.
       /// </summary>
@@ -2657,7 +2657,7 @@ namespace Seltenor
             dr[2] = tcr.Temperature;
             dt.Rows.Add(dr);
          }
-         tempTreadGraph = dt;
+         tempTrendGraph = dt;
          LoadDataToTrendChart(dt, true);
          dgTrend.DataSource = dt;
          dgTrend.Refresh();
@@ -2696,13 +2696,13 @@ namespace Seltenor
             return;
          }
 
-         string filenanme = "";
+         string fileName = "";
 
          SFD.FileName = "";
          SFD.Filter = "*.CSV|*.CSV";
          if (SFD.ShowDialog() == DialogResult.OK)
          {
-            filenanme = SFD.FileName;
+            fileName = SFD.FileName;
          }
          else
          {
@@ -2711,8 +2711,8 @@ namespace Seltenor
 
          Seltenor.DB.TrendCurvePointer tcp = (TrendCurvePointer)atTrendTime.SelectedNode.DataKey;
 
-         Seltenor.Helper.CSVHelper.ExportTrendToCSV(filenanme, tcp);
-         System.Diagnostics.Process.Start(Path.GetDirectoryName(filenanme));
+         Seltenor.Helper.CSVHelper.ExportTrendToCSV(fileName, tcp);
+         System.Diagnostics.Process.Start(Path.GetDirectoryName(fileName));
       }
 
       /// <summary>
@@ -2923,15 +2923,15 @@ namespace Seltenor
       {
          //ReLoad the chart
 
-         System.Data.DataTable tempTable = tempTreadGraph.Clone();
+         System.Data.DataTable tempTable = tempTrendGraph.Clone();
          // Pointer values are truncated to whole point numbers and the range is inclusive, so 10.7
          // to 20.2 keeps points 10 through 20. Rows are copied from the full table in
-         // tempTreadGraph. An empty selection leaves the chart as it was, and the redraw passes
+         // tempTrendGraph. An empty selection leaves the chart as it was, and the redraw passes
          // false so the right gauge is not reset.
          int min = (int)((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value;
          int max = (int)((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value;
 
-         foreach (System.Data.DataRow dr in tempTreadGraph.Rows)
+         foreach (System.Data.DataRow dr in tempTrendGraph.Rows)
          {
             if (min <= System.Convert.ToInt32(dr["mPoint"]) && System.Convert.ToInt32(dr["mPoint"]) <= max)
             {
@@ -3167,21 +3167,21 @@ namespace Seltenor
       /// </summary>
       private void btnBasicExport_Click(object sender, EventArgs e)
       {
-         string filenanme = "";
+         string fileName = "";
 
          SFD.FileName = "";
          SFD.Filter = "*.CSV|*.CSV";
          if (SFD.ShowDialog() == DialogResult.OK)
          {
-            filenanme = SFD.FileName;
+            fileName = SFD.FileName;
          }
          else
          {
             return;
          }
          //Export
-         Seltenor.Helper.CSVHelper.ExportBasicToCSV(filenanme);
-         System.Diagnostics.Process.Start(Path.GetDirectoryName(filenanme));
+         Seltenor.Helper.CSVHelper.ExportBasicToCSV(fileName);
+         System.Diagnostics.Process.Start(Path.GetDirectoryName(fileName));
       }
 
       /// <summary>
@@ -3219,13 +3219,13 @@ namespace Seltenor
       /// </summary>
       private void btnReplayExport_Click(object sender, EventArgs e)
       {
-         string filenanme = "";
+         string fileName = "";
 
          SFD.FileName = "";
          SFD.Filter = "*.CSV|*.CSV";
          if (SFD.ShowDialog() == DialogResult.OK)
          {
-            filenanme = SFD.FileName;
+            fileName = SFD.FileName;
          }
          else
          {
@@ -3236,7 +3236,7 @@ namespace Seltenor
          DataTable replayData = Seltenor.Helper.SQLiteHelper.ReturnRealRecord(recordedTitleID);
 
          // Create and Write the CSV file that receives your exported data.
-         using (StreamWriter output = new StreamWriter(filenanme, false, System.Text.Encoding.UTF8))
+         using (StreamWriter output = new StreamWriter(fileName, false, System.Text.Encoding.UTF8))
          {
             if (tempData.Rows.Count > 0)
             {
@@ -3273,7 +3273,7 @@ namespace Seltenor
             }
          }
 
-         System.Diagnostics.Process.Start(Path.GetDirectoryName(filenanme));
+         System.Diagnostics.Process.Start(Path.GetDirectoryName(fileName));
       }
 
 

@@ -149,7 +149,7 @@ namespace Seltenor.Tests
             SQLiteHelper.UpdateProfileToDB(guid, 2, "0.70", "75.5%", "45.5C", "1800.0C", "450.0C", false, false, false, true);
             Seltenor.DB.Profile uploaded = SQLiteHelper.ReturnProfile(guid);
 
-            Call(form, "RefreshProfilLocalTreeRoot");
+            Call(form, "RefreshProfileLocalTreeRoot");
             AdvTree local = Field<AdvTree>(form, "atProfileLocalName");
             Node group = local.Nodes.Cast<Node>().Single(n => n.Text == "UPL");
             group.Expanded = true;
