@@ -144,7 +144,7 @@ namespace Seltenor
             // PDFHelper calls the report of a whole profile MODEL.
             PDFHelper.ThisReportType = ShowReportType == ReportType.PROFILES ? ReportType.MODEL : ShowReportType;
             PDFHelper.CoverMainTitle = txtCoverTitle.Text;
-            PDFHelper.CoverSubTilte = txtCoverSubtitle.Text.Length > 0 ? txtCoverSubtitle.Text : null;
+            PDFHelper.CoverSubTitle = txtCoverSubtitle.Text.Length > 0 ? txtCoverSubtitle.Text : null;
             PDFHelper.CoverAuthor = txtCoverAuthor.Text.Length > 0 ? txtCoverAuthor.Text : null;
             PDFHelper.CoverImagePath = txtCoverImage.Text;
             PDFHelper.PrintSummary = chkSummary.Checked;

@@ -2248,7 +2248,7 @@ namespace Seltenor
 
          WaitForRealTimeWorkerToEnd();
 
-         Seltenor.Helper.SQLiteHelper.RemoveEverytingFromReal();
+         Seltenor.Helper.SQLiteHelper.RemoveEverythingFromReal();
 
          Program.SendData("$Cq");
          System.Threading.Thread.Sleep(200);
@@ -3295,7 +3295,7 @@ namespace Seltenor
       /// </summary>
       private void cboReplayDate_SelectedIndexChanged(object sender, EventArgs e)
       {
-         System.Data.DataTable dt = Seltenor.Helper.SQLiteHelper.GetRecordGraphNameBasicOnDatePic(cboReplayDate.Text);
+         System.Data.DataTable dt = Seltenor.Helper.SQLiteHelper.GetRecordGraphNameBasedOnDatePick(cboReplayDate.Text);
          cboReplayRecords.DataSource = dt;
          cboReplayRecords.DisplayMember = "GraphName";
          cboReplayRecords.ValueMember = "ID";

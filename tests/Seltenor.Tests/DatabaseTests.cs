@@ -87,7 +87,7 @@ namespace Seltenor.Tests
         [Fact]
         public void LiveReadingsAndARecordingAreStoredNamedReplayedAndDeleted()
         {
-            SQLiteHelper.RemoveEverytingFromReal();
+            SQLiteHelper.RemoveEverythingFromReal();
             string id = KCommon.CreateGUID();
             SQLiteHelper.AddRealTitle(id);
             DateTime start = DateTime.Now;
@@ -107,7 +107,7 @@ namespace Seltenor.Tests
 
             string day = title.Rows[0]["DatePick"].ToString();
             Assert.Contains(day, SQLiteHelper.GetRecordTitlesDatePick().Rows.Cast<DataRow>().Select(r => r["DatePick"].ToString()));
-            Assert.Contains(id, SQLiteHelper.GetRecordGraphNameBasicOnDatePic(day).Rows.Cast<DataRow>().Select(r => r["ID"].ToString()));
+            Assert.Contains(id, SQLiteHelper.GetRecordGraphNameBasedOnDatePick(day).Rows.Cast<DataRow>().Select(r => r["ID"].ToString()));
 
             Program.DisplayUnit = UnitType.F;
             try
@@ -124,7 +124,7 @@ namespace Seltenor.Tests
             SQLiteHelper.DeleteReplayStoreData(id);
             Assert.Empty(SQLiteHelper.GetRecordTitleInfo(id).Rows);
             Assert.Empty(SQLiteHelper.ReturnRealRecord(id).Rows);
-            SQLiteHelper.RemoveEverytingFromReal();
+            SQLiteHelper.RemoveEverythingFromReal();
             Assert.Empty(SQLiteHelper.ReturnRealStoreDataForExport().Rows);
         }
 

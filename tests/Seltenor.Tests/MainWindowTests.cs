@@ -163,7 +163,7 @@ namespace Seltenor.Tests
         public void SimulatorReadingsReachTheThreePanelsAndTheRealTable()
         {
             Open();
-            SQLiteHelper.RemoveEverytingFromReal();
+            SQLiteHelper.RemoveEverythingFromReal();
             Simulate(3);
 
             DataRow[] real = SQLiteHelper.ReturnRealStoreDataForExport().Select();
@@ -183,12 +183,12 @@ namespace Seltenor.Tests
         public void LiveTableExportWritesTheSessionHeaderAndTheStoredReadings()
         {
             Open();
-            SQLiteHelper.RemoveEverytingFromReal();
+            SQLiteHelper.RemoveEverythingFromReal();
             DateTime time = new DateTime(2026, 1, 2, 3, 4, 5, 678);
             SQLiteHelper.AddRealRecord(new CurrentRecord { CreationDate = time, Temperature = 1234.5, TemperatureStatus = "cT0", TemperatureUnit = UnitType.C, DisplayTemperature = "1234.5C" }, "", false);
 
             string[] lines = Export("mcDisplayTable");
-            SQLiteHelper.RemoveEverytingFromReal();
+            SQLiteHelper.RemoveEverythingFromReal();
 
             Assert.StartsWith(Program.RM.GetString("g168") + DateTime.Now.ToString("yyyy-MM-dd"), lines[0]);
             Assert.Equal(new[] { Program.RM.GetString("g169") + Program.TimeSpanForRealTime + "s", "", Program.RM.GetString("g186"), "2026-01-02 03:04:05.678,1234.5,C" }, lines.Skip(1));
@@ -212,7 +212,7 @@ namespace Seltenor.Tests
             ComboBox dates = Field<ComboBox>(form, "cboReplayDate");
             ComboBox records = Field<ComboBox>(form, "cboReplayRecords");
             // The first date lists its recordings as soon as the panel opens.
-            Assert.Equal(SQLiteHelper.GetRecordGraphNameBasicOnDatePic(dates.Text).Select().Select(r => r["ID"]), records.Items.Cast<DataRowView>().Select(r => r["ID"]));
+            Assert.Equal(SQLiteHelper.GetRecordGraphNameBasedOnDatePick(dates.Text).Select().Select(r => r["ID"]), records.Items.Cast<DataRowView>().Select(r => r["ID"]));
             dates.SelectedIndex = dates.Items.Cast<DataRowView>().ToList().FindIndex(r => r["DatePick"].ToString() == DateTime.Now.ToString("yyyy-MM-dd"));
             records.SelectedIndex = records.Items.Cast<DataRowView>().ToList().FindIndex(r => r["GraphName"].ToString() == titleName);
             Assert.Equal(id, records.SelectedValue);
@@ -228,13 +228,13 @@ namespace Seltenor.Tests
             Assert.Equal(5 + recorded, lines.Length);
 
             Click("btnReplayDelete");
-            Assert.DoesNotContain(SQLiteHelper.GetRecordGraphNameBasicOnDatePic(DateTime.Now.ToString("yyyy-MM-dd")).Select(), r => r["ID"].ToString() == id);
+            Assert.DoesNotContain(SQLiteHelper.GetRecordGraphNameBasedOnDatePick(DateTime.Now.ToString("yyyy-MM-dd")).Select(), r => r["ID"].ToString() == id);
 
             // A recording paused before its first reading opens as an empty chart, and a drag of its
             // range leaves it so.
             string empty = KCommon.CreateGUID();
             SQLiteHelper.AddRealTitle(empty);
-            records.DataSource = SQLiteHelper.GetRecordGraphNameBasicOnDatePic(DateTime.Now.ToString("yyyy-MM-dd"));
+            records.DataSource = SQLiteHelper.GetRecordGraphNameBasedOnDatePick(DateTime.Now.ToString("yyyy-MM-dd"));
             records.SelectedValue = empty;
             Click("btnOpenReplay");
             WaitFor(() => Field<Button>(form, "btnOpenReplay").Enabled, "the empty replay did not load");
@@ -244,7 +244,7 @@ namespace Seltenor.Tests
             SQLiteHelper.DeleteReplayStoreData(empty);
 
             // With no recording listed, Open does nothing.
-            records.DataSource = SQLiteHelper.GetRecordGraphNameBasicOnDatePic("2000-01-01");
+            records.DataSource = SQLiteHelper.GetRecordGraphNameBasedOnDatePick("2000-01-01");
             Click("btnOpenReplay");
             Assert.True(Field<Button>(form, "btnOpenReplay").Enabled);
         }

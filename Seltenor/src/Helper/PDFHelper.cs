@@ -20,7 +20,7 @@ namespace Seltenor.Helper
         public static bool PrintProfileInfo { get; set; }
 
         public static string CoverMainTitle { get; set; }
-        public static string CoverSubTilte { get; set; }
+        public static string CoverSubTitle { get; set; }
         public static string CoverAuthor { get; set; }
         public static string CoverImagePath { get; set; }
         public static Profile ProfileInfo { get; set; }
@@ -51,7 +51,7 @@ namespace Seltenor.Helper
             PdfWriter.GetInstance(doc1, stream);
 
             doc1.AddTitle(PDFHelper.CoverMainTitle);
-            doc1.AddSubject(PDFHelper.CoverSubTilte);
+            doc1.AddSubject(PDFHelper.CoverSubTitle);
             doc1.AddAuthor(PDFHelper.CoverAuthor);
             doc1.Open();
 
@@ -59,8 +59,8 @@ namespace Seltenor.Helper
             //输出封面
             PDFHelper.AddImage(doc1, PDFHelper.CoverImagePath);
             PDFHelper.AddTitle(doc1, PDFHelper.CoverMainTitle);
-            if (PDFHelper.CoverSubTilte != null)
-                PDFHelper.AddTitle(doc1, PDFHelper.CoverSubTilte);
+            if (PDFHelper.CoverSubTitle != null)
+                PDFHelper.AddTitle(doc1, PDFHelper.CoverSubTitle);
             if (PDFHelper.CoverAuthor != null)
                 PDFHelper.AddTitle(doc1, "Author: " + PDFHelper.CoverAuthor);
             doc1.NewPage();
@@ -99,7 +99,7 @@ namespace Seltenor.Helper
 
             //输出图形
             if (PDFHelper.PrintGraph == true)
-                PDFHelper.AddImageSesion(doc1, PDFHelper.GraphPath, "Graph");
+                PDFHelper.AddImageSection(doc1, PDFHelper.GraphPath, "Graph");
 
             //输出Note
             if (PDFHelper.PrintNote == true)
@@ -193,7 +193,7 @@ namespace Seltenor.Helper
         }
 
 
-        public static void AddImageSesion(iTextSharp.text.Document document, string imagePath, string sectionTitle)
+        public static void AddImageSection(iTextSharp.text.Document document, string imagePath, string sectionTitle)
         {
             try
             {

@@ -447,7 +447,7 @@ namespace Seltenor.Helper
             if (myDT.Rows.Count == 0)
                 return null;
 
-            bool modifyUnitory = false;
+            bool modifyUnit = false;
 
 
             // Extract the basic profile information from the database
@@ -462,7 +462,7 @@ namespace Seltenor.Helper
             if (myProfile.UnitType != Program.DisplayUnit)
             {
                 myProfile.UnitType = Program.DisplayUnit;
-                modifyUnitory = true;
+                modifyUnit = true;
             }
             myProfile.CreationDate = (DateTime)myDT.Rows[0]["createdate"];
             myProfile.LastModifyDate = (DateTime)myDT.Rows[0]["lastmodifydate"];
@@ -493,7 +493,7 @@ namespace Seltenor.Helper
                 ptp.LowAlarmEnable = Convert.ToBoolean(dr["lowalarenab"]);
                 ptp.DisplayLowAlarm = dr["DisplayLowAlar"].ToString();
 
-                if (modifyUnitory)
+                if (modifyUnit)
                 {
                     if (Program.DisplayUnit == UnitType.C)
                     {
@@ -597,7 +597,7 @@ namespace Seltenor.Helper
         #region Real
 
         // Remove everything from the real time table
-        public static void RemoveEverytingFromReal()
+        public static void RemoveEverythingFromReal()
         {
             string cmdText = "delete from real";
             ExecuteNonQuery(cmdText);
@@ -780,7 +780,7 @@ namespace Seltenor.Helper
         /// </summary>
         /// <param name="datePic"></param>
         /// <returns></returns>
-        public static DataTable GetRecordGraphNameBasicOnDatePic(string datePic)
+        public static DataTable GetRecordGraphNameBasedOnDatePick(string datePic)
         {
             string cmdText = "Select ID, GraphName from RealTitle where datePick = ?";
             return FindDatas(cmdText, datePic);
