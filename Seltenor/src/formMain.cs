@@ -71,7 +71,7 @@ namespace Seltenor
 
       /// <summary>
       /// Switches the UI to English. The choice is written to Settings and saved before
-      /// Application.Restart, because in the shown code a culture is applied only in
+      /// Application.Restart, because a culture is applied only in
       /// SwitchLanguage, which runs from the constructor. Choosing the language already in use does
       /// nothing, and answering No leaves both the setting and Program.CultureName unchanged.
       /// </summary>
@@ -400,13 +400,13 @@ namespace Seltenor
       }
 
       /// <summary>
-      /// Same technique as the status-bar handler, but it sends WM_SYSCOMMAND with the literal
-      /// command value shown instead of a named constant.
+      /// Same technique as the status-bar handler; SC_MOVE + HTCAPTION moves the window as a drag
+      /// of its caption does.
       /// </summary>
       private void panelTop_MouseDown(object sender, MouseEventArgs e)
       {
          ReleaseCapture();
-         SendMessage(this.Handle, WM_SYSCOMMAND, 0xF012, 0);
+         SendMessage(this.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
       }
 
       /// <summary>
