@@ -611,7 +611,7 @@ namespace Seltenor
                Program.SendDataX(strCmd, ref strReceive);
 
                //B
-               strCmd = "$PB" + tProfile.ProfilePoints[i - 1].BackgroundCompensationParameters.ToString("##00.0") + ((UnitType)tProfile.UnitType).ToString();
+               strCmd = "$PB" + tProfile.ProfilePoints[i - 1].BackgroundCompensationParameters.ToString("##00.0") + tProfile.UnitType.ToString();
                // ##00.0 keeps at least two integer digits and one decimal: 5 becomes 05.0 and
                // 1234.56 becomes 1234.6. The profile's unit letter, C or F, is appended. The alarm
                // commands below use the same format.
@@ -621,14 +621,14 @@ namespace Seltenor
                Program.SendDataX(strCmd, ref strReceive);
 
                //H
-               strCmd = "$PH" + tProfile.ProfilePoints[i - 1].HighAlarmTemperature.ToString("##00.0") + ((UnitType)tProfile.UnitType).ToString();
+               strCmd = "$PH" + tProfile.ProfilePoints[i - 1].HighAlarmTemperature.ToString("##00.0") + tProfile.UnitType.ToString();
                Program.SendDataX(strCmd, ref strReceive);
                //h
                strCmd = "$pH" + tProfile.ProfilePoints[i - 1].HighAlarmEnable.ToString().Substring(0, 1);
                Program.SendDataX(strCmd, ref strReceive);
 
                //g
-               strCmd = "$Pg" + tProfile.ProfilePoints[i - 1].LowAlarmTemperature.ToString("##00.0") + ((UnitType)tProfile.UnitType).ToString();
+               strCmd = "$Pg" + tProfile.ProfilePoints[i - 1].LowAlarmTemperature.ToString("##00.0") + tProfile.UnitType.ToString();
                Program.SendDataX(strCmd, ref strReceive);
                //g
                strCmd = "$pg" + tProfile.ProfilePoints[i - 1].LowAlarmEnable.ToString().Substring(0, 1);
@@ -885,7 +885,7 @@ namespace Seltenor
             txtProfileLocalLevel1.Text = dbProfile.Level1;
             txtProfileLocalLevel2.Text = dbProfile.Level2;
             txtProfileLocalTestPoint.Text = dbProfile.TestPoint.ToString();
-            txtProfileLocalUnitType.Text = ((Seltenor.DB.UnitType)dbProfile.UnitType).ToString();
+            txtProfileLocalUnitType.Text = dbProfile.UnitType.ToString();
 
             txtProfileLocalEmissivity.Text = dbProfile.ProfilePoints[0].DisplayEmissivity.ToString();
             txtProfileLocalTransCompPara.Text = dbProfile.ProfilePoints[0].DisplayTransmittanceCompensation;
@@ -917,7 +917,7 @@ namespace Seltenor
             //show param on group box
             txtProfileLocalLevel1.Text = dbProfile.Level1;
             txtProfileLocalLevel2.Text = dbProfile.Level2;
-            txtProfileLocalUnitType.Text = ((Seltenor.DB.UnitType)dbProfile.UnitType).ToString();
+            txtProfileLocalUnitType.Text = dbProfile.UnitType.ToString();
             txtProfileLocalTestPoint.Text = e.Node.DataKeyString;
 
             txtProfileLocalEmissivity.Text = dbProfile.ProfilePoints[testPoint - 1].DisplayEmissivity.ToString();
@@ -1545,7 +1545,7 @@ namespace Seltenor
             txtProfileDeviceLevel1.Text = dbProfile.Level1;
             txtProfileDeviceLevel2.Text = dbProfile.Level2;
             txtProfileDeviceTestPoint.Text = dbProfile.TestPoint.ToString();
-            txtProfileDeviceUnitType.Text = ((Seltenor.DB.UnitType)dbProfile.UnitType).ToString();
+            txtProfileDeviceUnitType.Text = dbProfile.UnitType.ToString();
             txtProfileDeviceTransCompPara.Text = "";
             txtProfileDeviceTransCompEnable.Text = "";
             txtProfileDeviceBackCompPara.Text = "";
@@ -2811,8 +2811,7 @@ namespace Seltenor
 
          c.Series.Clear(); // to make sure there are no other series in the chart
          //Create the series
-         LineSeries l1 = new LineSeries();
-         l1 = (LineSeries)c.Series.Add(Xceed.Chart.Core.SeriesType.Line);
+         LineSeries l1 = c.Series.Add(Xceed.Chart.Core.SeriesType.Line);
          l1.Legend.Mode = Xceed.Chart.Core.SeriesLegendMode.SeriesLogic;
          l1.InflateMargins = false;
          l1.LineBorder.Color = Color.Navy;
@@ -3251,13 +3250,12 @@ namespace Seltenor
             {
                output.WriteLine(Program.RM.GetString("g186"));
 
-               TemperatureRecord tr = new TemperatureRecord();
 
 
 
                foreach (DataRow row in replayData.Rows)
                {
-                  tr = new TemperatureRecord();
+                  TemperatureRecord tr = new TemperatureRecord();
                   tr.TemperatureType = KCommon.GetUnitTypeFromString(row["TemperatureUnit"].ToString());
                   tr.Temperature = System.Convert.ToDouble(row["Temperature"]);
 
@@ -3452,8 +3450,7 @@ namespace Seltenor
 
          c.Series.Clear(); // to make sure there are no other series in the chart
          //Create the series
-         LineSeries l1 = new LineSeries();
-         l1 = (LineSeries)c.Series.Add(Xceed.Chart.Core.SeriesType.Line);
+         LineSeries l1 = c.Series.Add(Xceed.Chart.Core.SeriesType.Line);
          l1.Legend.Mode = Xceed.Chart.Core.SeriesLegendMode.SeriesLogic;
          l1.InflateMargins = false;
          l1.LineBorder.Color = Color.Navy;
