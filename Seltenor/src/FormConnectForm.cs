@@ -22,8 +22,7 @@ namespace Seltenor
 
         private string[] GetComPorts()
         {
-            string[] coms = System.IO.Ports.SerialPort.GetPortNames();
-            return coms;
+            return System.IO.Ports.SerialPort.GetPortNames();
         }
 
         private void FormConnectForm_Load(object sender, EventArgs e)

@@ -2213,9 +2213,7 @@ namespace Seltenor
       private void bwRealTime_ProgressChanged(object sender, ProgressChangedEventArgs e)
       {
          CurrentRecord cr = ((Seltenor.DB.CurrentRecord)e.UserState);
-         DateTime now = cr.CreationDate;
-
-         if (now.ToString("yyyy-MM-dd HH:mm:ss.fff").Contains("0001-01-01"))
+         if (cr.CreationDate.ToString("yyyy-MM-dd HH:mm:ss.fff").Contains("0001-01-01"))
          {
             return;
          }

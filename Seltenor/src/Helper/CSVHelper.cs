@@ -26,8 +26,7 @@ namespace Seltenor.Helper
 
                 foreach (DataRow row in table.Rows)
                 {
-                    string lineString = "";
-                    lineString = Convert.ToDateTime(row["ReadDate"]).ToString("yyyy-MM-dd HH:mm:ss.fff") + "," + row["Display"].ToString().Replace(row["TemperatureUnit"].ToString(), "") + "," + row["TemperatureUnit"].ToString();
+                    string lineString = Convert.ToDateTime(row["ReadDate"]).ToString("yyyy-MM-dd HH:mm:ss.fff") + "," + row["Display"].ToString().Replace(row["TemperatureUnit"].ToString(), "") + "," + row["TemperatureUnit"].ToString();
                     sw.WriteLine(lineString);
                     sw.Flush();
                 }
@@ -51,8 +50,7 @@ namespace Seltenor.Helper
 
                 foreach (DataRow row in table.Rows)
                 {
-                    string lineString = "";
-                    lineString = Convert.ToDateTime(row["ReadTime"]).ToString("yyyy-MM-dd HH:mm:ss") + "," + Convert.ToDecimal(row["Temperature"]).ToString(CultureInfo.InvariantCulture) + "," +
+                    string lineString = Convert.ToDateTime(row["ReadTime"]).ToString("yyyy-MM-dd HH:mm:ss") + "," + Convert.ToDecimal(row["Temperature"]).ToString(CultureInfo.InvariantCulture) + "," +
                         row["TemperatureUnit"].ToString() + "," +
                         row["DispEmissivity"].ToString() + "," +
                         row["DispTransmittance"].ToString() + "," +

@@ -134,11 +134,10 @@ namespace Seltenor.Helper
 
         public static string Checksum(byte[] value, int index)
         {
-            byte[] cmds = value;
             int sum = index;
-            for (int i = 0; i < cmds.Length; i++)
+            for (int i = 0; i < value.Length; i++)
             {
-                sum += cmds[i];
+                sum += value[i];
             }
             sum = ~sum;
             string hex = sum.ToString("x2").ToUpper();
@@ -199,11 +198,7 @@ namespace Seltenor.Helper
 
         public static string ClearStringWhichConvertedFromByteArray(string source)
         {
-            string temp = source;
-
-            string[] sspt = temp.Split('\0');
-
-            return sspt[0];
+            return source.Split('\0')[0];
         }
     }
     public class LogHelper

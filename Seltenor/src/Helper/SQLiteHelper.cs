@@ -25,9 +25,7 @@ namespace Seltenor.Helper
             //连接时默认读写方式打开数据库文件，如果数据库文件是只读属性的话，会报错
             if (!File.Exists(DbPath))
                 CreateDatabase();
-            SQLiteConnection conn = new SQLiteConnection("Data Source=" + DbPath + ";BinaryGUID=False;");
-
-            return conn;
+            return new SQLiteConnection("Data Source=" + DbPath + ";BinaryGUID=False;");
         }
 
         /// <summary>
@@ -127,8 +125,7 @@ namespace Seltenor.Helper
             {
                 PrepareCommand(cmd, conn, cmdText, p);
 
-                int val = cmd.ExecuteNonQuery();
-                return val;
+                return cmd.ExecuteNonQuery();
             }
         }
         #endregion ExecuteNonQuery
@@ -144,8 +141,7 @@ namespace Seltenor.Helper
             try
             {
                 PrepareCommand(cmd, conn, cmdText, p);
-                SQLiteDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-                return reader;
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch
             {
@@ -169,8 +165,7 @@ namespace Seltenor.Helper
             using (SQLiteConnection conn = GetSQLiteConnection())
             {
                 PrepareCommand(cmd, conn, cmdText, p);
-                object val = cmd.ExecuteScalar();
-                return val;
+                return cmd.ExecuteScalar();
             }
         }
         #endregion ExecuteScalar
