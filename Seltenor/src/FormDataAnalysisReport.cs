@@ -112,7 +112,7 @@ namespace Seltenor
                     LineSeries line;
                     if (!lines.TryGetValue(testPoint, out line))
                     {
-                        line = (LineSeries)c.Series.Add(SeriesType.Line);
+                        line = c.Series.Add(SeriesType.Line);
                         line.Name = Program.RM.GetString("g122") + " " + testPoint;
                         line.Legend.Mode = SeriesLegendMode.SeriesLogic;
                         line.LineBorder.Color = lineColors[lines.Count % lineColors.Length];
@@ -144,7 +144,7 @@ namespace Seltenor
             // PDFHelper calls the report of a whole profile MODEL.
             PDFHelper.ThisReportType = ShowReportType == ReportType.PROFILES ? ReportType.MODEL : ShowReportType;
             PDFHelper.CoverMainTitle = txtCoverTitle.Text;
-            PDFHelper.CoverSubTilte = txtCoverSubtitle.Text.Length > 0 ? txtCoverSubtitle.Text : null;
+            PDFHelper.CoverSubTitle = txtCoverSubtitle.Text.Length > 0 ? txtCoverSubtitle.Text : null;
             PDFHelper.CoverAuthor = txtCoverAuthor.Text.Length > 0 ? txtCoverAuthor.Text : null;
             PDFHelper.CoverImagePath = txtCoverImage.Text;
             PDFHelper.PrintSummary = chkSummary.Checked;

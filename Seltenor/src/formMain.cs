@@ -71,7 +71,7 @@ namespace Seltenor
 
       /// <summary>
       /// Switches the UI to English. The choice is written to Settings and saved before
-      /// Application.Restart, because in the shown code a culture is applied only in
+      /// Application.Restart, because a culture is applied only in
       /// SwitchLanguage, which runs from the constructor. Choosing the language already in use does
       /// nothing, and answering No leaves both the setting and Program.CultureName unchanged.
       /// </summary>
@@ -301,7 +301,7 @@ namespace Seltenor
       /// True while the simulator feeds random readings. It lets start-measuring and
       /// start-recording proceed without a connection, and both connect and disconnect clear it.
       /// </summary>
-      private bool simlateRun = false;
+      private bool simulateRun = false;
       /// <summary>
       /// GUID of the recording in progress. It is created when recording starts, tags each stored
       /// reading and identifies the title row that is named on pause.
@@ -317,7 +317,7 @@ namespace Seltenor
       /// Complete point table of the selected trend curve. Range filtering on the bottom gauge
       /// always starts from this copy, so narrowing and then widening the range never loses rows.
       /// </summary>
-      private System.Data.DataTable tempTreadGraph = new System.Data.DataTable();
+      private System.Data.DataTable tempTrendGraph = new System.Data.DataTable();
 
       /// <summary>
       /// Order matters here. Controls must exist before SwitchLanguage writes their text, and the
@@ -400,13 +400,13 @@ namespace Seltenor
       }
 
       /// <summary>
-      /// Same technique as the status-bar handler, but it sends WM_SYSCOMMAND with the literal
-      /// command value shown instead of a named constant.
+      /// Same technique as the status-bar handler; SC_MOVE + HTCAPTION moves the window as a drag
+      /// of its caption does.
       /// </summary>
       private void panelTop_MouseDown(object sender, MouseEventArgs e)
       {
          ReleaseCapture();
-         SendMessage(this.Handle, WM_SYSCOMMAND, 0xF012, 0);
+         SendMessage(this.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
       }
 
       /// <summary>
@@ -466,7 +466,7 @@ namespace Seltenor
          FormCreateProfile form = new FormCreateProfile();
          if (form.ShowDialog() == DialogResult.OK)
          {
-            RefreshProfilLocalTreeRoot();
+            RefreshProfileLocalTreeRoot();
          }
       }
 
@@ -525,7 +525,7 @@ namespace Seltenor
          {
             Seltenor.Helper.SQLiteHelper.DeleteProfile(atProfileLocalName.SelectedNode.DataKeyString);
 
-            RefreshProfilLocalTreeRoot();
+            RefreshProfileLocalTreeRoot();
          }
       }
 
@@ -611,7 +611,7 @@ namespace Seltenor
                Program.SendDataX(strCmd, ref strReceive);
 
                //B
-               strCmd = "$PB" + tProfile.ProfilePoints[i - 1].BackgroundCompensationParameters.ToString("##00.0") + ((UnitType)tProfile.UnitType).ToString();
+               strCmd = "$PB" + tProfile.ProfilePoints[i - 1].BackgroundCompensationParameters.ToString("##00.0") + tProfile.UnitType.ToString();
                // ##00.0 keeps at least two integer digits and one decimal: 5 becomes 05.0 and
                // 1234.56 becomes 1234.6. The profile's unit letter, C or F, is appended. The alarm
                // commands below use the same format.
@@ -621,14 +621,14 @@ namespace Seltenor
                Program.SendDataX(strCmd, ref strReceive);
 
                //H
-               strCmd = "$PH" + tProfile.ProfilePoints[i - 1].HighAlarmTemperature.ToString("##00.0") + ((UnitType)tProfile.UnitType).ToString();
+               strCmd = "$PH" + tProfile.ProfilePoints[i - 1].HighAlarmTemperature.ToString("##00.0") + tProfile.UnitType.ToString();
                Program.SendDataX(strCmd, ref strReceive);
                //h
                strCmd = "$pH" + tProfile.ProfilePoints[i - 1].HighAlarmEnable.ToString().Substring(0, 1);
                Program.SendDataX(strCmd, ref strReceive);
 
                //g
-               strCmd = "$Pg" + tProfile.ProfilePoints[i - 1].LowAlarmTemperature.ToString("##00.0") + ((UnitType)tProfile.UnitType).ToString();
+               strCmd = "$Pg" + tProfile.ProfilePoints[i - 1].LowAlarmTemperature.ToString("##00.0") + tProfile.UnitType.ToString();
                Program.SendDataX(strCmd, ref strReceive);
                //g
                strCmd = "$pg" + tProfile.ProfilePoints[i - 1].LowAlarmEnable.ToString().Substring(0, 1);
@@ -795,7 +795,7 @@ namespace Seltenor
       /// Each node's DataKeyString is its own text, which atProfileLocalName_AfterExpand passes on
       /// to look up the level-2 names.
       /// </summary>
-      private void RefreshProfilLocalTreeRoot()
+      private void RefreshProfileLocalTreeRoot()
       {
          System.Data.DataTable dtLevel1 = Seltenor.Helper.SQLiteHelper.ReturnUniqueProfileLevel1Name();
          atProfileLocalName.Nodes.Clear();
@@ -829,10 +829,10 @@ namespace Seltenor
 
             if (level == 0)
             {
-               System.Data.DataTable dtLaeverl2 = Seltenor.Helper.SQLiteHelper.ReturnUniqueProfileLevel2Names(e.Node.DataKeyString);
+               System.Data.DataTable dtLevel2 = Seltenor.Helper.SQLiteHelper.ReturnUniqueProfileLevel2Names(e.Node.DataKeyString);
                e.Node.Nodes.Clear();
 
-               foreach (System.Data.DataRow row in dtLaeverl2.Rows)
+               foreach (System.Data.DataRow row in dtLevel2.Rows)
                {
                   DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
                   node.FullRowBackground = true;
@@ -885,7 +885,7 @@ namespace Seltenor
             txtProfileLocalLevel1.Text = dbProfile.Level1;
             txtProfileLocalLevel2.Text = dbProfile.Level2;
             txtProfileLocalTestPoint.Text = dbProfile.TestPoint.ToString();
-            txtProfileLocalUnitType.Text = ((Seltenor.DB.UnitType)dbProfile.UnitType).ToString();
+            txtProfileLocalUnitType.Text = dbProfile.UnitType.ToString();
 
             txtProfileLocalEmissivity.Text = dbProfile.ProfilePoints[0].DisplayEmissivity.ToString();
             txtProfileLocalTransCompPara.Text = dbProfile.ProfilePoints[0].DisplayTransmittanceCompensation;
@@ -917,7 +917,7 @@ namespace Seltenor
             //show param on group box
             txtProfileLocalLevel1.Text = dbProfile.Level1;
             txtProfileLocalLevel2.Text = dbProfile.Level2;
-            txtProfileLocalUnitType.Text = ((Seltenor.DB.UnitType)dbProfile.UnitType).ToString();
+            txtProfileLocalUnitType.Text = dbProfile.UnitType.ToString();
             txtProfileLocalTestPoint.Text = e.Node.DataKeyString;
 
             txtProfileLocalEmissivity.Text = dbProfile.ProfilePoints[testPoint - 1].DisplayEmissivity.ToString();
@@ -1007,12 +1007,12 @@ namespace Seltenor
             Seltenor.DB.Profile dbProfile = Seltenor.Helper.SQLiteHelper.ReturnProfile(guid);
 
 
-            string filenanme = "";
+            string fileName = "";
             SFD.FileName = "";
             SFD.Filter = "*.CSV|*.CSV";
             if (SFD.ShowDialog() == DialogResult.OK)
             {
-               filenanme = SFD.FileName;
+               fileName = SFD.FileName;
             }
             else
             {
@@ -1020,7 +1020,7 @@ namespace Seltenor
             }
 
             // Create and Write the CSV file that receives your exported data.
-            using (StreamWriter output = new StreamWriter(filenanme, false, System.Text.Encoding.UTF8))
+            using (StreamWriter output = new StreamWriter(fileName, false, System.Text.Encoding.UTF8))
             {
                output.WriteLine(Program.RM.GetString("g192"));
 
@@ -1036,9 +1036,9 @@ namespace Seltenor
                string tempTransEn;
                string tempBackComp;
                string tempBackCompEn;
-               string tempHighAlam;
+               string tempHighAlarm;
                string tempHighAlarmEn;
-               string tempLowAlam;
+               string tempLowAlarm;
                string tempLowAlarmEn;
 
                // Each test point adds one row per stored value. A point without stored readings
@@ -1051,10 +1051,10 @@ namespace Seltenor
                   tempBackCompEn = tp.BackgroundCompensationEnabled.ToString();
                   tempBackComp = tp.DisplayBackgroundCompensation;
 
-                  tempHighAlam = tp.DisplayHighAlarm;
+                  tempHighAlarm = tp.DisplayHighAlarm;
                   tempHighAlarmEn = tp.HighAlarmEnable.ToString();
 
-                  tempLowAlam = tp.DisplayLowAlarm;
+                  tempLowAlarm = tp.DisplayLowAlarm;
                   tempLowAlarmEn = tp.LowAlarmEnable.ToString();
 
                   foreach (ProfileTestPointValue tpv in tp.ProfilePointValue)
@@ -1070,7 +1070,7 @@ namespace Seltenor
                      output.WriteLine(level1 + "," + level2 + "," + tempNumStr + "," + tempTemp + "," + tempTempType
                         + "," + tempReadtime + "," + tempEmiss + "," +
                         tempTransEn + "," + tempTrans + "," + tempBackCompEn + "," + tempBackComp + "," +
-                        tempHighAlam + "," + tempHighAlarmEn + "," + tempLowAlam + "," + tempLowAlarmEn);
+                        tempHighAlarm + "," + tempHighAlarmEn + "," + tempLowAlarm + "," + tempLowAlarmEn);
                   }
 
                   // The writer is flushed once per test point rather than once per row.
@@ -1079,7 +1079,7 @@ namespace Seltenor
             }
 
             // Process.Start on a directory path opens that folder through the shell.
-            System.Diagnostics.Process.Start(Path.GetDirectoryName(filenanme));
+            System.Diagnostics.Process.Start(Path.GetDirectoryName(fileName));
          }
          else
          {
@@ -1545,7 +1545,7 @@ namespace Seltenor
             txtProfileDeviceLevel1.Text = dbProfile.Level1;
             txtProfileDeviceLevel2.Text = dbProfile.Level2;
             txtProfileDeviceTestPoint.Text = dbProfile.TestPoint.ToString();
-            txtProfileDeviceUnitType.Text = ((Seltenor.DB.UnitType)dbProfile.UnitType).ToString();
+            txtProfileDeviceUnitType.Text = dbProfile.UnitType.ToString();
             txtProfileDeviceTransCompPara.Text = "";
             txtProfileDeviceTransCompEnable.Text = "";
             txtProfileDeviceBackCompPara.Text = "";
@@ -1683,7 +1683,7 @@ namespace Seltenor
             Seltenor.Helper.SQLiteHelper.AddConnectionHistory(model, Program.GrampusMeterSN);
             lblModel.Text = String.Format(Program.RM.GetString("g074"), model.ModelName, Program.GrampusMeterSN);
             // A real connection ends simulation mode.
-            simlateRun = false;
+            simulateRun = false;
          }
       }
 
@@ -1694,7 +1694,7 @@ namespace Seltenor
          // still run.
          try
          {
-            simlateRun = false;
+            simulateRun = false;
 
             if (Program.CurrentPort != null && Program.CurrentPort.IsOpen)
             {
@@ -1818,7 +1818,7 @@ namespace Seltenor
          {
             epProfileDevice.Expanded = false;
             epProfileLocal.Height = superTabProfile.Height - epProfileDevice.TitleHeight - 1;
-            RefreshProfilLocalTreeRoot();
+            RefreshProfileLocalTreeRoot();
          }
       }
 
@@ -1863,7 +1863,7 @@ namespace Seltenor
             chartReplay.Height = panelReplayGraph.Height - 45;
             gcReplayRight.Height = panelReplayGraph.Height - 45;
 
-            UpdateDateCheckBox();
+            UpdateDateComboBox();
          }
       }
 
@@ -1900,13 +1900,13 @@ namespace Seltenor
             return;
          }
 
-         string filenanme = "";
+         string fileName = "";
 
          SFD.FileName = "";
          SFD.Filter = "*.CSV|*.CSV";
          if (SFD.ShowDialog() == DialogResult.OK)
          {
-            filenanme = SFD.FileName;
+            fileName = SFD.FileName;
          }
          else
          {
@@ -1918,7 +1918,7 @@ namespace Seltenor
             decimal tempDecimal;
 
             // Create and Write the CSV file that receives your exported data.
-            using (StreamWriter output = new StreamWriter(filenanme, false, System.Text.Encoding.UTF8))
+            using (StreamWriter output = new StreamWriter(fileName, false, System.Text.Encoding.UTF8))
             {
                output.WriteLine(Program.RM.GetString("g168") + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                output.WriteLine(Program.RM.GetString("g169") + Program.TimeSpanForRealTime + "s");
@@ -2012,7 +2012,7 @@ namespace Seltenor
          else
          {
             // Create and Write the CSV file that receives your exported data.
-            using (StreamWriter output = new StreamWriter(filenanme, false, System.Text.Encoding.UTF8))
+            using (StreamWriter output = new StreamWriter(fileName, false, System.Text.Encoding.UTF8))
             {
                output.WriteLine(Program.RM.GetString("g168") + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                output.WriteLine(Program.RM.GetString("g169") + Program.TimeSpanForRealTime + "s");
@@ -2021,15 +2021,15 @@ namespace Seltenor
          }
 
          //Export
-         Seltenor.Helper.CSVHelper.ExportRealTimeToCSV(filenanme);
+         Seltenor.Helper.CSVHelper.ExportRealTimeToCSV(fileName);
 
-         System.Diagnostics.Process.Start(Path.GetDirectoryName(filenanme));
+         System.Diagnostics.Process.Start(Path.GetDirectoryName(fileName));
       }
 
       //open test simulator
       private void toolStripMenuSimulator_Click(object sender, EventArgs e)
       {
-         // Starts polling without a device. Setting simlateRun before RunWorkerAsync makes
+         // Starts polling without a device. Setting simulateRun before RunWorkerAsync makes
          // bwRealTime_DoWork take its random-value branch. Unlike btnDisplayStartMeasuring_Click,
          // it does not clear the stored real-time records. While polling runs it refuses.
          if (RefusedWhileMeasuring())
@@ -2038,7 +2038,7 @@ namespace Seltenor
          }
          WaitForRealTimeWorkerToEnd();
 
-         simlateRun = true;
+         simulateRun = true;
 
          btnDisplayEndMeasuring.Enabled = true;
          btnDisplayStartMeasuring.Enabled = false;
@@ -2105,7 +2105,7 @@ namespace Seltenor
       /// </summary>
       private void bwRealTime_DoWork(object sender, DoWorkEventArgs e)
       {
-         if (!simlateRun)
+         if (!simulateRun)
          {
             //send Unit comand
             double lowestTemp;
@@ -2126,7 +2126,7 @@ namespace Seltenor
 
             System.Threading.Thread.Sleep(120);
 
-            int sleepSecond = System.Convert.ToInt32(Program.TimeSpanForRealTime * 1000) - 140;
+            int sleepMilliseconds = System.Convert.ToInt32(Program.TimeSpanForRealTime * 1000) - 140;
             while (realExecute)
             {
                tempCurrentRecord = new CurrentRecord();
@@ -2171,7 +2171,7 @@ namespace Seltenor
                }
 
                bwRealTime.ReportProgress(0, tempCurrentRecord);
-               System.Threading.Thread.Sleep(sleepSecond);
+               System.Threading.Thread.Sleep(sleepMilliseconds);
             }
          }
          else
@@ -2213,9 +2213,7 @@ namespace Seltenor
       private void bwRealTime_ProgressChanged(object sender, ProgressChangedEventArgs e)
       {
          CurrentRecord cr = ((Seltenor.DB.CurrentRecord)e.UserState);
-         DateTime now = cr.CreationDate;
-
-         if (now.ToString("yyyy-MM-dd HH:mm:ss.fff").Contains("0001-01-01"))
+         if (cr.CreationDate.ToString("yyyy-MM-dd HH:mm:ss.fff").Contains("0001-01-01"))
          {
             return;
          }
@@ -2240,7 +2238,7 @@ namespace Seltenor
       /// </summary>
       private void btnDisplayStartMeasuring_Click(object sender, EventArgs e)
       {
-         if (!KCommon.Connected && !simlateRun)
+         if (!KCommon.Connected && !simulateRun)
          {
             MessageBox.Show(Program.RM.GetString("g248"));
             return;
@@ -2248,7 +2246,7 @@ namespace Seltenor
 
          WaitForRealTimeWorkerToEnd();
 
-         Seltenor.Helper.SQLiteHelper.RemoveEverytingFromReal();
+         Seltenor.Helper.SQLiteHelper.RemoveEverythingFromReal();
 
          Program.SendData("$Cq");
          System.Threading.Thread.Sleep(200);
@@ -2297,9 +2295,9 @@ namespace Seltenor
       /// then on, bwRealTime_ProgressChanged passes startSave as true with every reading. The
       /// record button stays disabled until the recording is paused.
       /// </summary>
-      private void buttonX15_Click(object sender, EventArgs e)
+      private void btnStartRecording_Click(object sender, EventArgs e)
       {
-         if (!KCommon.Connected && !simlateRun)
+         if (!KCommon.Connected && !simulateRun)
          {
             MessageBox.Show(Program.RM.GetString("g248"));
             return;
@@ -2627,7 +2625,7 @@ namespace Seltenor
       /// Shows the clicked curve's settings and points. Emissivity and transmittance are scaled as
       /// in the profile download, so 950 shows 0.95 and 855 shows 85.5%. The interval is in
       /// milliseconds, so 1500 shows 1.5s. The point column is renumbered 1, 2, 3 in list order
-      /// rather than taken from each record's PointNum. The table is kept in tempTreadGraph for
+      /// rather than taken from each record's PointNum. The table is kept in tempTrendGraph for
       /// gcTrendBottom_PointerChanged. It is drawn with setXScope true, which also rescales the
       /// right gauge.
       /// </summary>
@@ -2657,7 +2655,7 @@ namespace Seltenor
             dr[2] = tcr.Temperature;
             dt.Rows.Add(dr);
          }
-         tempTreadGraph = dt;
+         tempTrendGraph = dt;
          LoadDataToTrendChart(dt, true);
          dgTrend.DataSource = dt;
          dgTrend.Refresh();
@@ -2696,13 +2694,13 @@ namespace Seltenor
             return;
          }
 
-         string filenanme = "";
+         string fileName = "";
 
          SFD.FileName = "";
          SFD.Filter = "*.CSV|*.CSV";
          if (SFD.ShowDialog() == DialogResult.OK)
          {
-            filenanme = SFD.FileName;
+            fileName = SFD.FileName;
          }
          else
          {
@@ -2711,8 +2709,8 @@ namespace Seltenor
 
          Seltenor.DB.TrendCurvePointer tcp = (TrendCurvePointer)atTrendTime.SelectedNode.DataKey;
 
-         Seltenor.Helper.CSVHelper.ExportTrendToCSV(filenanme, tcp);
-         System.Diagnostics.Process.Start(Path.GetDirectoryName(filenanme));
+         Seltenor.Helper.CSVHelper.ExportTrendToCSV(fileName, tcp);
+         System.Diagnostics.Process.Start(Path.GetDirectoryName(fileName));
       }
 
       /// <summary>
@@ -2745,17 +2743,17 @@ namespace Seltenor
          c.Axis(StandardAxis.PrimaryX).OuterTickLength = 1.5f;
          c.Axis(StandardAxis.PrimaryX).MinorTickLength = 1.0f;
 
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).NumericScale).AutoMin = false;
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).NumericScale).AutoMax = false;
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).NumericScale).Min = 0;
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).NumericScale).Max = 360;
+         c.Axis(StandardAxis.PrimaryX).NumericScale.AutoMin = false;
+         c.Axis(StandardAxis.PrimaryX).NumericScale.AutoMax = false;
+         c.Axis(StandardAxis.PrimaryX).NumericScale.Min = 0;
+         c.Axis(StandardAxis.PrimaryX).NumericScale.Max = 360;
 
          //Y axis
          c.Axis(StandardAxis.PrimaryY).MajorGridLine.Pattern = Xceed.Chart.GraphicsCore.LinePattern.Dot;
          c.Axis(StandardAxis.PrimaryY).ScaleMode = Xceed.Chart.Core.AxisScaleMode.Numeric;
 
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).AutoMin = false;
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).AutoMax = false;
+         c.Axis(StandardAxis.PrimaryY).NumericScale.AutoMin = false;
+         c.Axis(StandardAxis.PrimaryY).NumericScale.AutoMax = false;
 
          // A curve of no points has no range: the chart is left empty.
          if (dttemp.Rows.Count == 0)
@@ -2770,49 +2768,48 @@ namespace Seltenor
          double minValue = System.Convert.ToDouble(dttemp.Compute("Min(mTempValue)", "")) - 10;
          double maxValue = System.Convert.ToDouble(dttemp.Compute("Max(mTempValue)", "")) + 10;
 
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).Min = minValue;
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).Max = maxValue;
+         c.Axis(StandardAxis.PrimaryY).NumericScale.Min = minValue;
+         c.Axis(StandardAxis.PrimaryY).NumericScale.Max = maxValue;
 
          if (setXScope)
          {
             // The order of assignments keeps the value inside the limit at every step. When the
             // new maximum is at or above the old limit, the limit is raised first; otherwise the
             // value is lowered first. The minimum below mirrors this.
-            if (maxValue >= ((GaugeScale)gcTrendRight.LinearScales[0]).MaxLimit)
+            if (maxValue >= gcTrendRight.LinearScales[0].MaxLimit)
             {
-               ((GaugeScale)gcTrendRight.LinearScales[0]).MaxLimit = maxValue;
-               ((GaugeScale)gcTrendRight.LinearScales[0]).MaxValue = maxValue;
-               ((GaugeStrip)((GaugeScale)gcTrendRight.LinearScales[0]).Sections[0]).EndValue = maxValue;
-               ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[0].Value = maxValue;
+               gcTrendRight.LinearScales[0].MaxLimit = maxValue;
+               gcTrendRight.LinearScales[0].MaxValue = maxValue;
+               gcTrendRight.LinearScales[0].Sections[0].EndValue = maxValue;
+               gcTrendRight.LinearScales[0].Pointers[0].Value = maxValue;
             }
             else
             {
-               ((GaugeScale)gcTrendRight.LinearScales[0]).MaxValue = maxValue;
-               ((GaugeScale)gcTrendRight.LinearScales[0]).MaxLimit = maxValue;
-               ((GaugeStrip)((GaugeScale)gcTrendRight.LinearScales[0]).Sections[0]).EndValue = maxValue;
-               ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[0].Value = maxValue;
+               gcTrendRight.LinearScales[0].MaxValue = maxValue;
+               gcTrendRight.LinearScales[0].MaxLimit = maxValue;
+               gcTrendRight.LinearScales[0].Sections[0].EndValue = maxValue;
+               gcTrendRight.LinearScales[0].Pointers[0].Value = maxValue;
             }
 
-            if (minValue >= ((GaugeScale)gcTrendRight.LinearScales[0]).MinLimit)
+            if (minValue >= gcTrendRight.LinearScales[0].MinLimit)
             {
-               ((GaugeScale)gcTrendRight.LinearScales[0]).MinValue = minValue;
-               ((GaugeScale)gcTrendRight.LinearScales[0]).MinLimit = minValue;
-               ((GaugeStrip)((GaugeScale)gcTrendRight.LinearScales[0]).Sections[0]).StartValue = minValue;
-               ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[1].Value = minValue;
+               gcTrendRight.LinearScales[0].MinValue = minValue;
+               gcTrendRight.LinearScales[0].MinLimit = minValue;
+               gcTrendRight.LinearScales[0].Sections[0].StartValue = minValue;
+               gcTrendRight.LinearScales[0].Pointers[1].Value = minValue;
             }
             else
             {
-               ((GaugeScale)gcTrendRight.LinearScales[0]).MinLimit = minValue;
-               ((GaugeScale)gcTrendRight.LinearScales[0]).MinValue = minValue;
-               ((GaugeStrip)((GaugeScale)gcTrendRight.LinearScales[0]).Sections[0]).StartValue = minValue;
-               ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[1].Value = minValue;
+               gcTrendRight.LinearScales[0].MinLimit = minValue;
+               gcTrendRight.LinearScales[0].MinValue = minValue;
+               gcTrendRight.LinearScales[0].Sections[0].StartValue = minValue;
+               gcTrendRight.LinearScales[0].Pointers[1].Value = minValue;
             }
          }
 
          c.Series.Clear(); // to make sure there are no other series in the chart
          //Create the series
-         LineSeries l1 = new LineSeries();
-         l1 = (LineSeries)c.Series.Add(Xceed.Chart.Core.SeriesType.Line);
+         LineSeries l1 = c.Series.Add(Xceed.Chart.Core.SeriesType.Line);
          l1.Legend.Mode = Xceed.Chart.Core.SeriesLegendMode.SeriesLogic;
          l1.InflateMargins = false;
          l1.LineBorder.Color = Color.Navy;
@@ -2874,20 +2871,20 @@ namespace Seltenor
          // goes straight to the axis, and the lower pointer is kept at least 5 below the upper
          // one. For example, dragging it to 810 with the upper pointer at 800 resets it to 795.
          // The chart is redrawn every time.
-         if (((GaugePointer)e.Pointer).Name == "Pointer2")
+         if (e.Pointer.Name == "Pointer2")
          {
-            ((AxisScaleValue)chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale).Min = e.Pointer.Value;
-            if (((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[1].Value >= ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[0].Value)
+            chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale.Min = e.Pointer.Value;
+            if (gcTrendRight.LinearScales[0].Pointers[1].Value >= gcTrendRight.LinearScales[0].Pointers[0].Value)
             {
-               ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[1].Value = ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[0].Value - 5;
+               gcTrendRight.LinearScales[0].Pointers[1].Value = gcTrendRight.LinearScales[0].Pointers[0].Value - 5;
             }
          }
          else
          {
-            ((AxisScaleValue)chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale).Max = e.Pointer.Value;
-            if (((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[0].Value <= ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[1].Value)
+            chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale.Max = e.Pointer.Value;
+            if (gcTrendRight.LinearScales[0].Pointers[0].Value <= gcTrendRight.LinearScales[0].Pointers[1].Value)
             {
-               ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[0].Value = ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[1].Value + 5;
+               gcTrendRight.LinearScales[0].Pointers[0].Value = gcTrendRight.LinearScales[0].Pointers[1].Value + 5;
             }
          }
 
@@ -2898,20 +2895,20 @@ namespace Seltenor
       {
          // Same rule for the X range on the bottom gauge, with the same gap of 5. Only the axis
          // bound changes here; the data is reloaded in gcTrendBottom_PointerChanged.
-         if (((GaugePointer)e.Pointer).Name == "Pointer2")
+         if (e.Pointer.Name == "Pointer2")
          {
-            ((AxisScaleValue)chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryX).NumericScale).Min = e.Pointer.Value;
-            if (((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value >= ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value)
+            chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryX).NumericScale.Min = e.Pointer.Value;
+            if (gcTrendBottom.LinearScales[0].Pointers[1].Value >= gcTrendBottom.LinearScales[0].Pointers[0].Value)
             {
-               ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value = ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value - 5;
+               gcTrendBottom.LinearScales[0].Pointers[1].Value = gcTrendBottom.LinearScales[0].Pointers[0].Value - 5;
             }
          }
          else
          {
-            ((AxisScaleValue)chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryX).NumericScale).Max = e.Pointer.Value;
-            if (((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value <= ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value)
+            chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryX).NumericScale.Max = e.Pointer.Value;
+            if (gcTrendBottom.LinearScales[0].Pointers[0].Value <= gcTrendBottom.LinearScales[0].Pointers[1].Value)
             {
-               ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value = ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value + 5;
+               gcTrendBottom.LinearScales[0].Pointers[0].Value = gcTrendBottom.LinearScales[0].Pointers[1].Value + 5;
             }
          }
 
@@ -2923,15 +2920,15 @@ namespace Seltenor
       {
          //ReLoad the chart
 
-         System.Data.DataTable tempTable = tempTreadGraph.Clone();
+         System.Data.DataTable tempTable = tempTrendGraph.Clone();
          // Pointer values are truncated to whole point numbers and the range is inclusive, so 10.7
          // to 20.2 keeps points 10 through 20. Rows are copied from the full table in
-         // tempTreadGraph. An empty selection leaves the chart as it was, and the redraw passes
+         // tempTrendGraph. An empty selection leaves the chart as it was, and the redraw passes
          // false so the right gauge is not reset.
-         int min = (int)((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value;
-         int max = (int)((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value;
+         int min = (int)gcTrendBottom.LinearScales[0].Pointers[1].Value;
+         int max = (int)gcTrendBottom.LinearScales[0].Pointers[0].Value;
 
-         foreach (System.Data.DataRow dr in tempTreadGraph.Rows)
+         foreach (System.Data.DataRow dr in tempTrendGraph.Rows)
          {
             if (min <= System.Convert.ToInt32(dr["mPoint"]) && System.Convert.ToInt32(dr["mPoint"]) <= max)
             {
@@ -2953,14 +2950,14 @@ namespace Seltenor
       /// </summary>
       private void gcTrendBottom_DoubleClick(object sender, EventArgs e)
       {
-         if (((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value > ((GaugeScale)gcTrendBottom.LinearScales[0]).MinValue)
+         if (gcTrendBottom.LinearScales[0].Pointers[1].Value > gcTrendBottom.LinearScales[0].MinValue)
          {
-            ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value -= 1;
+            gcTrendBottom.LinearScales[0].Pointers[1].Value -= 1;
          }
 
-         if (((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value < ((GaugeScale)gcTrendBottom.LinearScales[0]).MaxValue)
+         if (gcTrendBottom.LinearScales[0].Pointers[0].Value < gcTrendBottom.LinearScales[0].MaxValue)
          {
-            ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value += 1;
+            gcTrendBottom.LinearScales[0].Pointers[0].Value += 1;
          }
       }
 
@@ -3167,21 +3164,21 @@ namespace Seltenor
       /// </summary>
       private void btnBasicExport_Click(object sender, EventArgs e)
       {
-         string filenanme = "";
+         string fileName = "";
 
          SFD.FileName = "";
          SFD.Filter = "*.CSV|*.CSV";
          if (SFD.ShowDialog() == DialogResult.OK)
          {
-            filenanme = SFD.FileName;
+            fileName = SFD.FileName;
          }
          else
          {
             return;
          }
          //Export
-         Seltenor.Helper.CSVHelper.ExportBasicToCSV(filenanme);
-         System.Diagnostics.Process.Start(Path.GetDirectoryName(filenanme));
+         Seltenor.Helper.CSVHelper.ExportBasicToCSV(fileName);
+         System.Diagnostics.Process.Start(Path.GetDirectoryName(fileName));
       }
 
       /// <summary>
@@ -3219,13 +3216,13 @@ namespace Seltenor
       /// </summary>
       private void btnReplayExport_Click(object sender, EventArgs e)
       {
-         string filenanme = "";
+         string fileName = "";
 
          SFD.FileName = "";
          SFD.Filter = "*.CSV|*.CSV";
          if (SFD.ShowDialog() == DialogResult.OK)
          {
-            filenanme = SFD.FileName;
+            fileName = SFD.FileName;
          }
          else
          {
@@ -3236,7 +3233,7 @@ namespace Seltenor
          DataTable replayData = Seltenor.Helper.SQLiteHelper.ReturnRealRecord(recordedTitleID);
 
          // Create and Write the CSV file that receives your exported data.
-         using (StreamWriter output = new StreamWriter(filenanme, false, System.Text.Encoding.UTF8))
+         using (StreamWriter output = new StreamWriter(fileName, false, System.Text.Encoding.UTF8))
          {
             if (tempData.Rows.Count > 0)
             {
@@ -3251,13 +3248,12 @@ namespace Seltenor
             {
                output.WriteLine(Program.RM.GetString("g186"));
 
-               TemperatureRecord tr = new TemperatureRecord();
 
 
 
                foreach (DataRow row in replayData.Rows)
                {
-                  tr = new TemperatureRecord();
+                  TemperatureRecord tr = new TemperatureRecord();
                   tr.TemperatureType = KCommon.GetUnitTypeFromString(row["TemperatureUnit"].ToString());
                   tr.Temperature = System.Convert.ToDouble(row["Temperature"]);
 
@@ -3273,7 +3269,7 @@ namespace Seltenor
             }
          }
 
-         System.Diagnostics.Process.Start(Path.GetDirectoryName(filenanme));
+         System.Diagnostics.Process.Start(Path.GetDirectoryName(fileName));
       }
 
 
@@ -3282,7 +3278,7 @@ namespace Seltenor
       /// Binds the replay date combo to the dates of stored recordings; the recording list follows
       /// through cboReplayDate_SelectedIndexChanged.
       /// </summary>
-      private void UpdateDateCheckBox()
+      private void UpdateDateComboBox()
       {
          System.Data.DataTable dt = Seltenor.Helper.SQLiteHelper.GetRecordTitlesDatePick();
          cboReplayDate.DisplayMember = "DatePick";
@@ -3295,7 +3291,7 @@ namespace Seltenor
       /// </summary>
       private void cboReplayDate_SelectedIndexChanged(object sender, EventArgs e)
       {
-         System.Data.DataTable dt = Seltenor.Helper.SQLiteHelper.GetRecordGraphNameBasicOnDatePic(cboReplayDate.Text);
+         System.Data.DataTable dt = Seltenor.Helper.SQLiteHelper.GetRecordGraphNameBasedOnDatePick(cboReplayDate.Text);
          cboReplayRecords.DataSource = dt;
          cboReplayRecords.DisplayMember = "GraphName";
          cboReplayRecords.ValueMember = "ID";
@@ -3349,52 +3345,52 @@ namespace Seltenor
 
          // Same assignment order as in LoadDataToTrendChart, so each value stays within its limit
          // at every step.
-         if (max >= ((GaugeScale)gcReplayBottom.LinearScales[0]).MaxLimit)
+         if (max >= gcReplayBottom.LinearScales[0].MaxLimit)
          {
-            ((GaugeScale)gcReplayBottom.LinearScales[0]).MaxLimit = max;
-            ((GaugeScale)gcReplayBottom.LinearScales[0]).MaxValue = max;
-            ((GaugeStrip)((GaugeScale)gcReplayBottom.LinearScales[0]).Sections[0]).EndValue = max;
-            ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value = max;
+            gcReplayBottom.LinearScales[0].MaxLimit = max;
+            gcReplayBottom.LinearScales[0].MaxValue = max;
+            gcReplayBottom.LinearScales[0].Sections[0].EndValue = max;
+            gcReplayBottom.LinearScales[0].Pointers[0].Value = max;
          }
          else
          {
-            ((GaugeScale)gcReplayBottom.LinearScales[0]).MaxValue = max;
-            ((GaugeScale)gcReplayBottom.LinearScales[0]).MaxLimit = max;
-            ((GaugeStrip)((GaugeScale)gcReplayBottom.LinearScales[0]).Sections[0]).EndValue = max;
-            ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value = max;
+            gcReplayBottom.LinearScales[0].MaxValue = max;
+            gcReplayBottom.LinearScales[0].MaxLimit = max;
+            gcReplayBottom.LinearScales[0].Sections[0].EndValue = max;
+            gcReplayBottom.LinearScales[0].Pointers[0].Value = max;
          }
 
          double minValue = System.Convert.ToDouble(dttemp.Compute("Min(temperature)", "")) - 10;
          double maxValue = System.Convert.ToDouble(dttemp.Compute("Max(temperature)", "")) + 10;
 
-         if (maxValue >= ((GaugeScale)gcReplayRight.LinearScales[0]).MaxLimit)
+         if (maxValue >= gcReplayRight.LinearScales[0].MaxLimit)
          {
-            ((GaugeScale)gcReplayRight.LinearScales[0]).MaxLimit = maxValue;
-            ((GaugeScale)gcReplayRight.LinearScales[0]).MaxValue = maxValue;
-            ((GaugeStrip)((GaugeScale)gcReplayRight.LinearScales[0]).Sections[0]).EndValue = maxValue;
-            ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value = maxValue;
+            gcReplayRight.LinearScales[0].MaxLimit = maxValue;
+            gcReplayRight.LinearScales[0].MaxValue = maxValue;
+            gcReplayRight.LinearScales[0].Sections[0].EndValue = maxValue;
+            gcReplayRight.LinearScales[0].Pointers[0].Value = maxValue;
          }
          else
          {
-            ((GaugeScale)gcReplayRight.LinearScales[0]).MaxValue = maxValue;
-            ((GaugeScale)gcReplayRight.LinearScales[0]).MaxLimit = maxValue;
-            ((GaugeStrip)((GaugeScale)gcReplayRight.LinearScales[0]).Sections[0]).EndValue = maxValue;
-            ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value = maxValue;
+            gcReplayRight.LinearScales[0].MaxValue = maxValue;
+            gcReplayRight.LinearScales[0].MaxLimit = maxValue;
+            gcReplayRight.LinearScales[0].Sections[0].EndValue = maxValue;
+            gcReplayRight.LinearScales[0].Pointers[0].Value = maxValue;
          }
 
-         if (minValue >= ((GaugeScale)gcReplayRight.LinearScales[0]).MinLimit)
+         if (minValue >= gcReplayRight.LinearScales[0].MinLimit)
          {
-            ((GaugeScale)gcReplayRight.LinearScales[0]).MinValue = minValue;
-            ((GaugeScale)gcReplayRight.LinearScales[0]).MinLimit = minValue;
-            ((GaugeStrip)((GaugeScale)gcReplayRight.LinearScales[0]).Sections[0]).StartValue = minValue;
-            ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value = minValue;
+            gcReplayRight.LinearScales[0].MinValue = minValue;
+            gcReplayRight.LinearScales[0].MinLimit = minValue;
+            gcReplayRight.LinearScales[0].Sections[0].StartValue = minValue;
+            gcReplayRight.LinearScales[0].Pointers[1].Value = minValue;
          }
          else
          {
-            ((GaugeScale)gcReplayRight.LinearScales[0]).MinLimit = minValue;
-            ((GaugeScale)gcReplayRight.LinearScales[0]).MinValue = minValue;
-            ((GaugeStrip)((GaugeScale)gcReplayRight.LinearScales[0]).Sections[0]).StartValue = minValue;
-            ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value = minValue;
+            gcReplayRight.LinearScales[0].MinLimit = minValue;
+            gcReplayRight.LinearScales[0].MinValue = minValue;
+            gcReplayRight.LinearScales[0].Sections[0].StartValue = minValue;
+            gcReplayRight.LinearScales[0].Pointers[1].Value = minValue;
          }
 
          UpdateReplayGraph(dttemp, true);
@@ -3429,10 +3425,10 @@ namespace Seltenor
          c.Axis(StandardAxis.PrimaryX).OuterTickLength = 1.5f;
          c.Axis(StandardAxis.PrimaryX).MinorTickLength = 1.0f;
 
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).DateTimeScale).AutoMin = false;
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).DateTimeScale).AutoMax = false;
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).DateTimeScale).Min = System.Convert.ToDateTime(data.Compute("Min(ReadDate)", "")).ToOADate();
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).DateTimeScale).Max = System.Convert.ToDateTime(data.Compute("Max(ReadDate)", "")).ToOADate();
+         c.Axis(StandardAxis.PrimaryX).DateTimeScale.AutoMin = false;
+         c.Axis(StandardAxis.PrimaryX).DateTimeScale.AutoMax = false;
+         c.Axis(StandardAxis.PrimaryX).DateTimeScale.Min = System.Convert.ToDateTime(data.Compute("Min(ReadDate)", "")).ToOADate();
+         c.Axis(StandardAxis.PrimaryX).DateTimeScale.Max = System.Convert.ToDateTime(data.Compute("Max(ReadDate)", "")).ToOADate();
 
          c.Axis(StandardAxis.PrimaryX).ValueFormatting.Format = Xceed.Chart.Utilities.ValueFormat.DateTime;
          c.Axis(StandardAxis.PrimaryX).ValueFormatting.CustomFormat = "HH:mm:ss";
@@ -3442,18 +3438,17 @@ namespace Seltenor
          c.Axis(StandardAxis.PrimaryY).MajorGridLine.Pattern = Xceed.Chart.GraphicsCore.LinePattern.Dot;
          c.Axis(StandardAxis.PrimaryY).ScaleMode = Xceed.Chart.Core.AxisScaleMode.Numeric;
 
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).AutoMin = false;
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).AutoMax = false;
+         c.Axis(StandardAxis.PrimaryY).NumericScale.AutoMin = false;
+         c.Axis(StandardAxis.PrimaryY).NumericScale.AutoMax = false;
 
          //Range selector
 
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).Min = ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value;
-         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).Max = ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value;
+         c.Axis(StandardAxis.PrimaryY).NumericScale.Min = gcReplayRight.LinearScales[0].Pointers[1].Value;
+         c.Axis(StandardAxis.PrimaryY).NumericScale.Max = gcReplayRight.LinearScales[0].Pointers[0].Value;
 
          c.Series.Clear(); // to make sure there are no other series in the chart
          //Create the series
-         LineSeries l1 = new LineSeries();
-         l1 = (LineSeries)c.Series.Add(Xceed.Chart.Core.SeriesType.Line);
+         LineSeries l1 = c.Series.Add(Xceed.Chart.Core.SeriesType.Line);
          l1.Legend.Mode = Xceed.Chart.Core.SeriesLegendMode.SeriesLogic;
          l1.InflateMargins = false;
          l1.LineBorder.Color = Color.Navy;
@@ -3492,7 +3487,7 @@ namespace Seltenor
          if (MessageBox.Show(string.Format(Program.RM.GetString("g166"), cboReplayRecords.Text), lblTitle.Text, MessageBoxButtons.YesNo) == DialogResult.Yes)//delete
          {
             Seltenor.Helper.SQLiteHelper.DeleteReplayStoreData(cboReplayRecords.SelectedValue.ToString());
-            UpdateDateCheckBox();
+            UpdateDateComboBox();
          }
       }
 
@@ -3503,20 +3498,20 @@ namespace Seltenor
       /// </summary>
       private void gcReplayBottom_PointerValueChanged(object sender, PointerChangedEventArgs e)
       {
-         if (((GaugePointer)e.Pointer).Name == "Pointer2")
+         if (e.Pointer.Name == "Pointer2")
          {
-            ((AxisScaleValue)chartReplay.Charts[0].Axis(StandardAxis.PrimaryX).DateTimeScale).Min = e.Pointer.Value;
-            if (((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[1].Value >= ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value)
+            chartReplay.Charts[0].Axis(StandardAxis.PrimaryX).DateTimeScale.Min = e.Pointer.Value;
+            if (gcReplayBottom.LinearScales[0].Pointers[1].Value >= gcReplayBottom.LinearScales[0].Pointers[0].Value)
             {
-               ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[1].Value = ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value - 1;
+               gcReplayBottom.LinearScales[0].Pointers[1].Value = gcReplayBottom.LinearScales[0].Pointers[0].Value - 1;
             }
          }
          else
          {
-            ((AxisScaleValue)chartReplay.Charts[0].Axis(StandardAxis.PrimaryX).DateTimeScale).Max = e.Pointer.Value;
-            if (((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value <= ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[1].Value)
+            chartReplay.Charts[0].Axis(StandardAxis.PrimaryX).DateTimeScale.Max = e.Pointer.Value;
+            if (gcReplayBottom.LinearScales[0].Pointers[0].Value <= gcReplayBottom.LinearScales[0].Pointers[1].Value)
             {
-               ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value = ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[1].Value + 1;
+               gcReplayBottom.LinearScales[0].Pointers[0].Value = gcReplayBottom.LinearScales[0].Pointers[1].Value + 1;
             }
          }
       }
@@ -3527,20 +3522,20 @@ namespace Seltenor
       /// </summary>
       private void gcReplayRight_PointerValueChanged(object sender, PointerChangedEventArgs e)
       {
-         if (((GaugePointer)e.Pointer).Name == "Pointer2")
+         if (e.Pointer.Name == "Pointer2")
          {
-            ((AxisScaleValue)chartReplay.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale).Min = e.Pointer.Value;
-            if (((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value >= ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value)
+            chartReplay.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale.Min = e.Pointer.Value;
+            if (gcReplayRight.LinearScales[0].Pointers[1].Value >= gcReplayRight.LinearScales[0].Pointers[0].Value)
             {
-               ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value = ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value - 1;
+               gcReplayRight.LinearScales[0].Pointers[1].Value = gcReplayRight.LinearScales[0].Pointers[0].Value - 1;
             }
          }
          else
          {
-            ((AxisScaleValue)chartReplay.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale).Max = e.Pointer.Value;
-            if (((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value <= ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value)
+            chartReplay.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale.Max = e.Pointer.Value;
+            if (gcReplayRight.LinearScales[0].Pointers[0].Value <= gcReplayRight.LinearScales[0].Pointers[1].Value)
             {
-               ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value = ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value + 1;
+               gcReplayRight.LinearScales[0].Pointers[0].Value = gcReplayRight.LinearScales[0].Pointers[1].Value + 1;
             }
          }
 
@@ -3552,8 +3547,8 @@ namespace Seltenor
          //ReLoad the chart
          System.Data.DataTable tempTable = Seltenor.Helper.SQLiteHelper.ReturnRealRecord(
             recordedTitleID,
-            (int)((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[1].Value,
-            (int)((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value);
+            (int)gcReplayBottom.LinearScales[0].Pointers[1].Value,
+            (int)gcReplayBottom.LinearScales[0].Pointers[0].Value);
          // Rows for the selected range are fetched again from the database, with the pointer
          // values truncated to whole numbers. They are drawn with the current Y range from the
          // right gauge; an empty range, as of a recording with no readings, leaves the chart as

@@ -25,9 +25,7 @@ namespace Seltenor.Helper
             //连接时默认读写方式打开数据库文件，如果数据库文件是只读属性的话，会报错
             if (!File.Exists(DbPath))
                 CreateDatabase();
-            SQLiteConnection conn = new SQLiteConnection("Data Source=" + DbPath + ";BinaryGUID=False;");
-
-            return conn;
+            return new SQLiteConnection("Data Source=" + DbPath + ";BinaryGUID=False;");
         }
 
         /// <summary>
@@ -127,8 +125,7 @@ namespace Seltenor.Helper
             {
                 PrepareCommand(cmd, conn, cmdText, p);
 
-                int val = cmd.ExecuteNonQuery();
-                return val;
+                return cmd.ExecuteNonQuery();
             }
         }
         #endregion ExecuteNonQuery
@@ -144,8 +141,7 @@ namespace Seltenor.Helper
             try
             {
                 PrepareCommand(cmd, conn, cmdText, p);
-                SQLiteDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-                return reader;
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch
             {
@@ -169,8 +165,7 @@ namespace Seltenor.Helper
             using (SQLiteConnection conn = GetSQLiteConnection())
             {
                 PrepareCommand(cmd, conn, cmdText, p);
-                object val = cmd.ExecuteScalar();
-                return val;
+                return cmd.ExecuteScalar();
             }
         }
         #endregion ExecuteScalar
@@ -447,7 +442,7 @@ namespace Seltenor.Helper
             if (myDT.Rows.Count == 0)
                 return null;
 
-            bool modifyUnitory = false;
+            bool modifyUnit = false;
 
 
             // Extract the basic profile information from the database
@@ -462,7 +457,7 @@ namespace Seltenor.Helper
             if (myProfile.UnitType != Program.DisplayUnit)
             {
                 myProfile.UnitType = Program.DisplayUnit;
-                modifyUnitory = true;
+                modifyUnit = true;
             }
             myProfile.CreationDate = (DateTime)myDT.Rows[0]["createdate"];
             myProfile.LastModifyDate = (DateTime)myDT.Rows[0]["lastmodifydate"];
@@ -493,7 +488,7 @@ namespace Seltenor.Helper
                 ptp.LowAlarmEnable = Convert.ToBoolean(dr["lowalarenab"]);
                 ptp.DisplayLowAlarm = dr["DisplayLowAlar"].ToString();
 
-                if (modifyUnitory)
+                if (modifyUnit)
                 {
                     if (Program.DisplayUnit == UnitType.C)
                     {
@@ -597,7 +592,7 @@ namespace Seltenor.Helper
         #region Real
 
         // Remove everything from the real time table
-        public static void RemoveEverytingFromReal()
+        public static void RemoveEverythingFromReal()
         {
             string cmdText = "delete from real";
             ExecuteNonQuery(cmdText);
@@ -780,7 +775,7 @@ namespace Seltenor.Helper
         /// </summary>
         /// <param name="datePic"></param>
         /// <returns></returns>
-        public static DataTable GetRecordGraphNameBasicOnDatePic(string datePic)
+        public static DataTable GetRecordGraphNameBasedOnDatePick(string datePic)
         {
             string cmdText = "Select ID, GraphName from RealTitle where datePick = ?";
             return FindDatas(cmdText, datePic);
