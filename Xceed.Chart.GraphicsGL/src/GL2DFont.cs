@@ -87,8 +87,8 @@ namespace Xceed.Chart.GraphicsGL
 			GL2DFontCharacterBlock block = null;
 			block = (GL2DFontCharacterBlock)this.m_arrCharacterBlocks[ nCharacterBlock ];
 			this.m_pDevice.SetTexture( block.m_pTexture, null, bTextureFilterNearest );
-			GL.glTexParameteri( 3553u, 0x2802u, 10496 );
-			GL.glTexParameteri( 3553u, 0x2803u, 10496 );
+			GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_S, GL.GL_CLAMP );
+			GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_T, GL.GL_CLAMP );
 			result = block;
 			return result;
 		}

@@ -124,7 +124,7 @@ namespace Xceed.Chart.GraphicsGL
 
 				CreateOutputBitmap(rcAdjustedDimensions, nColorDepth);
                 
-				SetupPixelFormat(m_hMemDC, 120u);
+				SetupPixelFormat(m_hMemDC, GL.PFD_DRAW_TO_BITMAP | GL.PFD_SUPPORT_GDI | GL.PFD_SUPPORT_OPENGL | GL.PFD_GENERIC_FORMAT);
 
 				AttachToControlEvents();
 

@@ -1,4 +1,4 @@
-// The OpenGL 1.1 constants (gl.h) that the library passes to the native calls, and the GDI ones.
+// The OpenGL 1.1 constants (gl.h) that the library passes to the native calls, and the GDI ones (wingdi.h).
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo( "GraphicsGL.Tests" )]
 
 internal partial class GL
@@ -25,5 +25,7 @@ internal partial class GL
 	public const int GL_OBJECT_LINEAR = 0x2401, GL_NEAREST = 0x2600, GL_LINEAR = 0x2601, GL_CLAMP = 0x2900;
 	public enum DeviceCapabilities { HORZRES = 8, VERTRES = 10, BITSPIXEL = 12 }
 	public const uint SRCCOPY = 0x00CC0020;
+	public const uint PFD_DOUBLEBUFFER = 0x01, PFD_DRAW_TO_WINDOW = 0x04, PFD_DRAW_TO_BITMAP = 0x08, PFD_SUPPORT_GDI = 0x10,
+		PFD_SUPPORT_OPENGL = 0x20, PFD_GENERIC_FORMAT = 0x40;
 	internal const float sqrt2d2 = 0.70710678118654752f;
 }

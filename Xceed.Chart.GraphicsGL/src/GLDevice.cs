@@ -472,10 +472,10 @@ namespace Xceed.Chart.GraphicsGL
             GL.glLineWidth(fWidth);
 
             if ((ushort)nPattern == 0xffff) 
-                GL.glDisable(0x0B24);
+                GL.glDisable(GL.GL_LINE_STIPPLE);
             else 
             {
-                GL.glEnable(0x0B24);
+                GL.glEnable(GL.GL_LINE_STIPPLE);
                 GL.glLineStipple(nFactor, (ushort)nPattern);
             }
         }
@@ -557,10 +557,10 @@ namespace Xceed.Chart.GraphicsGL
             GL.glLineWidth(fWidth);
 
             if ((ushort)nPattern == 0xffff) 
-                GL.glDisable(0x0B24);
+                GL.glDisable(GL.GL_LINE_STIPPLE);
             else 
             {
-                GL.glEnable(0x0B24);
+                GL.glEnable(GL.GL_LINE_STIPPLE);
                 GL.glLineStipple(nFactor, (ushort)nPattern);
             }
         }

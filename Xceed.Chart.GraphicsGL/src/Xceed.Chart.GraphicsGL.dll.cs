@@ -42,9 +42,9 @@ namespace Xceed.Chart.GraphicsGL {
             this.InternalActivate(this.m_pDevice.EnableJittering);
         }
         protected void CalculateOrthoFrustrumViewport(bool bEnableJittering, System.Drawing.Point ptOffsetInPixels, bool bIgnoreZoom) {
-            GL.glMatrixMode(5888);
+            GL.glMatrixMode(GL.GL_MODELVIEW);
             GL.glLoadIdentity();
-            GL.glMatrixMode(5889);
+            GL.glMatrixMode(GL.GL_PROJECTION);
             GL.glLoadIdentity();
             if (this.m_fViewportWidth != 0.0 && this.m_fViewportHeight != 0.0) {
                 GL.glOrtho(0.0, this.m_fViewportWidth, this.m_fViewportHeight, 0.0, 0.0, -1.0);
@@ -82,7 +82,7 @@ namespace Xceed.Chart.GraphicsGL {
             this.m_fAspect = this.m_fViewportWidth / this.m_fViewportHeight;
         }
         protected void SetModelViewMatrix(float fCamDistance) {
-            GL.glMatrixMode(5888);
+            GL.glMatrixMode(GL.GL_MODELVIEW);
             GL.glLoadIdentity();
             float fElevation = Xceed.Chart.Utilities.CommonFunctions.Degree2Rad(this.m_pView.m_fElevation);
             float fRotation = Xceed.Chart.Utilities.CommonFunctions.Degree2Rad(this.m_pView.m_fRotation + 90f);
@@ -194,7 +194,7 @@ namespace Xceed.Chart.GraphicsGL {
             this.m_pVertexData = null;
             this.m_pNormalData = null;
             this.m_pTextureData = null;
-            this.m_PrimitiveMode = 4;
+            this.m_PrimitiveMode = GL.GL_TRIANGLES;
             this.m_nOccupied = 0;
             this.m_nMaxSize = 0;
         }
@@ -273,26 +273,26 @@ namespace Xceed.Chart.GraphicsGL {
         }
         public void FlushArrays() {
             if (this.m_nOccupied > 0) {
-                GL.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
-                GL.glNormalPointer(5126, 0, (void*)this.m_pNormalData);
-                GL.glTexCoordPointer(2, 5126, 0, (void*)this.m_pTextureData);
+                GL.glVertexPointer(3, GL.GL_FLOAT, 0, (void*)this.m_pVertexData);
+                GL.glNormalPointer(GL.GL_FLOAT, 0, (void*)this.m_pNormalData);
+                GL.glTexCoordPointer(2, GL.GL_FLOAT, 0, (void*)this.m_pTextureData);
                 GL.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
                 this.m_nOccupied = 0;
             }
         }
         public void FlushArraysNC() {
-            GL.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
-            GL.glNormalPointer(5126, 0, (void*)this.m_pNormalData);
-            GL.glTexCoordPointer(2, 5126, 0, (void*)this.m_pTextureData);
+            GL.glVertexPointer(3, GL.GL_FLOAT, 0, (void*)this.m_pVertexData);
+            GL.glNormalPointer(GL.GL_FLOAT, 0, (void*)this.m_pNormalData);
+            GL.glTexCoordPointer(2, GL.GL_FLOAT, 0, (void*)this.m_pTextureData);
             GL.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
             this.m_nOccupied = 0;
         }
         public void LineStage1Flush() {
-            GL.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
+            GL.glVertexPointer(3, GL.GL_FLOAT, 0, (void*)this.m_pVertexData);
             GL.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
         }
         public void LineStage2Flush() {
-            GL.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
+            GL.glVertexPointer(3, GL.GL_FLOAT, 0, (void*)this.m_pVertexData);
             GL.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
             this.m_nOccupied = 0;
         }
@@ -313,7 +313,7 @@ namespace Xceed.Chart.GraphicsGL {
             pOuterControl.Resize += new System.EventHandler(ResizeHandler);
             this.m_hInnerWndDC = GL.GetDC(this.m_hInnerWnd);
             this.UpdateGLDeviceCachedMembers();
-            this.SetupPixelFormat(this.m_hInnerWndDC, 37);
+            this.SetupPixelFormat(this.m_hInnerWndDC, GL.PFD_DRAW_TO_WINDOW | GL.PFD_SUPPORT_OPENGL | GL.PFD_DOUBLEBUFFER);
             this.InitPaletteManager();
             this.m_hGLContext = GL.wglCreateContext(this.m_hInnerWndDC);
             if (this.m_hGLContext != IntPtr.Zero) {
@@ -381,10 +381,10 @@ namespace Xceed.Chart.GraphicsGL {
             base.Clear();
         }
         internal override void GetPixelColor(int nX, int nY, IntPtr arrPoint) {
-            GL.glPixelStorei(3333, 1);
-            GL.glDisable(3024);
-            GL.glReadPixels(nX, nY, 1, 1, 6407, 5121, (void*)arrPoint);
-            GL.glEnable(3024);
+            GL.glPixelStorei(GL.GL_PACK_ALIGNMENT, 1);
+            GL.glDisable(GL.GL_DITHER);
+            GL.glReadPixels(nX, nY, 1, 1, GL.GL_RGB, GL.GL_UNSIGNED_BYTE, (void*)arrPoint);
+            GL.glEnable(GL.GL_DITHER);
         }
         internal override void GetSurfaceInfo(ref Xceed.Chart.GraphicsGL.GLRenderSurfaceInfo pRenderSurfaceInfo) {
             pRenderSurfaceInfo.m_bRenderToBitmap = false;
@@ -440,8 +440,8 @@ namespace Xceed.Chart.GraphicsGL {
             if (this.m_nTextureIndex == 0) {
                 this.GenerateTexture();
             }
-            GL.glBindTexture(3553, this.m_nTextureIndex);
-            GL.glEnable(3553);
+            GL.glBindTexture(GL.GL_TEXTURE_2D, this.m_nTextureIndex);
+            GL.glEnable(GL.GL_TEXTURE_2D);
         }
         public override void Dispose() {
             GC.SuppressFinalize(this);
