@@ -586,10 +586,10 @@ internal unsafe partial class GL {
 	internal static float Component2Float(float fValue)
 	{
 		if (fValue < 0)
-			fValue = (float)0;
+			fValue = 0f;
 		else if (fValue > 255)
-			fValue = (float)255;
-		return fValue / (float)255;
+			fValue = 255f;
+		return fValue / 255f;
 	}
 
 	internal static GLInternalColor* InitColor(GLInternalColor* a)
@@ -621,18 +621,17 @@ internal unsafe partial class GL {
 
 	internal static void ConvertColor2Gray(byte nRed, byte nGreen, byte nBlue, byte* nGSRed, byte* nGSGreen, byte* nGSBlue)
 	{
-		float num;
-		float fResult = 441.67276f;
-		num = (float)((double)(float)Math.Sqrt(nRed * nRed + nGreen * nGreen + nBlue * nBlue) / (double)fResult);
-		*nGSRed = (byte)(num * 255.0);
+		float fGray;
+		float fMaxLength = 441.67276f;
+		fGray = (float)Math.Sqrt(nRed * nRed + nGreen * nGreen + nBlue * nBlue) / fMaxLength;
+		*nGSRed = (byte)(fGray * 255.0);
 		*nGSGreen = *nGSRed;
 		*nGSBlue = *nGSRed;
 	}
 
 	internal static int GetObject(IntPtr h, int c, void *pv)
 	{
-		int num = GetObjectA(h, c, pv);
-		return num;
+		return GetObjectA(h, c, pv);
 	}
 
 	internal static GLPlane* InitPlane(GLPlane* a)
@@ -645,13 +644,12 @@ internal unsafe partial class GL {
 		a->a = vecNormal->x;
 		a->b = vecNormal->y;
 		a->c = vecNormal->z;
-		a->d = (float)-(a->a * (float)vecPoint->x + a->b * (float)vecPoint->y + a->c * (float)vecPoint->z);
+		a->d = -(a->a * vecPoint->x + a->b * vecPoint->y + a->c * vecPoint->z);
 	}
 
 	internal static int SendMessage(IntPtr hWnd, uint Msg, uint wParam, int lParam)
 	{
-		int num = SendMessageA(hWnd, Msg, wParam, lParam);
-		return num;
+		return SendMessageA(hWnd, Msg, wParam, lParam);
 	}
 
 	internal static void ApplyColor(GLInternalColor* a)
@@ -675,12 +673,12 @@ internal unsafe partial class GL {
 
 	internal static void EmitVertex(GLInternalVector* a)
 	{
-		glVertex3f(a->x, a->y, (float)a->z);
+		glVertex3f(a->x, a->y, a->z);
 	}
 
 	internal static void EmitNormal(GLInternalVector* a)
 	{
-		glNormal3f(a->x, a->y, (float)a->z);
+		glNormal3f(a->x, a->y, a->z);
 	}
 
 	internal static void InitVector(GLInternalVector* a, float x, float y, float z)
@@ -692,8 +690,7 @@ internal unsafe partial class GL {
 
 	internal static float VectorLength(GLInternalVector* a)
 	{
-		float num = (float)Math.Sqrt(a->x * a->x + a->y * a->y + a->z * a->z);
-		return num;
+		return (float)Math.Sqrt(a->x * a->x + a->y * a->y + a->z * a->z);
 	}
 
 	internal static void CrossProduct(GLInternalVector* a, GLInternalVector* vA, GLInternalVector* vB)
@@ -705,12 +702,12 @@ internal unsafe partial class GL {
 
 	internal static void Normalize(GLInternalVector* a)
 	{
-		float num = VectorLength(a);
-		if (num == 0)
+		float fLength = VectorLength(a);
+		if (fLength == 0)
 			return;
-		a->x /= num;
-		a->y /= num;
-		a->z /= num;
+		a->x /= fLength;
+		a->y /= fLength;
+		a->z /= fLength;
 	}
 
 	internal static bool IsDefined(GLIntersectedPrimitiveInfo* a)
@@ -733,21 +730,21 @@ internal unsafe partial class GL {
 
 	internal static void RotateCenterZ(GLInternalVector* a, float fAngle)
 	{
-		float num;
+		float s;
 		float c = (float)Math.Cos(fAngle);
-		num = (float)Math.Sin(fAngle);
-		float num1 = a->x * c - a->y * num;
-		a->y = a->x * num + a->y * c;
-		a->x = num1;
+		s = (float)Math.Sin(fAngle);
+		float x = a->x * c - a->y * s;
+		a->y = a->x * s + a->y * c;
+		a->x = x;
 	}
 
 	internal static void RotateCenterZ(GLInternalVector* a, GLInternalVector* v, float fAngle)
 	{
-		float num;
+		float s;
 		float c = (float)Math.Cos(fAngle);
-		num = (float)Math.Sin(fAngle);
-		a->x = v->x * c - v->y * num;
-		a->y = v->x * num + v->y * c;
+		s = (float)Math.Sin(fAngle);
+		a->x = v->x * c - v->y * s;
+		a->y = v->x * s + v->y * c;
 		a->z = v->z;
 	}
 
@@ -756,7 +753,7 @@ internal unsafe partial class GL {
 		a->x *= fMul;
 		a->y *= fMul;
 		a->z *= fMul;
-		return (GLInternalVector*)a;
+		return a;
 	}
 
 	internal static void SetThetaRange(GLSphereSegment* a, float fStart, float fEnd)
@@ -779,40 +776,39 @@ internal unsafe partial class GL {
 
 		while ((nextStart < a->endTheta))
 		{
-			ii(a, fIncrementAngle, fStart, nextStart);
+			DrawThetaSlice(a, fIncrementAngle, fStart, nextStart);
 			fStart = nextStart;
 			nextStart += fIncrementAngle;
 		}
 
-		ii(a, fIncrementAngle, fStart, a->endTheta);
+		DrawThetaSlice(a, fIncrementAngle, fStart, a->endTheta);
 	}
 
 	internal static int GetTextMetrics(IntPtr hdc, tagTEXTMETRICA *lptm)
 	{
-		int num = GetTextMetricsA(hdc, lptm);
-		return num;
+		return GetTextMetricsA(hdc, lptm);
 	}
 
 	internal static void InitVector(GLInternalVector* a)
 	{
-		a->x = (float)0;
-		a->y = (float)0;
-		a->z = (float)0;
+		a->x = 0f;
+		a->y = 0f;
+		a->z = 0f;
 	}
 
 	internal static void Normalize(GLInternalVector* a, float fUnitLength)
 	{
-		float num = VectorLength(a);
-		if (num == 0)
+		float fLength = VectorLength(a);
+		if (fLength == 0)
 			return;
-		a->x = a->x * fUnitLength / num;
-		a->y = a->y * fUnitLength / num;
-		a->z = a->z * fUnitLength / num;
+		a->x = a->x * fUnitLength / fLength;
+		a->y = a->y * fUnitLength / fLength;
+		a->z = a->z * fUnitLength / fLength;
 	}
 
 	internal static void GetPlaneValues(GLPlane* a, float *arrValues)
 	{
-		arrValues[(int)0] = a->a;
+		arrValues[0] = a->a;
 		arrValues[1] = a->b;
 		arrValues[2] = a->c;
 		arrValues[3] = a->d;

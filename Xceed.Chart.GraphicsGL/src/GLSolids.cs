@@ -412,7 +412,7 @@ internal unsafe partial class GL
 {
 	// one slice of a sphere segment: the unit sphere between the longitudes fStart and fEnd, from its
 	// start to its end latitude in fIncrementAngle steps
-	internal static void ii( Xceed.Chart.GraphicsGL.GLSphereSegment* a, float fIncrementAngle, float fStart, float fEnd )
+	internal static void DrawThetaSlice( Xceed.Chart.GraphicsGL.GLSphereSegment* a, float fIncrementAngle, float fStart, float fEnd )
 	{
 		glBegin( GL.GL_TRIANGLE_STRIP );
 		float fPhi = a->startPhi;
