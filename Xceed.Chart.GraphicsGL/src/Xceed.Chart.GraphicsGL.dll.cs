@@ -101,14 +101,10 @@ namespace Xceed.Chart.GraphicsGL {
         }
         protected System.Drawing.Size GetAvailableCameraSurfaceDimensions() {
             System.Drawing.Size surfaceDimensions = this.m_pDevice.m_RenderSurface.SurfaceDimensions;
-            System.Drawing.Size result;
             if (this.m_bUseViewportMargins) {
-                System.Drawing.Size size = new System.Drawing.Size(surfaceDimensions.Width - (int)((double)this.m_pDevice.m_CameraViewportMargin.Left + this.m_pDevice.m_CameraViewportMargin.Right), surfaceDimensions.Height - (int)((double)this.m_pDevice.m_CameraViewportMargin.Top + this.m_pDevice.m_CameraViewportMargin.Bottom));
-                result = size;
-            } else {
-                result = surfaceDimensions;
+                return new System.Drawing.Size(surfaceDimensions.Width - (int)((double)this.m_pDevice.m_CameraViewportMargin.Left + this.m_pDevice.m_CameraViewportMargin.Right), surfaceDimensions.Height - (int)((double)this.m_pDevice.m_CameraViewportMargin.Top + this.m_pDevice.m_CameraViewportMargin.Bottom));
             }
-            return result;
+            return surfaceDimensions;
         }
         protected Xceed.Chart.GraphicsCore.Vector GetXYZDimensions() {
             return new Xceed.Chart.GraphicsCore.Vector(100f, 100f, 150f);
@@ -127,8 +123,8 @@ namespace Xceed.Chart.GraphicsGL {
             }
         }
         protected System.Drawing.Point GetOffsetInPixels(float fScaleX, float fScaleY, Xceed.Chart.GraphicsGL.GLBoundCube pBoundCube) {
-            System.Drawing.Point result = new System.Drawing.Point(0, 0);
-            this.ApplyProjection(false, result, fScaleX, fScaleY, true);
+            System.Drawing.Point ptNoOffset = new System.Drawing.Point(0, 0);
+            this.ApplyProjection(false, ptNoOffset, fScaleX, fScaleY, true);
             this.StoreProjectionInternal();
             return this.CalculateOffsetInPixels(pBoundCube);
         }
@@ -164,10 +160,10 @@ namespace Xceed.Chart.GraphicsGL {
         }
         [EditorBrowsable(EditorBrowsableState.Never)]
         public static unsafe void Color2FloatArray(ref System.Drawing.Color rgbColor, float* arrColors) {
-            *arrColors = (float)((float)rgbColor.R / 255.0);
-            arrColors[1] = (float)((float)rgbColor.G / 255.0);
-            arrColors[2] = (float)((float)rgbColor.B / 255.0);
-            arrColors[3] = (float)((float)rgbColor.A / 255.0);
+            *arrColors = rgbColor.R / 255f;
+            arrColors[1] = rgbColor.G / 255f;
+            arrColors[2] = rgbColor.B / 255f;
+            arrColors[3] = rgbColor.A / 255f;
         }
         [EditorBrowsable(EditorBrowsableState.Never)]
         public static unsafe System.Drawing.Color FloatArray2Color(float* arrColors) {
@@ -325,9 +321,7 @@ namespace Xceed.Chart.GraphicsGL {
             this.Clear();
         }
         public override void Activate() {
-            int num = this.m_nActivateCount;
-            this.m_nActivateCount = this.m_nActivateCount + 1;
-            if (num == 0) {
+            if (this.m_nActivateCount++ == 0) {
                 if (this.m_pPaletteManager != null) {
                     int nModeS;
                     if (this.m_bSelectionMode) {
@@ -452,15 +446,7 @@ namespace Xceed.Chart.GraphicsGL {
         }
         public override bool IsObjectCompatibleWithDevice() {
             int maxTextureSize = this.m_pDevice.GetMaxTextureSize();
-            bool result;
-            if (this.m_nTextureWidth > maxTextureSize) {
-                result = false;
-            } else if (this.m_nTextureHeight > maxTextureSize) {
-                result = false;
-            } else {
-                result = true;
-            }
-            return result;
+            return this.m_nTextureWidth <= maxTextureSize && this.m_nTextureHeight <= maxTextureSize;
         }
         public void CreateFromBitmap(System.Drawing.Bitmap pBitmap) {
             this.m_bHasBorder = true;
@@ -510,7 +496,6 @@ namespace Xceed.Chart.GraphicsGL {
             return this.m_fNormY;
         } }
         public static System.Drawing.Size GetTextureCompliantSize(Xceed.Chart.GraphicsGL.GLDevice pDevice, System.Drawing.Size szBitmapSize) {
-            System.Drawing.Size result;
             System.Drawing.Size szSize = default(System.Drawing.Size);
             szSize.Width = 2;
             szSize.Height = 2;
@@ -520,8 +505,7 @@ namespace Xceed.Chart.GraphicsGL {
             while (szSize.Height < szBitmapSize.Height && szSize.Height * 2 <= pDevice.GetMaxTextureSize()) {
                 szSize.Height = szSize.Height * 2;
             }
-            result = szSize;
-            return result;
+            return szSize;
         }
         protected void AddBorder() {
             if (this.m_bHasBorder) {
