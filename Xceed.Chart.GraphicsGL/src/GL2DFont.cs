@@ -51,8 +51,8 @@ namespace Xceed.Chart.GraphicsGL
 			this.PrepareToDrawString( pText );
 			szDimensions = this.MeasureString( pText );
 			ptOffset = GLFont.GetOffset( nHorizontalAlign, nVerticalAlign, ref szDimensions );
-			fStartX = (float)( (double)fStartX + ptOffset.X );
-			fStartY = (float)( (double)fStartY + ptOffset.Y );
+			fStartX += ptOffset.X;
+			fStartY += ptOffset.Y;
 			this.DrawStringInternalTextured( fStartX, fStartY, fZ, pText, szDimensions.Width, nHorizontalAlign, fOrientation );
 		}
 
@@ -62,8 +62,8 @@ namespace Xceed.Chart.GraphicsGL
 			PointF ptOffset = new PointF();
 
 			ptOffset = GLFont.GetOffset( nHorizontalAlign, nVerticalAlign, ref szDimensions );
-			fStartX = (float)( (double)fStartX + ptOffset.X );
-			fStartY = (float)( (double)fStartY + ptOffset.Y );
+			fStartX += ptOffset.X;
+			fStartY += ptOffset.Y;
 			this.DrawStringInternalTextured( fStartX, fStartY, fZ, pText, szDimensions.Width, nHorizontalAlign, fOrientation );
 		}
 
@@ -83,14 +83,12 @@ namespace Xceed.Chart.GraphicsGL
 
 		internal GL2DFontCharacterBlock SetCurrentCharacterBlock( int nCharacterBlock, [MarshalAs(UnmanagedType.U1)] bool bTextureFilterNearest )
 		{
-			GL2DFontCharacterBlock result;
 			GL2DFontCharacterBlock block = null;
 			block = (GL2DFontCharacterBlock)this.m_arrCharacterBlocks[ nCharacterBlock ];
 			this.m_pDevice.SetTexture( block.m_pTexture, null, bTextureFilterNearest );
 			GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_S, GL.GL_CLAMP );
 			GL.glTexParameteri( GL.GL_TEXTURE_2D, GL.GL_TEXTURE_WRAP_T, GL.GL_CLAMP );
-			result = block;
-			return result;
+			return block;
 		}
 
 		protected void CreateInternal()
@@ -152,14 +150,14 @@ namespace Xceed.Chart.GraphicsGL
 						nChar = (int)pText[ nPos ];
 						if( nChar == 13 ) continue;
 						if( nChar == 10 ) break;
-						fLineWidth = (float)( (double)fLineWidth + this.GetKernAmount( (ushort)nPrevChar, (ushort)nChar ) );
+						fLineWidth += this.GetKernAmount( (ushort)nPrevChar, (ushort)nChar );
 						nBlock = nChar/this.m_nCharacterBlockSize;
 						if( nCurrentBlock != nBlock )
 						{
 							block = (GL2DFontCharacterBlock)this.m_arrCharacterBlocks[ nBlock ];
 						}
 						charInfo = (GL2DCharacterInfo)block.GetCharacterInfo( nChar );
-						fLineWidth = (float)( (double)fLineWidth + (int)( charInfo.m_fWidth + 0.5 ) );
+						fLineWidth += (int)( charInfo.m_fWidth + 0.5 );
 						nPrevChar = nChar;
 					}
 

@@ -415,7 +415,7 @@ namespace Xceed.Chart.GraphicsGL
 		[return: MarshalAs(UnmanagedType.U1)]
 		protected bool CreateOutputBitmap(Size Size, int nColorDepth)
 		{
-			System.Drawing.Graphics m_Graphics1 = null;
+			System.Drawing.Graphics pGraphics = null;
 			
 
 			int nBitsPerPixel;
@@ -472,12 +472,12 @@ namespace Xceed.Chart.GraphicsGL
 
 				IntPtr pGraphicsPtr = m_hMemDC;
 
-				m_Graphics1 = Graphics.FromHdc(pGraphicsPtr);				
+				pGraphics = Graphics.FromHdc(pGraphicsPtr);				
 				
 				if (m_pCachedGraphics != null)
 					m_pCachedGraphics.Dispose();
 
-				m_pCachedGraphics = m_Graphics1;
+				m_pCachedGraphics = pGraphics;
 				
 				Color color = System.Drawing.Color.Transparent;
 				m_pCachedGraphics.Clear(color);

@@ -350,7 +350,7 @@ namespace Xceed.Chart.GraphicsGL
         {
             m_pVertexArray.FlushArrays();
 
-            SetLinePropertiesNF( (float)1.0f, (short) fp.m_Border.m_nPattern, 
+            SetLinePropertiesNF( 1.0f, (short) fp.m_Border.m_nPattern, 
                 (short)fp.m_Border.m_nFactor );
             SetColorNF( ref fp.m_Border.m_Color );
         }
@@ -358,7 +358,7 @@ namespace Xceed.Chart.GraphicsGL
         public void ActivateOffsetNF( LinePropertiesBase lp )
         {
             if (lp.m_nWidth > 0)
-                GL.glPolygonOffset (lp.m_nWidth, (float)1.5);
+                GL.glPolygonOffset (lp.m_nWidth, 1.5f);
             else
                 GL.glPolygonOffset (0, 0);
         }

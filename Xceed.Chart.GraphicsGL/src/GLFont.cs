@@ -61,7 +61,7 @@ namespace Xceed.Chart.GraphicsGL
 		public override bool IsObjectCompatibleWithDevice()
 		{
 			int index = 0;
-			bool result = true;
+			bool bCompatible = true;
 			if( this.m_arrCharacterBlocks != null )
 			{
 				for( ; index < this.m_nCharacterBlocks; index++ )
@@ -69,12 +69,12 @@ namespace Xceed.Chart.GraphicsGL
 					if( this.m_arrCharacterBlocks[ index ] == null ) continue;
 					if( !this.m_arrCharacterBlocks[ index ].IsObjectCompatibleWithDevice() )
 					{
-						result = false;
+						bCompatible = false;
 						break;
 					}
 				}
 			}
-			return result;
+			return bCompatible;
 		}
 
 		
@@ -97,8 +97,7 @@ namespace Xceed.Chart.GraphicsGL
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual bool IsGLFont()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 
 		public int GetAscent()
@@ -115,9 +114,7 @@ namespace Xceed.Chart.GraphicsGL
 			int index;
 			int nChar;
 			GLFontCharacterBlock block = null;
-			block = null;
 			int nCurrentBlock;
-			SizeF result;
 			SizeF size = new SizeF();
 			fMaxWidth = 0f;
 			fLineWidth = 0f;
@@ -125,7 +122,6 @@ namespace Xceed.Chart.GraphicsGL
 			{
 				size.Width = 0f;
 				size.Height = 0f;
-				result = size;
 			}
 			else
 			{
@@ -156,7 +152,7 @@ namespace Xceed.Chart.GraphicsGL
 							block = this.m_arrCharacterBlocks[ nBlock ];
 							nCurrentBlock = nBlock;
 						}
-						fLineWidth = (float)( (double)fLineWidth + (int)( block.GetCharacterInfo( nChar ).m_fWidth + 0.5 ) );
+						fLineWidth += (int)( block.GetCharacterInfo( nChar ).m_fWidth + 0.5 );
 					}
 				}
 				if( fLineWidth > fMaxWidth )
@@ -164,17 +160,15 @@ namespace Xceed.Chart.GraphicsGL
 					fMaxWidth = fLineWidth;
 				}
 				size.Width = fMaxWidth;
-				result = size;
 			}
-			return result;
+			return size;
 		}
 
 		public GLDevice Device
 		{
 			get
 			{
-				GLDevice device = this.m_pDevice;
-				return device;
+				return this.m_pDevice;
 			}
 		}
 
@@ -224,7 +218,6 @@ namespace Xceed.Chart.GraphicsGL
 		{
 			int index;
 			GLFontCharacterBlock block = null;
-			block = null;
 			for( index = 0; index < pText.Length; index++ )
 			{
 				int nBlock;

@@ -25,12 +25,12 @@ namespace Xceed.Chart.GraphicsGL
 				byte gdiCharSet,
 				[MarshalAs( UnmanagedType.U1 )]  bool gdiVerticalFont )
 		{
-			GL2DFont m_pFont = null;
+			GL2DFont pFont = null;
 
-			m_pFont = new GL2DFont( (GLDevice)m_GraphicsDevice, psFontName, emSize, style, unit, gdiCharSet, gdiVerticalFont );
-			m_pFont.Create();
+			pFont = new GL2DFont( (GLDevice)m_GraphicsDevice, psFontName, emSize, style, unit, gdiCharSet, gdiVerticalFont );
+			pFont.Create();
 
-			return m_pFont;
+			return pFont;
 		}
 	}
 }
