@@ -4,7 +4,7 @@ using Xceed.Chart.GraphicsCore;
 
 namespace Xceed.Chart.GraphicsGL
 {
-	// The camera's projection half: a 2D pixel projection without a view, else an orthographic view of
+	// The camera's projection: a 2D pixel projection without a view, else an orthographic view of
 	// the scene cube from the view's elevation and rotation, fitted into the viewport margins.
 	public partial class GLCamera
 	{

@@ -7,7 +7,7 @@ using Xceed.Chart.Graphics2D;
 
 namespace Xceed.Chart.GraphicsGL
 {
-	// The device's frame, overlay, tiled read-back, lighting and material half.
+	// The device's frame, overlay, tiled read-back, lighting and materials.
 	public partial class GLDevice
 	{
 		// sub-pixel offsets of the jittered (accumulated) antialiasing passes

@@ -5,7 +5,7 @@ using Xceed.Chart.GraphicsCore;
 
 namespace Xceed.Chart.GraphicsGL
 {
-	// The texture's image and OpenGL half: the bitmap copied into a power-of-two RGB(A) image (rows from
+	// The texture's image and OpenGL object: the bitmap copied into a power-of-two RGB(A) image (rows from
 	// the top, so texture t grows downwards like bitmap y), uploaded on demand, and object-linear
 	// coordinate generation for mapped fill effects.
 	public partial class GLTexture

@@ -1,4 +1,4 @@
-// The library's own value types that the translated code walks through pointers, and the Win32
+// The library's own value types that its code walks through pointers, and the Win32
 // structures of GL's imports (Windows layouts).
 using System;
 using System.Runtime.InteropServices;
