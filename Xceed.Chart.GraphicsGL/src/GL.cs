@@ -19,67 +19,67 @@ internal unsafe partial class GL {
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SaveDC(IntPtr p0);
+	public static extern int SaveDC(IntPtr hdc);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern IntPtr wglCreateContext(IntPtr p0);
+	public static extern IntPtr wglCreateContext(IntPtr hdc);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glReadPixels(int p0, int p1, int p2, int p3, uint p4, uint p5, void *p6);
+	public static extern void glReadPixels(int x, int y, int width, int height, uint format, uint type, void *pixels);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glReadBuffer(uint p0);
+	public static extern void glReadBuffer(uint mode);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int BitBlt(IntPtr p0, int p1, int p2, int p3, int p4, IntPtr p5, int p6, int p7, uint p8);
+	public static extern int BitBlt(IntPtr hdc, int x, int y, int cx, int cy, IntPtr hdcSrc, int x1, int y1, uint rop);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SetViewportOrgEx(IntPtr p0, int p1, int p2, IntPtr p3);
+	public static extern int SetViewportOrgEx(IntPtr hdc, int x, int y, IntPtr lppt);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SetWindowOrgEx(IntPtr p0, int p1, int p2, IntPtr p3);
+	public static extern int SetWindowOrgEx(IntPtr hdc, int x, int y, IntPtr lppt);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int RestoreDC(IntPtr p0, int p1);
+	public static extern int RestoreDC(IntPtr hdc, int nSavedDC);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern IntPtr CreateCompatibleDC(IntPtr p0);
+	public static extern IntPtr CreateCompatibleDC(IntPtr hdc);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern IntPtr CreateDIBSection(IntPtr p0, tagBITMAPINFO *p1, uint p2, void **p3, void *p4, uint p5);
+	public static extern IntPtr CreateDIBSection(IntPtr hdc, tagBITMAPINFO *pbmi, uint usage, void **ppvBits, void *hSection, uint offset);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int ReleaseDC(IntPtr p0, IntPtr p1);
+	public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int GetDeviceCaps(IntPtr p0, int p1);
+	public static extern int GetDeviceCaps(IntPtr hdc, int index);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern IntPtr GetDC(IntPtr p0);
+	public static extern IntPtr GetDC(IntPtr hWnd);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -89,27 +89,27 @@ internal unsafe partial class GL {
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int wglMakeCurrent(IntPtr p0, IntPtr p1);
+	public static extern int wglMakeCurrent(IntPtr hdc, IntPtr hglrc);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int DeleteObject(IntPtr p0);
+	public static extern int DeleteObject(IntPtr ho);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int DeleteDC(IntPtr p0);
+	public static extern int DeleteDC(IntPtr hdc);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern IntPtr SelectObject(IntPtr p0, IntPtr p1);
+	public static extern IntPtr SelectObject(IntPtr hdc, IntPtr h);
 
 	[DllImport("GLU32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int gluProject(double p0, double p1, double p2, double *p3, double *p4, int *p5, double *p6, double *p7, double *p8);
+	public static extern int gluProject(double objx, double objy, double objz, double *modelMatrix, double *projMatrix, int *viewport, double *winx, double *winy, double *winz);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -119,12 +119,12 @@ internal unsafe partial class GL {
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glGetIntegerv(uint p0, int *p1);
+	public static extern void glGetIntegerv(uint pname, int *data);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glGetDoublev(uint p0, double *p1);
+	public static extern void glGetDoublev(uint pname, double *data);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -134,32 +134,32 @@ internal unsafe partial class GL {
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glOrtho(double p0, double p1, double p2, double p3, double p4, double p5);
+	public static extern void glOrtho(double left, double right, double bottom, double top, double zNear, double zFar);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glRotatef(float p0, float p1, float p2, float p3);
+	public static extern void glRotatef(float angle, float x, float y, float z);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glMultMatrixf(float *p0);
+	public static extern void glMultMatrixf(float *m);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glScalef(float p0, float p1, float p2);
+	public static extern void glScalef(float x, float y, float z);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glTranslatef(float p0, float p1, float p2);
+	public static extern void glTranslatef(float x, float y, float z);
 
 	[DllImport("GLU32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void gluLookAt(double p0, double p1, double p2, double p3, double p4, double p5, double p6, double p7, double p8);
+	public static extern void gluLookAt(double eyex, double eyey, double eyez, double centerx, double centery, double centerz, double upx, double upy, double upz);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -169,77 +169,77 @@ internal unsafe partial class GL {
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glMatrixMode(uint p0);
+	public static extern void glMatrixMode(uint mode);
 
 	[DllImport("GLU32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int gluUnProject(double p0, double p1, double p2, double *p3, double *p4, int *p5, double *p6, double *p7, double *p8);
+	public static extern int gluUnProject(double winx, double winy, double winz, double *modelMatrix, double *projMatrix, int *viewport, double *objx, double *objy, double *objz);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glClearColor(float p0, float p1, float p2, float p3);
+	public static extern void glClearColor(float red, float green, float blue, float alpha);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern byte glIsEnabled(uint p0);
+	public static extern byte glIsEnabled(uint cap);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glClipPlane(uint p0, double *p1);
+	public static extern void glClipPlane(uint plane, double *equation);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glLightf(uint p0, uint p1, float p2);
+	public static extern void glLightf(uint light, uint pname, float param);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glLightfv(uint p0, uint p1, float *p2);
+	public static extern void glLightfv(uint light, uint pname, float *values);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glLightModeli(uint p0, int p1);
+	public static extern void glLightModeli(uint pname, int param);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glLightModelfv(uint p0, float *p1);
+	public static extern void glLightModelfv(uint pname, float *values);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glPolygonOffset(float p0, float p1);
+	public static extern void glPolygonOffset(float factor, float units);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glColor4fv(float *p0);
+	public static extern void glColor4fv(float *v);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glMaterialfv(uint p0, uint p1, float *p2);
+	public static extern void glMaterialfv(uint face, uint pname, float *values);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glTexParameteri(uint p0, uint p1, int p2);
+	public static extern void glTexParameteri(uint target, uint pname, int param);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glLineStipple(int p0, ushort p1);
+	public static extern void glLineStipple(int factor, ushort pattern);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glLineWidth(float p0);
+	public static extern void glLineWidth(float width);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -249,212 +249,212 @@ internal unsafe partial class GL {
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glAccum(uint p0, float p1);
+	public static extern void glAccum(uint op, float value);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glClear(uint p0);
+	public static extern void glClear(uint mask);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glDisableClientState(uint p0);
+	public static extern void glDisableClientState(uint array);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glDisable(uint p0);
+	public static extern void glDisable(uint cap);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glEnableClientState(uint p0);
+	public static extern void glEnableClientState(uint array);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glBlendFunc(uint p0, uint p1);
+	public static extern void glBlendFunc(uint sfactor, uint dfactor);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glHint(uint p0, uint p1);
+	public static extern void glHint(uint target, uint mode);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glCullFace(uint p0);
+	public static extern void glCullFace(uint mode);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glFrontFace(uint p0);
+	public static extern void glFrontFace(uint mode);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glDepthFunc(uint p0);
+	public static extern void glDepthFunc(uint func);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glEnable(uint p0);
+	public static extern void glEnable(uint cap);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glClearDepth(double p0);
+	public static extern void glClearDepth(double depth);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ushort RegisterClassA(tagWNDCLASSA *p0);
+	public static extern ushort RegisterClassA(tagWNDCLASSA *lpWndClass);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern IntPtr LoadCursorA(IntPtr p0, sbyte *p1);
+	public static extern IntPtr LoadCursorA(IntPtr hInstance, sbyte *lpCursorName);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int DefWindowProcA(IntPtr p0, uint p1, uint p2, int p3);
+	public static extern int DefWindowProcA(IntPtr hWnd, uint Msg, uint wParam, int lParam);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glColorMask(byte p0, byte p1, byte p2, byte p3);
+	public static extern void glColorMask(byte red, byte green, byte blue, byte alpha);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glDepthMask(byte p0);
+	public static extern void glDepthMask(byte flag);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glColor4f(float p0, float p1, float p2, float p3);
+	public static extern void glColor4f(float red, float green, float blue, float alpha);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glColor3f(float p0, float p1, float p2);
+	public static extern void glColor3f(float red, float green, float blue);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern uint SetDIBColorTable(IntPtr p0, uint p1, uint p2, tagRGBQUAD *p3);
+	public static extern uint SetDIBColorTable(IntPtr hdc, uint iStart, uint cEntries, tagRGBQUAD *prgbq);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern uint RealizePalette(IntPtr p0);
+	public static extern uint RealizePalette(IntPtr hdc);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern IntPtr SelectPalette(IntPtr p0, IntPtr p1, int p2);
+	public static extern IntPtr SelectPalette(IntPtr hdc, IntPtr hPal, int bForceBkgd);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int GetObjectA(IntPtr p0, int p1, void *p2);
+	public static extern int GetObjectA(IntPtr h, int c, void *pv);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern IntPtr CreatePalette(ref LOGPALETTE p0);
+	public static extern IntPtr CreatePalette(ref LOGPALETTE plpal);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern uint GetPaletteEntries(IntPtr p0, int p1, int p2, ref PALETTEENTRY p3);
+	public static extern uint GetPaletteEntries(IntPtr hpal, int iStart, int cEntries, ref PALETTEENTRY pPalEntries);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern uint GetPixel(IntPtr p0, int p1, int p2);
+	public static extern uint GetPixel(IntPtr hdc, int x, int y);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SetPixelFormat(IntPtr p0, int p1, PIXELFORMATDESCRIPTOR *p2);
+	public static extern int SetPixelFormat(IntPtr hdc, int format, PIXELFORMATDESCRIPTOR *ppfd);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int DescribePixelFormat(IntPtr p0, int p1, uint p2, PIXELFORMATDESCRIPTOR *p3);
+	public static extern int DescribePixelFormat(IntPtr hdc, int iPixelFormat, uint nBytes, PIXELFORMATDESCRIPTOR *ppfd);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int ChoosePixelFormat(IntPtr p0, PIXELFORMATDESCRIPTOR *p1);
+	public static extern int ChoosePixelFormat(IntPtr hdc, PIXELFORMATDESCRIPTOR *ppfd);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glViewport(int p0, int p1, int p2, int p3);
+	public static extern void glViewport(int x, int y, int width, int height);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int wglDeleteContext(IntPtr p0);
+	public static extern int wglDeleteContext(IntPtr hglrc);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glDrawArrays(uint p0, int p1, int p2);
+	public static extern void glDrawArrays(uint mode, int first, int count);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glTexCoordPointer(int p0, uint p1, int p2, void *p3);
+	public static extern void glTexCoordPointer(int size, uint type, int stride, void *pointer);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glNormalPointer(uint p0, int p1, void *p2);
+	public static extern void glNormalPointer(uint type, int stride, void *pointer);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glVertexPointer(int p0, uint p1, int p2, void *p3);
+	public static extern void glVertexPointer(int size, uint type, int stride, void *pointer);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glPixelStorei(uint p0, int p1);
+	public static extern void glPixelStorei(uint pname, int param);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int MoveWindow(IntPtr p0, int p1, int p2, int p3, int p4, int p5);
+	public static extern int MoveWindow(IntPtr hWnd, int X, int Y, int nWidth, int nHeight, int bRepaint);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SetWindowLongA(IntPtr p0, int p1, int p2);
+	public static extern int SetWindowLongA(IntPtr hWnd, int nIndex, int dwNewLong);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern IntPtr CreateWindowExA(uint p0, sbyte *p1, sbyte *p2, uint p3, int p4, int p5, int p6, int p7, IntPtr p8, IntPtr p9, IntPtr p10, void *p11);
+	public static extern IntPtr CreateWindowExA(uint dwExStyle, sbyte *lpClassName, sbyte *lpWindowName, uint dwStyle, int X, int Y, int nWidth, int nHeight, IntPtr hWndParent, IntPtr hMenu, IntPtr hInstance, void *lpParam);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SwapBuffers(IntPtr p0);
+	public static extern int SwapBuffers(IntPtr hdc);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int DestroyWindow(IntPtr p0);
+	public static extern int DestroyWindow(IntPtr hWnd);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int IsWindow(IntPtr p0);
+	public static extern int IsWindow(IntPtr hWnd);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -464,22 +464,22 @@ internal unsafe partial class GL {
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern IntPtr SetCapture(IntPtr p0);
+	public static extern IntPtr SetCapture(IntPtr hWnd);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int InvalidateRect(IntPtr p0, tagRECT *p1, int p2);
+	public static extern int InvalidateRect(IntPtr hWnd, tagRECT *lpRect, int bErase);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern IntPtr GetParent(IntPtr p0);
+	public static extern IntPtr GetParent(IntPtr hWnd);
 
 	[DllImport("USER32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int SendMessageA(IntPtr p0, uint p1, uint p2, int p3);
+	public static extern int SendMessageA(IntPtr hWnd, uint Msg, uint wParam, int lParam);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
@@ -489,82 +489,82 @@ internal unsafe partial class GL {
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glBegin(uint p0);
+	public static extern void glBegin(uint mode);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glVertex3f(float p0, float p1, float p2);
+	public static extern void glVertex3f(float x, float y, float z);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glNormal3f(float p0, float p1, float p2);
+	public static extern void glNormal3f(float nx, float ny, float nz);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glDepthRange(double p0, double p1);
+	public static extern void glDepthRange(double zNear, double zFar);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glPointSize(float p0);
+	public static extern void glPointSize(float size);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glTexCoord2f(float p0, float p1);
+	public static extern void glTexCoord2f(float s, float t);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int GetTextExtentPoint32W(IntPtr p0, char *p1, int p2, tagSIZE *p3);
+	public static extern int GetTextExtentPoint32W(IntPtr hdc, char *lpString, int c, tagSIZE *psizl);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int GetTextMetricsA(IntPtr p0, tagTEXTMETRICA *p1);
+	public static extern int GetTextMetricsA(IntPtr hdc, tagTEXTMETRICA *lptm);
 
 	[DllImport("GDI32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern uint GetKerningPairsA(IntPtr p0, uint p1, tagKERNINGPAIR *p2);
+	public static extern uint GetKerningPairsA(IntPtr hdc, uint nPairs, tagKERNINGPAIR *lpKernPair);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glTexGenfv(uint p0, uint p1, float *p2);
+	public static extern void glTexGenfv(uint coord, uint pname, float *values);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glTexGeni(uint p0, uint p1, int p2);
+	public static extern void glTexGeni(uint coord, uint pname, int param);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glTexImage2D(uint p0, int p1, int p2, int p3, int p4, int p5, uint p6, uint p7, void *p8);
+	public static extern void glTexImage2D(uint target, int level, int internalformat, int width, int height, int border, uint format, uint type, void *pixels);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glGenTextures(int p0, uint *p1);
+	public static extern void glGenTextures(int n, uint *textures);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glTexSubImage2D(uint p0, int p1, int p2, int p3, int p4, int p5, uint p6, uint p7, void *p8);
+	public static extern void glTexSubImage2D(uint target, int level, int xoffset, int yoffset, int width, int height, uint format, uint type, void *pixels);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glBindTexture(uint p0, uint p1);
+	public static extern void glBindTexture(uint target, uint texture);
 
 	[DllImport("OPENGL32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError = true)]
 	[ResourceExposure(ResourceScope.None)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void glDeleteTextures(int p0, uint *p1);
+	public static extern void glDeleteTextures(int n, uint *textures);
 
 	#endregion
 
