@@ -22,8 +22,6 @@ namespace Xceed.Chart.GraphicsGL
       GLDevice device = null;
       Bitmap bitmap;
       string key = null;
-      texture = null;
-      bitmap = null;
       GLRectangle2D rectangle = null;
       device = (GLDevice)pDevice;
       key = this.GetCornerTextureKey( pImageFrameDrawer );

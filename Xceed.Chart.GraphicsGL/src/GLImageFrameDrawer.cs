@@ -116,14 +116,10 @@ namespace Xceed.Chart.GraphicsGL
       int nPoint;
       PathArray paths = null;
       PathArray additionalPaths = null;
-      lineStrip = null;
-      path = null;
       if( !( (Frame)this.m_ImageFrameProperties ).m_Border.CanRender() )
       {
         return;
       }
-      paths = null;
-      additionalPaths = null;
       this.CreatePathsInternal( ref this.m_Rect, ref paths, ref additionalPaths );
       lineStrip = this.m_pGLDevice.LineStrip;
       this.m_pGLDevice.Activate2DLines( true );
@@ -168,7 +164,6 @@ namespace Xceed.Chart.GraphicsGL
     {
       GLTexture texture;
       string key = null;
-      texture = null;
       Bitmap bitmap = null;
       if( !this.m_bDrawLightEffect || ( this.m_ImageFrameProperties.m_nLightEffectSize == 0 ) )
       {
@@ -200,7 +195,6 @@ namespace Xceed.Chart.GraphicsGL
       GLTexture texture;
       ShadowBase shadow = null;
       string key = null;
-      texture = null;
       Bitmap bitmap = null;
       GLRectangle2D rectangle = null;
       shadow = this.m_ImageFrameProperties.m_Shadow;
