@@ -350,7 +350,7 @@ namespace Xceed.Chart.GraphicsGL
         {
             m_pVertexArray.FlushArrays();
 
-            SetLinePropertiesNF( (float)1.0f, (short) fp.m_Border.m_nPattern, 
+            SetLinePropertiesNF( 1.0f, (short) fp.m_Border.m_nPattern, 
                 (short)fp.m_Border.m_nFactor );
             SetColorNF( ref fp.m_Border.m_Color );
         }
@@ -358,7 +358,7 @@ namespace Xceed.Chart.GraphicsGL
         public void ActivateOffsetNF( LinePropertiesBase lp )
         {
             if (lp.m_nWidth > 0)
-                GL.glPolygonOffset (lp.m_nWidth, (float)1.5);
+                GL.glPolygonOffset (lp.m_nWidth, 1.5f);
             else
                 GL.glPolygonOffset (0, 0);
         }
@@ -472,10 +472,10 @@ namespace Xceed.Chart.GraphicsGL
             GL.glLineWidth(fWidth);
 
             if ((ushort)nPattern == 0xffff) 
-                GL.glDisable(0x0B24);
+                GL.glDisable(GL.GL_LINE_STIPPLE);
             else 
             {
-                GL.glEnable(0x0B24);
+                GL.glEnable(GL.GL_LINE_STIPPLE);
                 GL.glLineStipple(nFactor, (ushort)nPattern);
             }
         }
@@ -557,10 +557,10 @@ namespace Xceed.Chart.GraphicsGL
             GL.glLineWidth(fWidth);
 
             if ((ushort)nPattern == 0xffff) 
-                GL.glDisable(0x0B24);
+                GL.glDisable(GL.GL_LINE_STIPPLE);
             else 
             {
-                GL.glEnable(0x0B24);
+                GL.glEnable(GL.GL_LINE_STIPPLE);
                 GL.glLineStipple(nFactor, (ushort)nPattern);
             }
         }

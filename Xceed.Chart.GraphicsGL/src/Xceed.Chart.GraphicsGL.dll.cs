@@ -42,9 +42,9 @@ namespace Xceed.Chart.GraphicsGL {
             this.InternalActivate(this.m_pDevice.EnableJittering);
         }
         protected void CalculateOrthoFrustrumViewport(bool bEnableJittering, System.Drawing.Point ptOffsetInPixels, bool bIgnoreZoom) {
-            GL.glMatrixMode(5888);
+            GL.glMatrixMode(GL.GL_MODELVIEW);
             GL.glLoadIdentity();
-            GL.glMatrixMode(5889);
+            GL.glMatrixMode(GL.GL_PROJECTION);
             GL.glLoadIdentity();
             if (this.m_fViewportWidth != 0.0 && this.m_fViewportHeight != 0.0) {
                 GL.glOrtho(0.0, this.m_fViewportWidth, this.m_fViewportHeight, 0.0, 0.0, -1.0);
@@ -82,7 +82,7 @@ namespace Xceed.Chart.GraphicsGL {
             this.m_fAspect = this.m_fViewportWidth / this.m_fViewportHeight;
         }
         protected void SetModelViewMatrix(float fCamDistance) {
-            GL.glMatrixMode(5888);
+            GL.glMatrixMode(GL.GL_MODELVIEW);
             GL.glLoadIdentity();
             float fElevation = Xceed.Chart.Utilities.CommonFunctions.Degree2Rad(this.m_pView.m_fElevation);
             float fRotation = Xceed.Chart.Utilities.CommonFunctions.Degree2Rad(this.m_pView.m_fRotation + 90f);
@@ -101,14 +101,10 @@ namespace Xceed.Chart.GraphicsGL {
         }
         protected System.Drawing.Size GetAvailableCameraSurfaceDimensions() {
             System.Drawing.Size surfaceDimensions = this.m_pDevice.m_RenderSurface.SurfaceDimensions;
-            System.Drawing.Size result;
             if (this.m_bUseViewportMargins) {
-                System.Drawing.Size size = new System.Drawing.Size(surfaceDimensions.Width - (int)((double)this.m_pDevice.m_CameraViewportMargin.Left + this.m_pDevice.m_CameraViewportMargin.Right), surfaceDimensions.Height - (int)((double)this.m_pDevice.m_CameraViewportMargin.Top + this.m_pDevice.m_CameraViewportMargin.Bottom));
-                result = size;
-            } else {
-                result = surfaceDimensions;
+                return new System.Drawing.Size(surfaceDimensions.Width - (int)((double)this.m_pDevice.m_CameraViewportMargin.Left + this.m_pDevice.m_CameraViewportMargin.Right), surfaceDimensions.Height - (int)((double)this.m_pDevice.m_CameraViewportMargin.Top + this.m_pDevice.m_CameraViewportMargin.Bottom));
             }
-            return result;
+            return surfaceDimensions;
         }
         protected Xceed.Chart.GraphicsCore.Vector GetXYZDimensions() {
             return new Xceed.Chart.GraphicsCore.Vector(100f, 100f, 150f);
@@ -127,8 +123,8 @@ namespace Xceed.Chart.GraphicsGL {
             }
         }
         protected System.Drawing.Point GetOffsetInPixels(float fScaleX, float fScaleY, Xceed.Chart.GraphicsGL.GLBoundCube pBoundCube) {
-            System.Drawing.Point result = new System.Drawing.Point(0, 0);
-            this.ApplyProjection(false, result, fScaleX, fScaleY, true);
+            System.Drawing.Point ptNoOffset = new System.Drawing.Point(0, 0);
+            this.ApplyProjection(false, ptNoOffset, fScaleX, fScaleY, true);
             this.StoreProjectionInternal();
             return this.CalculateOffsetInPixels(pBoundCube);
         }
@@ -164,10 +160,10 @@ namespace Xceed.Chart.GraphicsGL {
         }
         [EditorBrowsable(EditorBrowsableState.Never)]
         public static unsafe void Color2FloatArray(ref System.Drawing.Color rgbColor, float* arrColors) {
-            *arrColors = (float)((float)rgbColor.R / 255.0);
-            arrColors[1] = (float)((float)rgbColor.G / 255.0);
-            arrColors[2] = (float)((float)rgbColor.B / 255.0);
-            arrColors[3] = (float)((float)rgbColor.A / 255.0);
+            *arrColors = rgbColor.R / 255f;
+            arrColors[1] = rgbColor.G / 255f;
+            arrColors[2] = rgbColor.B / 255f;
+            arrColors[3] = rgbColor.A / 255f;
         }
         [EditorBrowsable(EditorBrowsableState.Never)]
         public static unsafe System.Drawing.Color FloatArray2Color(float* arrColors) {
@@ -194,7 +190,7 @@ namespace Xceed.Chart.GraphicsGL {
             this.m_pVertexData = null;
             this.m_pNormalData = null;
             this.m_pTextureData = null;
-            this.m_PrimitiveMode = 4;
+            this.m_PrimitiveMode = GL.GL_TRIANGLES;
             this.m_nOccupied = 0;
             this.m_nMaxSize = 0;
         }
@@ -273,26 +269,26 @@ namespace Xceed.Chart.GraphicsGL {
         }
         public void FlushArrays() {
             if (this.m_nOccupied > 0) {
-                GL.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
-                GL.glNormalPointer(5126, 0, (void*)this.m_pNormalData);
-                GL.glTexCoordPointer(2, 5126, 0, (void*)this.m_pTextureData);
+                GL.glVertexPointer(3, GL.GL_FLOAT, 0, (void*)this.m_pVertexData);
+                GL.glNormalPointer(GL.GL_FLOAT, 0, (void*)this.m_pNormalData);
+                GL.glTexCoordPointer(2, GL.GL_FLOAT, 0, (void*)this.m_pTextureData);
                 GL.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
                 this.m_nOccupied = 0;
             }
         }
         public void FlushArraysNC() {
-            GL.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
-            GL.glNormalPointer(5126, 0, (void*)this.m_pNormalData);
-            GL.glTexCoordPointer(2, 5126, 0, (void*)this.m_pTextureData);
+            GL.glVertexPointer(3, GL.GL_FLOAT, 0, (void*)this.m_pVertexData);
+            GL.glNormalPointer(GL.GL_FLOAT, 0, (void*)this.m_pNormalData);
+            GL.glTexCoordPointer(2, GL.GL_FLOAT, 0, (void*)this.m_pTextureData);
             GL.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
             this.m_nOccupied = 0;
         }
         public void LineStage1Flush() {
-            GL.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
+            GL.glVertexPointer(3, GL.GL_FLOAT, 0, (void*)this.m_pVertexData);
             GL.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
         }
         public void LineStage2Flush() {
-            GL.glVertexPointer(3, 5126, 0, (void*)this.m_pVertexData);
+            GL.glVertexPointer(3, GL.GL_FLOAT, 0, (void*)this.m_pVertexData);
             GL.glDrawArrays(this.m_PrimitiveMode, 0, this.m_nOccupied);
             this.m_nOccupied = 0;
         }
@@ -313,7 +309,7 @@ namespace Xceed.Chart.GraphicsGL {
             pOuterControl.Resize += new System.EventHandler(ResizeHandler);
             this.m_hInnerWndDC = GL.GetDC(this.m_hInnerWnd);
             this.UpdateGLDeviceCachedMembers();
-            this.SetupPixelFormat(this.m_hInnerWndDC, 37);
+            this.SetupPixelFormat(this.m_hInnerWndDC, GL.PFD_DRAW_TO_WINDOW | GL.PFD_SUPPORT_OPENGL | GL.PFD_DOUBLEBUFFER);
             this.InitPaletteManager();
             this.m_hGLContext = GL.wglCreateContext(this.m_hInnerWndDC);
             if (this.m_hGLContext != IntPtr.Zero) {
@@ -325,9 +321,7 @@ namespace Xceed.Chart.GraphicsGL {
             this.Clear();
         }
         public override void Activate() {
-            int num = this.m_nActivateCount;
-            this.m_nActivateCount = this.m_nActivateCount + 1;
-            if (num == 0) {
+            if (this.m_nActivateCount++ == 0) {
                 if (this.m_pPaletteManager != null) {
                     int nModeS;
                     if (this.m_bSelectionMode) {
@@ -381,10 +375,10 @@ namespace Xceed.Chart.GraphicsGL {
             base.Clear();
         }
         internal override void GetPixelColor(int nX, int nY, IntPtr arrPoint) {
-            GL.glPixelStorei(3333, 1);
-            GL.glDisable(3024);
-            GL.glReadPixels(nX, nY, 1, 1, 6407, 5121, (void*)arrPoint);
-            GL.glEnable(3024);
+            GL.glPixelStorei(GL.GL_PACK_ALIGNMENT, 1);
+            GL.glDisable(GL.GL_DITHER);
+            GL.glReadPixels(nX, nY, 1, 1, GL.GL_RGB, GL.GL_UNSIGNED_BYTE, (void*)arrPoint);
+            GL.glEnable(GL.GL_DITHER);
         }
         internal override void GetSurfaceInfo(ref Xceed.Chart.GraphicsGL.GLRenderSurfaceInfo pRenderSurfaceInfo) {
             pRenderSurfaceInfo.m_bRenderToBitmap = false;
@@ -440,8 +434,8 @@ namespace Xceed.Chart.GraphicsGL {
             if (this.m_nTextureIndex == 0) {
                 this.GenerateTexture();
             }
-            GL.glBindTexture(3553, this.m_nTextureIndex);
-            GL.glEnable(3553);
+            GL.glBindTexture(GL.GL_TEXTURE_2D, this.m_nTextureIndex);
+            GL.glEnable(GL.GL_TEXTURE_2D);
         }
         public override void Dispose() {
             GC.SuppressFinalize(this);
@@ -452,15 +446,7 @@ namespace Xceed.Chart.GraphicsGL {
         }
         public override bool IsObjectCompatibleWithDevice() {
             int maxTextureSize = this.m_pDevice.GetMaxTextureSize();
-            bool result;
-            if (this.m_nTextureWidth > maxTextureSize) {
-                result = false;
-            } else if (this.m_nTextureHeight > maxTextureSize) {
-                result = false;
-            } else {
-                result = true;
-            }
-            return result;
+            return this.m_nTextureWidth <= maxTextureSize && this.m_nTextureHeight <= maxTextureSize;
         }
         public void CreateFromBitmap(System.Drawing.Bitmap pBitmap) {
             this.m_bHasBorder = true;
@@ -510,7 +496,6 @@ namespace Xceed.Chart.GraphicsGL {
             return this.m_fNormY;
         } }
         public static System.Drawing.Size GetTextureCompliantSize(Xceed.Chart.GraphicsGL.GLDevice pDevice, System.Drawing.Size szBitmapSize) {
-            System.Drawing.Size result;
             System.Drawing.Size szSize = default(System.Drawing.Size);
             szSize.Width = 2;
             szSize.Height = 2;
@@ -520,8 +505,7 @@ namespace Xceed.Chart.GraphicsGL {
             while (szSize.Height < szBitmapSize.Height && szSize.Height * 2 <= pDevice.GetMaxTextureSize()) {
                 szSize.Height = szSize.Height * 2;
             }
-            result = szSize;
-            return result;
+            return szSize;
         }
         protected void AddBorder() {
             if (this.m_bHasBorder) {
