@@ -570,17 +570,17 @@ internal unsafe partial class GL {
 
 	#region freestanding
 
-	internal static GLColorConverter* InitColorConverter(GLColorConverter* a)
+	internal static GLColorConverter* InitColorConverter(GLColorConverter* pConverter)
 	{
-		return a;
+		return pConverter;
 	}
 
-	internal static void ResetColor(GLInternalColor* a)
+	internal static void ResetColor(GLInternalColor* pColor)
 	{
-		a->Red = 0f;
-		a->Green = 0f;
-		a->Blue = 0f;
-		a->Alpha = 0f;
+		pColor->Red = 0f;
+		pColor->Green = 0f;
+		pColor->Blue = 0f;
+		pColor->Alpha = 0f;
 	}
 
 	internal static float Component2Float(float fValue)
@@ -592,31 +592,31 @@ internal unsafe partial class GL {
 		return fValue / 255f;
 	}
 
-	internal static GLInternalColor* InitColor(GLInternalColor* a)
+	internal static GLInternalColor* InitColor(GLInternalColor* pColor)
 	{
-		ResetColor(a);
-		return a;
+		ResetColor(pColor);
+		return pColor;
 	}
 
-	internal static GLInternalColor* InitColor(GLInternalColor* a, float Red, float Green, float Blue, float Alpha)
+	internal static GLInternalColor* InitColor(GLInternalColor* pColor, float Red, float Green, float Blue, float Alpha)
 	{
-		a->Red = Red;
-		a->Green = Green;
-		a->Blue = Blue;
-		a->Alpha = Alpha;
-		return a;
+		pColor->Red = Red;
+		pColor->Green = Green;
+		pColor->Blue = Blue;
+		pColor->Alpha = Alpha;
+		return pColor;
 	}
 
-	internal static void InitVectorFrom(GLInternalVector* a, ref Vector rFrom)
+	internal static void InitVectorFrom(GLInternalVector* pVector, ref Vector rFrom)
 	{
-		a->x = rFrom.x;
-		a->y = rFrom.y;
-		a->z = rFrom.z;
+		pVector->x = rFrom.x;
+		pVector->y = rFrom.y;
+		pVector->z = rFrom.z;
 	}
 
-	internal static GLJitterOffsetManager* InitJitterOffsetManager(GLJitterOffsetManager* a)
+	internal static GLJitterOffsetManager* InitJitterOffsetManager(GLJitterOffsetManager* pManager)
 	{
-		return a;
+		return pManager;
 	}
 
 	internal static void ConvertColor2Gray(byte nRed, byte nGreen, byte nBlue, byte* nGSRed, byte* nGSGreen, byte* nGSBlue)
@@ -634,17 +634,17 @@ internal unsafe partial class GL {
 		return GetObjectA(h, c, pv);
 	}
 
-	internal static GLPlane* InitPlane(GLPlane* a)
+	internal static GLPlane* InitPlane(GLPlane* pPlane)
 	{
-		return a;
+		return pPlane;
 	}
 
-	internal static void InitPlane(GLPlane* a, GLInternalVector* vecNormal, GLInternalVector* vecPoint)
+	internal static void InitPlane(GLPlane* pPlane, GLInternalVector* vecNormal, GLInternalVector* vecPoint)
 	{
-		a->a = vecNormal->x;
-		a->b = vecNormal->y;
-		a->c = vecNormal->z;
-		a->d = -(a->a * vecPoint->x + a->b * vecPoint->y + a->c * vecPoint->z);
+		pPlane->a = vecNormal->x;
+		pPlane->b = vecNormal->y;
+		pPlane->c = vecNormal->z;
+		pPlane->d = -(pPlane->a * vecPoint->x + pPlane->b * vecPoint->y + pPlane->c * vecPoint->z);
 	}
 
 	internal static int SendMessage(IntPtr hWnd, uint Msg, uint wParam, int lParam)
@@ -652,136 +652,136 @@ internal unsafe partial class GL {
 		return SendMessageA(hWnd, Msg, wParam, lParam);
 	}
 
-	internal static void ApplyColor(GLInternalColor* a)
+	internal static void ApplyColor(GLInternalColor* pColor)
 	{
-		glColor3f(a->Red, a->Green, a->Blue);
+		glColor3f(pColor->Red, pColor->Green, pColor->Blue);
 	}
 
-	internal static void InitVector(GLInternalVector* a, float x, float y)
+	internal static void InitVector(GLInternalVector* pVector, float x, float y)
 	{
-		a->x = x;
-		a->y = y;
+		pVector->x = x;
+		pVector->y = y;
 	}
 
-	internal static GLInternalVector* CopyVector(GLInternalVector* a, GLInternalVector* rSource)
+	internal static GLInternalVector* CopyVector(GLInternalVector* pVector, GLInternalVector* rSource)
 	{
-		a->x = rSource->x;
-		a->y = rSource->y;
-		a->z = rSource->z;
-		return a;
+		pVector->x = rSource->x;
+		pVector->y = rSource->y;
+		pVector->z = rSource->z;
+		return pVector;
 	}
 
-	internal static void EmitVertex(GLInternalVector* a)
+	internal static void EmitVertex(GLInternalVector* pVector)
 	{
-		glVertex3f(a->x, a->y, a->z);
+		glVertex3f(pVector->x, pVector->y, pVector->z);
 	}
 
-	internal static void EmitNormal(GLInternalVector* a)
+	internal static void EmitNormal(GLInternalVector* pVector)
 	{
-		glNormal3f(a->x, a->y, a->z);
+		glNormal3f(pVector->x, pVector->y, pVector->z);
 	}
 
-	internal static void InitVector(GLInternalVector* a, float x, float y, float z)
+	internal static void InitVector(GLInternalVector* pVector, float x, float y, float z)
 	{
-		a->x = x;
-		a->y = y;
-		a->z = z;
+		pVector->x = x;
+		pVector->y = y;
+		pVector->z = z;
 	}
 
-	internal static float VectorLength(GLInternalVector* a)
+	internal static float VectorLength(GLInternalVector* pVector)
 	{
-		return (float)Math.Sqrt(a->x * a->x + a->y * a->y + a->z * a->z);
+		return (float)Math.Sqrt(pVector->x * pVector->x + pVector->y * pVector->y + pVector->z * pVector->z);
 	}
 
-	internal static void CrossProduct(GLInternalVector* a, GLInternalVector* vA, GLInternalVector* vB)
+	internal static void CrossProduct(GLInternalVector* pVector, GLInternalVector* vA, GLInternalVector* vB)
 	{
-		a->x = vA->y * vB->z - vA->z * vB->y;
-		a->y = vA->z * vB->x - vA->x * vB->z;
-		a->z = vA->x * vB->y - vA->y * vB->x;
+		pVector->x = vA->y * vB->z - vA->z * vB->y;
+		pVector->y = vA->z * vB->x - vA->x * vB->z;
+		pVector->z = vA->x * vB->y - vA->y * vB->x;
 	}
 
-	internal static void Normalize(GLInternalVector* a)
+	internal static void Normalize(GLInternalVector* pVector)
 	{
-		float fLength = VectorLength(a);
+		float fLength = VectorLength(pVector);
 		if (fLength == 0)
 			return;
-		a->x /= fLength;
-		a->y /= fLength;
-		a->z /= fLength;
+		pVector->x /= fLength;
+		pVector->y /= fLength;
+		pVector->z /= fLength;
 	}
 
-	internal static bool IsDefined(GLIntersectedPrimitiveInfo* a)
+	internal static bool IsDefined(GLIntersectedPrimitiveInfo* pInfo)
 	{
-		return (a->v_defined.y != 0 && a->v_defined.z != 0);
+		return (pInfo->v_defined.y != 0 && pInfo->v_defined.z != 0);
 	}
 
-	internal static bool IsDefinedIntersectPoint(GLIntersectedPrimitiveInfo* a)
+	internal static bool IsDefinedIntersectPoint(GLIntersectedPrimitiveInfo* pInfo)
 	{
-		return (a->i_defined.y != 0 && a->i_defined.z != 0);
+		return (pInfo->i_defined.y != 0 && pInfo->i_defined.z != 0);
 	}
 
-	internal static GLInternalVector* AddVector(GLInternalVector* a, GLInternalVector* rWith)
+	internal static GLInternalVector* AddVector(GLInternalVector* pVector, GLInternalVector* rWith)
 	{
-		a->x += rWith->x;
-		a->y += rWith->y;
-		a->z += rWith->z;
-		return a;
+		pVector->x += rWith->x;
+		pVector->y += rWith->y;
+		pVector->z += rWith->z;
+		return pVector;
 	}
 
-	internal static void RotateCenterZ(GLInternalVector* a, float fAngle)
-	{
-		float s;
-		float c = (float)Math.Cos(fAngle);
-		s = (float)Math.Sin(fAngle);
-		float x = a->x * c - a->y * s;
-		a->y = a->x * s + a->y * c;
-		a->x = x;
-	}
-
-	internal static void RotateCenterZ(GLInternalVector* a, GLInternalVector* v, float fAngle)
+	internal static void RotateCenterZ(GLInternalVector* pVector, float fAngle)
 	{
 		float s;
 		float c = (float)Math.Cos(fAngle);
 		s = (float)Math.Sin(fAngle);
-		a->x = v->x * c - v->y * s;
-		a->y = v->x * s + v->y * c;
-		a->z = v->z;
+		float x = pVector->x * c - pVector->y * s;
+		pVector->y = pVector->x * s + pVector->y * c;
+		pVector->x = x;
 	}
 
-	internal static GLInternalVector* MultiplyVector(GLInternalVector* a, float fMul)
+	internal static void RotateCenterZ(GLInternalVector* pVector, GLInternalVector* v, float fAngle)
 	{
-		a->x *= fMul;
-		a->y *= fMul;
-		a->z *= fMul;
-		return a;
+		float s;
+		float c = (float)Math.Cos(fAngle);
+		s = (float)Math.Sin(fAngle);
+		pVector->x = v->x * c - v->y * s;
+		pVector->y = v->x * s + v->y * c;
+		pVector->z = v->z;
 	}
 
-	internal static void SetThetaRange(GLSphereSegment* a, float fStart, float fEnd)
+	internal static GLInternalVector* MultiplyVector(GLInternalVector* pVector, float fMul)
 	{
-		a->startTheta = fStart;
-		a->endTheta = fEnd;
+		pVector->x *= fMul;
+		pVector->y *= fMul;
+		pVector->z *= fMul;
+		return pVector;
 	}
 
-	internal static void SetPhiRange(GLSphereSegment* a, float fStart, float fEnd)
+	internal static void SetThetaRange(GLSphereSegment* pSegment, float fStart, float fEnd)
 	{
-		a->startPhi = fStart;
-		a->endPhi = fEnd;
+		pSegment->startTheta = fStart;
+		pSegment->endTheta = fEnd;
 	}
 
-	internal static void DrawThetaSlices(GLSphereSegment *a, float fIncrementAngle)
+	internal static void SetPhiRange(GLSphereSegment* pSegment, float fStart, float fEnd)
+	{
+		pSegment->startPhi = fStart;
+		pSegment->endPhi = fEnd;
+	}
+
+	internal static void DrawThetaSlices(GLSphereSegment *pSegment, float fIncrementAngle)
 	{
 		float nextStart;
-		float fStart = a->startTheta;
+		float fStart = pSegment->startTheta;
 		nextStart = fStart + fIncrementAngle;
 
-		while ((nextStart < a->endTheta))
+		while ((nextStart < pSegment->endTheta))
 		{
-			DrawThetaSlice(a, fIncrementAngle, fStart, nextStart);
+			DrawThetaSlice(pSegment, fIncrementAngle, fStart, nextStart);
 			fStart = nextStart;
 			nextStart += fIncrementAngle;
 		}
 
-		DrawThetaSlice(a, fIncrementAngle, fStart, a->endTheta);
+		DrawThetaSlice(pSegment, fIncrementAngle, fStart, pSegment->endTheta);
 	}
 
 	internal static int GetTextMetrics(IntPtr hdc, tagTEXTMETRICA *lptm)
@@ -789,29 +789,29 @@ internal unsafe partial class GL {
 		return GetTextMetricsA(hdc, lptm);
 	}
 
-	internal static void InitVector(GLInternalVector* a)
+	internal static void InitVector(GLInternalVector* pVector)
 	{
-		a->x = 0f;
-		a->y = 0f;
-		a->z = 0f;
+		pVector->x = 0f;
+		pVector->y = 0f;
+		pVector->z = 0f;
 	}
 
-	internal static void Normalize(GLInternalVector* a, float fUnitLength)
+	internal static void Normalize(GLInternalVector* pVector, float fUnitLength)
 	{
-		float fLength = VectorLength(a);
+		float fLength = VectorLength(pVector);
 		if (fLength == 0)
 			return;
-		a->x = a->x * fUnitLength / fLength;
-		a->y = a->y * fUnitLength / fLength;
-		a->z = a->z * fUnitLength / fLength;
+		pVector->x = pVector->x * fUnitLength / fLength;
+		pVector->y = pVector->y * fUnitLength / fLength;
+		pVector->z = pVector->z * fUnitLength / fLength;
 	}
 
-	internal static void GetPlaneValues(GLPlane* a, float *arrValues)
+	internal static void GetPlaneValues(GLPlane* pPlane, float *arrValues)
 	{
-		arrValues[0] = a->a;
-		arrValues[1] = a->b;
-		arrValues[2] = a->c;
-		arrValues[3] = a->d;
+		arrValues[0] = pPlane->a;
+		arrValues[1] = pPlane->b;
+		arrValues[2] = pPlane->c;
+		arrValues[3] = pPlane->d;
 	}
 
 	#endregion

@@ -412,17 +412,17 @@ internal unsafe partial class GL
 {
 	// one slice of a sphere segment: the unit sphere between the longitudes fStart and fEnd, from its
 	// start to its end latitude in fIncrementAngle steps
-	internal static void DrawThetaSlice( Xceed.Chart.GraphicsGL.GLSphereSegment* a, float fIncrementAngle, float fStart, float fEnd )
+	internal static void DrawThetaSlice( Xceed.Chart.GraphicsGL.GLSphereSegment* pSegment, float fIncrementAngle, float fStart, float fEnd )
 	{
 		glBegin( GL.GL_TRIANGLE_STRIP );
-		float fPhi = a->startPhi;
+		float fPhi = pSegment->startPhi;
 		while( true )
 		{
-			if( fPhi > a->endPhi )
-				fPhi = a->endPhi;
+			if( fPhi > pSegment->endPhi )
+				fPhi = pSegment->endPhi;
 			SpherePoint( fStart, fPhi );
 			SpherePoint( fEnd, fPhi );
-			if( fPhi >= a->endPhi )
+			if( fPhi >= pSegment->endPhi )
 				break;
 			fPhi += fIncrementAngle;
 		}
