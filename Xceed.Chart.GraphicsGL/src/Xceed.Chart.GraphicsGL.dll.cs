@@ -1,11 +1,15 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
+using System.Drawing;
+using System.Windows.Forms;
+using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.Utilities;
 
 namespace Xceed.Chart.GraphicsGL {
     public partial class GLCamera {
-        public Xceed.Chart.GraphicsCore.Vector m_vecSceneDimensions;
-        public Xceed.Chart.GraphicsCore.Vector m_vecSceneOffset;
+        public Vector m_vecSceneDimensions;
+        public Vector m_vecSceneOffset;
         protected float m_fViewWidth;
         protected float m_fViewHeight;
         protected float m_fNear;
@@ -19,7 +23,7 @@ namespace Xceed.Chart.GraphicsGL {
         protected float m_fViewportHeight;
         protected float m_fViewingVolume;
         protected GLDevice m_pDevice;
-        protected Xceed.Chart.GraphicsCore.ViewBase m_pView;
+        protected ViewBase m_pView;
         public GLCamera(GLDevice pDevice) {
             this.m_pDevice = pDevice;
             this.m_pView = null;
@@ -31,7 +35,7 @@ namespace Xceed.Chart.GraphicsGL {
             this.m_fNear = 0f;
             this.m_fFar = 0f;
         }
-        public void Activate(Xceed.Chart.GraphicsCore.ViewBase pView, bool bUseJittering, bool bUseViewportMargins) {
+        public void Activate(ViewBase pView, bool bUseJittering, bool bUseViewportMargins) {
             this.m_pDevice.FlushArrays();
             this.m_pView = pView;
             this.m_bUseJittering = bUseJittering;
@@ -41,7 +45,7 @@ namespace Xceed.Chart.GraphicsGL {
             }
             this.InternalActivate(this.m_pDevice.EnableJittering);
         }
-        protected void CalculateOrthoFrustrumViewport(bool bEnableJittering, System.Drawing.Point ptOffsetInPixels, bool bIgnoreZoom) {
+        protected void CalculateOrthoFrustrumViewport(bool bEnableJittering, Point ptOffsetInPixels, bool bIgnoreZoom) {
             GL.glMatrixMode(GL.GL_MODELVIEW);
             GL.glLoadIdentity();
             GL.glMatrixMode(GL.GL_PROJECTION);
@@ -55,7 +59,7 @@ namespace Xceed.Chart.GraphicsGL {
             }
         }
         protected void SetViewport() {
-            System.Drawing.Size surfaceDimensions = this.m_pDevice.m_RenderSurface.SurfaceDimensions;
+            Size surfaceDimensions = this.m_pDevice.m_RenderSurface.SurfaceDimensions;
             int nLeft = 0;
             int nTop = 0;
             int width = surfaceDimensions.Width;
@@ -84,8 +88,8 @@ namespace Xceed.Chart.GraphicsGL {
         protected void SetModelViewMatrix(float fCamDistance) {
             GL.glMatrixMode(GL.GL_MODELVIEW);
             GL.glLoadIdentity();
-            float fElevation = Xceed.Chart.Utilities.CommonFunctions.Degree2Rad(this.m_pView.m_fElevation);
-            float fRotation = Xceed.Chart.Utilities.CommonFunctions.Degree2Rad(this.m_pView.m_fRotation + 90f);
+            float fElevation = CommonFunctions.Degree2Rad(this.m_pView.m_fElevation);
+            float fRotation = CommonFunctions.Degree2Rad(this.m_pView.m_fRotation + 90f);
             float fCosElevation = (float)Math.Cos((double)fElevation);
             float fSinElevation = (float)Math.Sin((double)fElevation);
             float fCosRotation = (float)Math.Cos((double)fRotation);
@@ -99,21 +103,21 @@ namespace Xceed.Chart.GraphicsGL {
             GL.gluLookAt(fEyeX, fEyeY, fEyeZ, 0.0, 0.0, 0.0, fUpX, fUpY, fUpZ);
             GL.glTranslatef(this.m_vecSceneOffset.x, this.m_vecSceneOffset.y, this.m_vecSceneOffset.z);
         }
-        protected System.Drawing.Size GetAvailableCameraSurfaceDimensions() {
-            System.Drawing.Size surfaceDimensions = this.m_pDevice.m_RenderSurface.SurfaceDimensions;
+        protected Size GetAvailableCameraSurfaceDimensions() {
+            Size surfaceDimensions = this.m_pDevice.m_RenderSurface.SurfaceDimensions;
             if (this.m_bUseViewportMargins) {
-                return new System.Drawing.Size(surfaceDimensions.Width - (int)((double)this.m_pDevice.m_CameraViewportMargin.Left + this.m_pDevice.m_CameraViewportMargin.Right), surfaceDimensions.Height - (int)((double)this.m_pDevice.m_CameraViewportMargin.Top + this.m_pDevice.m_CameraViewportMargin.Bottom));
+                return new Size(surfaceDimensions.Width - (int)((double)this.m_pDevice.m_CameraViewportMargin.Left + this.m_pDevice.m_CameraViewportMargin.Right), surfaceDimensions.Height - (int)((double)this.m_pDevice.m_CameraViewportMargin.Top + this.m_pDevice.m_CameraViewportMargin.Bottom));
             }
             return surfaceDimensions;
         }
-        protected Xceed.Chart.GraphicsCore.Vector GetXYZDimensions() {
-            return new Xceed.Chart.GraphicsCore.Vector(100f, 100f, 150f);
+        protected Vector GetXYZDimensions() {
+            return new Vector(100f, 100f, 150f);
         }
-        protected unsafe void ApplyStretchStrategy(System.Drawing.Size szCameraViewSize, System.Drawing.Size szBoundCubeSize, float* fScaleX, float* fScaleY) {
+        protected unsafe void ApplyStretchStrategy(Size szCameraViewSize, Size szBoundCubeSize, float* fScaleX, float* fScaleY) {
             *fScaleX = (float)szCameraViewSize.Width / (float)szBoundCubeSize.Width;
             *fScaleY = (float)szCameraViewSize.Height / (float)szBoundCubeSize.Height;
         }
-        protected unsafe void ApplyFitStrategy(System.Drawing.Size szCameraViewSize, System.Drawing.Size szBoundCubeSize, float* fScale) {
+        protected unsafe void ApplyFitStrategy(Size szCameraViewSize, Size szBoundCubeSize, float* fScale) {
             float fCameraAspect = (float)szCameraViewSize.Width / (float)szCameraViewSize.Height;
             float fCubeAspect = (float)szBoundCubeSize.Width / (float)szBoundCubeSize.Height;
             if (fCubeAspect > fCameraAspect) {
@@ -122,23 +126,23 @@ namespace Xceed.Chart.GraphicsGL {
                 *fScale = (float)szCameraViewSize.Height / (float)szBoundCubeSize.Height;
             }
         }
-        protected System.Drawing.Point GetOffsetInPixels(float fScaleX, float fScaleY, Xceed.Chart.GraphicsGL.GLBoundCube pBoundCube) {
-            System.Drawing.Point ptNoOffset = new System.Drawing.Point(0, 0);
+        protected Point GetOffsetInPixels(float fScaleX, float fScaleY, GLBoundCube pBoundCube) {
+            Point ptNoOffset = new Point(0, 0);
             this.ApplyProjection(false, ptNoOffset, fScaleX, fScaleY, true);
             this.StoreProjectionInternal();
             return this.CalculateOffsetInPixels(pBoundCube);
         }
-        protected System.Drawing.Point CalculateOffsetInPixels(Xceed.Chart.GraphicsGL.GLBoundCube pBoundCube) {
-            System.Drawing.Size availableCameraSurfaceDimensions = this.GetAvailableCameraSurfaceDimensions();
-            System.Drawing.RectangleF cubeBoundRectangle = pBoundCube.GetCubeBoundRectangle(this.m_pView);
-            System.Drawing.RectangleF marginsRect = this.m_pView.GetMarginsRect();
+        protected Point CalculateOffsetInPixels(GLBoundCube pBoundCube) {
+            Size availableCameraSurfaceDimensions = this.GetAvailableCameraSurfaceDimensions();
+            RectangleF cubeBoundRectangle = pBoundCube.GetCubeBoundRectangle(this.m_pView);
+            RectangleF marginsRect = this.m_pView.GetMarginsRect();
             float fLeftMargin = (float)((double)marginsRect.Left * availableCameraSurfaceDimensions.Width / 100.0);
             float fTopMargin = (float)((double)marginsRect.Top * availableCameraSurfaceDimensions.Height / 100.0);
             float fRightMargin = (float)((double)marginsRect.Right * availableCameraSurfaceDimensions.Width / 100.0);
             float fBottomMargin = (float)((double)marginsRect.Bottom * availableCameraSurfaceDimensions.Height / 100.0);
             float fHalfWidth = (float)((double)cubeBoundRectangle.Width / 2.0);
             float fHalfHeight = (float)((double)cubeBoundRectangle.Height / 2.0);
-            return new System.Drawing.Point((int)(((double)fLeftMargin + (double)fRightMargin) / 2.0) - (int)((double)cubeBoundRectangle.Left + (double)fHalfWidth), (int)((double)cubeBoundRectangle.Top + (double)fHalfHeight) - (int)(((double)fTopMargin + (double)fBottomMargin) / 2.0));
+            return new Point((int)(((double)fLeftMargin + (double)fRightMargin) / 2.0) - (int)((double)cubeBoundRectangle.Left + (double)fHalfWidth), (int)((double)cubeBoundRectangle.Top + (double)fHalfHeight) - (int)(((double)fTopMargin + (double)fBottomMargin) / 2.0));
         }
     }
     public struct GLUtils {
@@ -159,30 +163,30 @@ namespace Xceed.Chart.GraphicsGL {
             }
         }
         [EditorBrowsable(EditorBrowsableState.Never)]
-        public static unsafe void Color2FloatArray(ref System.Drawing.Color rgbColor, float* arrColors) {
+        public static unsafe void Color2FloatArray(ref Color rgbColor, float* arrColors) {
             *arrColors = rgbColor.R / 255f;
             arrColors[1] = rgbColor.G / 255f;
             arrColors[2] = rgbColor.B / 255f;
             arrColors[3] = rgbColor.A / 255f;
         }
         [EditorBrowsable(EditorBrowsableState.Never)]
-        public static unsafe System.Drawing.Color FloatArray2Color(float* arrColors) {
-            return System.Drawing.Color.FromArgb((int)(arrColors[3] * 255.0), (int)(*arrColors * 255.0), (int)(arrColors[1] * 255.0), (int)(arrColors[2] * 255.0));
+        public static unsafe Color FloatArray2Color(float* arrColors) {
+            return Color.FromArgb((int)(arrColors[3] * 255.0), (int)(*arrColors * 255.0), (int)(arrColors[1] * 255.0), (int)(arrColors[2] * 255.0));
         }
         [EditorBrowsable(EditorBrowsableState.Never)]
-        public static unsafe void Vector2FloatArray4(ref Xceed.Chart.GraphicsCore.Vector vecVector, float* arrCoordinates) {
+        public static unsafe void Vector2FloatArray4(ref Vector vecVector, float* arrCoordinates) {
             *arrCoordinates = vecVector.x;
             arrCoordinates[1] = vecVector.y;
             arrCoordinates[2] = vecVector.z;
         }
     }
     public unsafe class GLVertexArray {
-        internal Xceed.Chart.GraphicsCore.Vector[] m_pVertexDataGC;
-        internal Xceed.Chart.GraphicsCore.Vector[] m_pNormalDataGC;
-        internal Xceed.Chart.GraphicsCore.Vector2D[] m_pTextureDataGC;
-        internal Xceed.Chart.GraphicsGL.GLInternalVector* m_pVertexData;
-        internal Xceed.Chart.GraphicsGL.GLInternalVector* m_pNormalData;
-        internal Xceed.Chart.GraphicsGL.GLInternalVector2D* m_pTextureData;
+        internal Vector[] m_pVertexDataGC;
+        internal Vector[] m_pNormalDataGC;
+        internal Vector2D[] m_pTextureDataGC;
+        internal GLInternalVector* m_pVertexData;
+        internal GLInternalVector* m_pNormalData;
+        internal GLInternalVector2D* m_pTextureData;
         internal uint m_PrimitiveMode;
         internal int m_nOccupied;
         internal int m_nMaxSize;
@@ -195,27 +199,27 @@ namespace Xceed.Chart.GraphicsGL {
             this.m_nMaxSize = 0;
         }
         public void Init(int nMaxSize) {
-            this.m_pVertexDataGC = new Xceed.Chart.GraphicsCore.Vector[nMaxSize];
-            this.m_pNormalDataGC = new Xceed.Chart.GraphicsCore.Vector[nMaxSize];
-            this.m_pTextureDataGC = new Xceed.Chart.GraphicsCore.Vector2D[nMaxSize];
-            this.m_pVertexData = (Xceed.Chart.GraphicsGL.GLInternalVector*)GCHandle.Alloc(this.m_pVertexDataGC, GCHandleType.Pinned).AddrOfPinnedObject();
-            this.m_pNormalData = (Xceed.Chart.GraphicsGL.GLInternalVector*)GCHandle.Alloc(this.m_pNormalDataGC, GCHandleType.Pinned).AddrOfPinnedObject();
-            this.m_pTextureData = (Xceed.Chart.GraphicsGL.GLInternalVector2D*)GCHandle.Alloc(this.m_pTextureDataGC, GCHandleType.Pinned).AddrOfPinnedObject();
+            this.m_pVertexDataGC = new Vector[nMaxSize];
+            this.m_pNormalDataGC = new Vector[nMaxSize];
+            this.m_pTextureDataGC = new Vector2D[nMaxSize];
+            this.m_pVertexData = (GLInternalVector*)GCHandle.Alloc(this.m_pVertexDataGC, GCHandleType.Pinned).AddrOfPinnedObject();
+            this.m_pNormalData = (GLInternalVector*)GCHandle.Alloc(this.m_pNormalDataGC, GCHandleType.Pinned).AddrOfPinnedObject();
+            this.m_pTextureData = (GLInternalVector2D*)GCHandle.Alloc(this.m_pTextureDataGC, GCHandleType.Pinned).AddrOfPinnedObject();
             this.m_nMaxSize = nMaxSize;
             this.m_nOccupied = 0;
         }
-        public void OccupyArray(uint mode, int nVertices, Xceed.Chart.GraphicsGL.GLInternalVector** pV) {
+        public void OccupyArray(uint mode, int nVertices, GLInternalVector** pV) {
             this.m_PrimitiveMode = mode;
             this.m_nOccupied = nVertices;
             *pV = this.m_pVertexData;
         }
-        public void OccupyArray(uint mode, int nVertices, Xceed.Chart.GraphicsGL.GLInternalVector** pV, Xceed.Chart.GraphicsGL.GLInternalVector** pN) {
+        public void OccupyArray(uint mode, int nVertices, GLInternalVector** pV, GLInternalVector** pN) {
             this.m_PrimitiveMode = mode;
             this.m_nOccupied = nVertices;
             *pV = this.m_pVertexData;
             *pN = this.m_pNormalData;
         }
-        public void GetVertexSpace(uint mode, int nVertices, Xceed.Chart.GraphicsGL.GLInternalVector** pV) {
+        public void GetVertexSpace(uint mode, int nVertices, GLInternalVector** pV) {
             if (mode != this.m_PrimitiveMode) {
                 if (this.m_nOccupied > 0) {
                     this.FlushArraysNC();
@@ -227,7 +231,7 @@ namespace Xceed.Chart.GraphicsGL {
             *pV = this.m_pVertexData + this.m_nOccupied;
             this.m_nOccupied = this.m_nOccupied + nVertices;
         }
-        public void GetVertexSpace(uint mode, int nVertices, Xceed.Chart.GraphicsGL.GLInternalVector** pV, Xceed.Chart.GraphicsGL.GLInternalVector2D** pT) {
+        public void GetVertexSpace(uint mode, int nVertices, GLInternalVector** pV, GLInternalVector2D** pT) {
             if (mode != this.m_PrimitiveMode) {
                 if (this.m_nOccupied > 0) {
                     this.FlushArraysNC();
@@ -240,7 +244,7 @@ namespace Xceed.Chart.GraphicsGL {
             *pT = this.m_pTextureData + this.m_nOccupied;
             this.m_nOccupied = this.m_nOccupied + nVertices;
         }
-        public void GetVertexSpace(uint mode, int nVertices, Xceed.Chart.GraphicsGL.GLInternalVector** pV, Xceed.Chart.GraphicsGL.GLInternalVector** pN, Xceed.Chart.GraphicsGL.GLInternalVector2D** pT) {
+        public void GetVertexSpace(uint mode, int nVertices, GLInternalVector** pV, GLInternalVector** pN, GLInternalVector2D** pT) {
             if (mode != this.m_PrimitiveMode) {
                 if (this.m_nOccupied > 0) {
                     this.FlushArraysNC();
@@ -254,7 +258,7 @@ namespace Xceed.Chart.GraphicsGL {
             *pT = this.m_pTextureData + this.m_nOccupied;
             this.m_nOccupied = this.m_nOccupied + nVertices;
         }
-        public void GetVertexSpace(uint mode, int nVertices, Xceed.Chart.GraphicsGL.GLInternalVector** pV, Xceed.Chart.GraphicsGL.GLInternalVector** pN) {
+        public void GetVertexSpace(uint mode, int nVertices, GLInternalVector** pV, GLInternalVector** pN) {
             if (mode != this.m_PrimitiveMode) {
                 if (this.m_nOccupied > 0) {
                     this.FlushArraysNC();
@@ -299,11 +303,11 @@ namespace Xceed.Chart.GraphicsGL {
     public unsafe partial class GLWindowRenderSurface : GLRenderSurface {
         protected IntPtr m_hInnerWnd;
         protected IntPtr m_hInnerWndDC;
-        public GLWindowRenderSurface(Xceed.Chart.GraphicsGL.GLDevice pDevice) : base(pDevice) {
+        public GLWindowRenderSurface(GLDevice pDevice) : base(pDevice) {
             this.m_hInnerWnd = IntPtr.Zero;
             this.m_hInnerWndDC = IntPtr.Zero;
         }
-        public override void Init(System.Windows.Forms.Control pOuterControl, System.Drawing.Size rcSurfaceDimensions, int nColorDepth) {
+        public override void Init(Control pOuterControl, Size rcSurfaceDimensions, int nColorDepth) {
             base.Init(pOuterControl, rcSurfaceDimensions, nColorDepth);
             this.CreateInnerWindow();
             pOuterControl.Resize += new System.EventHandler(ResizeHandler);
@@ -356,8 +360,8 @@ namespace Xceed.Chart.GraphicsGL {
                 GL.SetCapture(this.m_hInnerWnd);
             }
         }
-        public override void SetCursor(System.Windows.Forms.Cursor pCursor) {
-            System.Windows.Forms.Cursor.Current = pCursor;
+        public override void SetCursor(Cursor pCursor) {
+            Cursor.Current = pCursor;
         }
         public override void ReleaseMouseCapture() {
             if (this.m_hInnerWnd != IntPtr.Zero) {
@@ -380,7 +384,7 @@ namespace Xceed.Chart.GraphicsGL {
             GL.glReadPixels(nX, nY, 1, 1, GL.GL_RGB, GL.GL_UNSIGNED_BYTE, (void*)arrPoint);
             GL.glEnable(GL.GL_DITHER);
         }
-        internal override void GetSurfaceInfo(ref Xceed.Chart.GraphicsGL.GLRenderSurfaceInfo pRenderSurfaceInfo) {
+        internal override void GetSurfaceInfo(ref GLRenderSurfaceInfo pRenderSurfaceInfo) {
             pRenderSurfaceInfo.m_bRenderToBitmap = false;
             pRenderSurfaceInfo.m_pOuterControl = this.OuterControl;
             pRenderSurfaceInfo.m_SurfaceDimensions = this.SurfaceDimensions;
@@ -390,11 +394,11 @@ namespace Xceed.Chart.GraphicsGL {
             return this.m_hInnerWndDC;
         }
         internal override void UpdateGLDeviceCachedMembers() {
-            this.m_pDevice.m_Graphics = System.Drawing.Graphics.FromHdc(this.m_hInnerWndDC);
+            this.m_pDevice.m_Graphics = Graphics.FromHdc(this.m_hInnerWndDC);
             this.m_pDevice.m_pCachedGraphicsDeviceGDI = null;
         }
         protected override void OnResize(System.EventArgs e) {
-            System.Drawing.Size clientSize = this.OuterControl.ClientSize;
+            Size clientSize = this.OuterControl.ClientSize;
             this.SurfaceDimensions = clientSize;
             GL.MoveWindow(this.m_hInnerWnd, 0, 0, clientSize.Width, clientSize.Height, 1);
             base.OnResize(e);
@@ -402,7 +406,7 @@ namespace Xceed.Chart.GraphicsGL {
         internal static System.Collections.SortedList g_pmapHWNDToRenderSurface = new System.Collections.SortedList();
     }
     [ClassInterface(ClassInterfaceType.AutoDual)]
-    public partial class GLTexture : Xceed.Chart.GraphicsCore.SharedObject {
+    public partial class GLTexture : SharedObject {
         protected int m_nTextureWidth;
         protected int m_nTextureHeight;
         protected int m_nUsedTextureWidth;
@@ -413,11 +417,11 @@ namespace Xceed.Chart.GraphicsGL {
         protected float m_fNormY;
         protected bool m_bHasBorder;
         protected bool m_bAlphaTexture;
-        protected System.Drawing.Color m_BorderColor;
+        protected Color m_BorderColor;
         protected byte[] m_pImage;
         protected uint m_nTextureIndex;
-        protected Xceed.Chart.GraphicsGL.GLDevice m_pDevice;
-        public GLTexture(Xceed.Chart.GraphicsGL.GLDevice pDevice) {
+        protected GLDevice m_pDevice;
+        public GLTexture(GLDevice pDevice) {
             this.m_bAlphaTexture = false;
             this.m_nTextureWidth = 128;
             this.m_nTextureHeight = 128;
@@ -427,7 +431,7 @@ namespace Xceed.Chart.GraphicsGL {
             this.m_pImage = null;
             this.m_bHasBorder = false;
             this.m_bAlphaTexture = false;
-            this.m_BorderColor = System.Drawing.Color.Black;
+            this.m_BorderColor = Color.Black;
             this.m_pDevice = pDevice;
         }
         public virtual void Activate() {
@@ -448,9 +452,9 @@ namespace Xceed.Chart.GraphicsGL {
             int maxTextureSize = this.m_pDevice.GetMaxTextureSize();
             return this.m_nTextureWidth <= maxTextureSize && this.m_nTextureHeight <= maxTextureSize;
         }
-        public void CreateFromBitmap(System.Drawing.Bitmap pBitmap) {
+        public void CreateFromBitmap(Bitmap pBitmap) {
             this.m_bHasBorder = true;
-            System.Drawing.Rectangle pRect = default(System.Drawing.Rectangle);
+            Rectangle pRect = default(Rectangle);
             pRect.X = 0;
             pRect.Y = 0;
             pRect.Width = pBitmap.Width;
@@ -458,7 +462,7 @@ namespace Xceed.Chart.GraphicsGL {
             this.CreateFromBitmapInternal(pBitmap, pRect);
             this.GenerateTexture();
         }
-        public void CreateFromBitmap(System.Drawing.Bitmap pBitmap, ref System.Drawing.Rectangle pRect, bool bHasBorder, System.Drawing.Color BorderColor) {
+        public void CreateFromBitmap(Bitmap pBitmap, ref Rectangle pRect, bool bHasBorder, Color BorderColor) {
             this.m_BorderColor = BorderColor;
             this.m_bHasBorder = bHasBorder;
             this.CreateFromBitmapInternal(pBitmap, pRect);
@@ -471,7 +475,7 @@ namespace Xceed.Chart.GraphicsGL {
         public bool HasBorder { get {
             return this.m_bHasBorder;
         } }
-        public System.Drawing.Color BorderColor { get {
+        public Color BorderColor { get {
             return this.m_BorderColor;
         } }
         public int TextureWidth { get {
@@ -486,8 +490,8 @@ namespace Xceed.Chart.GraphicsGL {
         public int OriginalHeight { get {
             return this.m_nOriginalHeight;
         } }
-        public System.Drawing.Size Size { get {
-            return new System.Drawing.Size(this.m_nOriginalWidth, this.m_nOriginalHeight);
+        public Size Size { get {
+            return new Size(this.m_nOriginalWidth, this.m_nOriginalHeight);
         } }
         public float NormX { get {
             return this.m_fNormX;
@@ -495,8 +499,8 @@ namespace Xceed.Chart.GraphicsGL {
         public float NormY { get {
             return this.m_fNormY;
         } }
-        public static System.Drawing.Size GetTextureCompliantSize(Xceed.Chart.GraphicsGL.GLDevice pDevice, System.Drawing.Size szBitmapSize) {
-            System.Drawing.Size szSize = default(System.Drawing.Size);
+        public static Size GetTextureCompliantSize(GLDevice pDevice, Size szBitmapSize) {
+            Size szSize = default(Size);
             szSize.Width = 2;
             szSize.Height = 2;
             while (szSize.Width < szBitmapSize.Width && szSize.Width * 2 <= pDevice.GetMaxTextureSize()) {
@@ -581,7 +585,7 @@ namespace Xceed.Chart.GraphicsGL {
             this.m_nOriginalWidth = 0;
             this.m_nOriginalHeight = 0;
             this.m_bHasBorder = false;
-            this.m_BorderColor = System.Drawing.Color.Black;
+            this.m_BorderColor = Color.Black;
         }
     }
 }
