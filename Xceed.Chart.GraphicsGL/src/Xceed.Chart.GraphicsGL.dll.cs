@@ -327,13 +327,13 @@ namespace Xceed.Chart.GraphicsGL {
         public override void Activate() {
             if (this.m_nActivateCount++ == 0) {
                 if (this.m_pPaletteManager != null) {
-                    int nModeS;
+                    int nPaletteMode;
                     if (this.m_bSelectionMode) {
-                        nModeS = 0;
+                        nPaletteMode = 0;
                     } else {
-                        nModeS = 1;
+                        nPaletteMode = 1;
                     }
-                    this.m_pPaletteManager.ApplyPalette(this.m_hInnerWndDC, nModeS);
+                    this.m_pPaletteManager.ApplyPalette(this.m_hInnerWndDC, nPaletteMode);
                 }
                 GL.wglMakeCurrent(this.m_hInnerWndDC, this.m_hGLContext);
             }
