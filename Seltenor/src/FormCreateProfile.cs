@@ -270,7 +270,7 @@ public class FormCreateProfile : Form
 			0,
 			0
 		});
-		this.styleManager1.ManagerStyle = DevComponents.DotNetBar.eStyle.Metro;
+		this.styleManager1.ManagerStyle = (DevComponents.DotNetBar.eStyle)5;
 		this.styleManager1.MetroColorParameters = new DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters(Color.White, Color.FromArgb(255, 163, 26));
 		this.tabCreateNew.Controls.Add(this.tabPageSequential);
 		this.tabCreateNew.Controls.Add(this.tabPageBatch);

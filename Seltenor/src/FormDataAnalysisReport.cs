@@ -112,7 +112,7 @@ namespace Seltenor
                     LineSeries line;
                     if (!lines.TryGetValue(testPoint, out line))
                     {
-                        line = c.Series.Add(SeriesType.Line);
+                        line = (LineSeries)c.Series.Add(SeriesType.Line);
                         line.Name = Program.RM.GetString("g122") + " " + testPoint;
                         line.Legend.Mode = SeriesLegendMode.SeriesLogic;
                         line.LineBorder.Color = lineColors[lines.Count % lineColors.Length];

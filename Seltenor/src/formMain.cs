@@ -2743,17 +2743,17 @@ namespace Seltenor
          c.Axis(StandardAxis.PrimaryX).OuterTickLength = 1.5f;
          c.Axis(StandardAxis.PrimaryX).MinorTickLength = 1.0f;
 
-         c.Axis(StandardAxis.PrimaryX).NumericScale.AutoMin = false;
-         c.Axis(StandardAxis.PrimaryX).NumericScale.AutoMax = false;
-         c.Axis(StandardAxis.PrimaryX).NumericScale.Min = 0;
-         c.Axis(StandardAxis.PrimaryX).NumericScale.Max = 360;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).NumericScale).AutoMin = false;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).NumericScale).AutoMax = false;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).NumericScale).Min = 0;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).NumericScale).Max = 360;
 
          //Y axis
          c.Axis(StandardAxis.PrimaryY).MajorGridLine.Pattern = Xceed.Chart.GraphicsCore.LinePattern.Dot;
          c.Axis(StandardAxis.PrimaryY).ScaleMode = Xceed.Chart.Core.AxisScaleMode.Numeric;
 
-         c.Axis(StandardAxis.PrimaryY).NumericScale.AutoMin = false;
-         c.Axis(StandardAxis.PrimaryY).NumericScale.AutoMax = false;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).AutoMin = false;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).AutoMax = false;
 
          // A curve of no points has no range: the chart is left empty.
          if (dttemp.Rows.Count == 0)
@@ -2768,48 +2768,48 @@ namespace Seltenor
          double minValue = System.Convert.ToDouble(dttemp.Compute("Min(mTempValue)", "")) - 10;
          double maxValue = System.Convert.ToDouble(dttemp.Compute("Max(mTempValue)", "")) + 10;
 
-         c.Axis(StandardAxis.PrimaryY).NumericScale.Min = minValue;
-         c.Axis(StandardAxis.PrimaryY).NumericScale.Max = maxValue;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).Min = minValue;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).Max = maxValue;
 
          if (setXScope)
          {
             // The order of assignments keeps the value inside the limit at every step. When the
             // new maximum is at or above the old limit, the limit is raised first; otherwise the
             // value is lowered first. The minimum below mirrors this.
-            if (maxValue >= gcTrendRight.LinearScales[0].MaxLimit)
+            if (maxValue >= ((GaugeScale)gcTrendRight.LinearScales[0]).MaxLimit)
             {
-               gcTrendRight.LinearScales[0].MaxLimit = maxValue;
-               gcTrendRight.LinearScales[0].MaxValue = maxValue;
-               gcTrendRight.LinearScales[0].Sections[0].EndValue = maxValue;
-               gcTrendRight.LinearScales[0].Pointers[0].Value = maxValue;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).MaxLimit = maxValue;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).MaxValue = maxValue;
+               ((GaugeStrip)((GaugeScale)gcTrendRight.LinearScales[0]).Sections[0]).EndValue = maxValue;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[0].Value = maxValue;
             }
             else
             {
-               gcTrendRight.LinearScales[0].MaxValue = maxValue;
-               gcTrendRight.LinearScales[0].MaxLimit = maxValue;
-               gcTrendRight.LinearScales[0].Sections[0].EndValue = maxValue;
-               gcTrendRight.LinearScales[0].Pointers[0].Value = maxValue;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).MaxValue = maxValue;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).MaxLimit = maxValue;
+               ((GaugeStrip)((GaugeScale)gcTrendRight.LinearScales[0]).Sections[0]).EndValue = maxValue;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[0].Value = maxValue;
             }
 
-            if (minValue >= gcTrendRight.LinearScales[0].MinLimit)
+            if (minValue >= ((GaugeScale)gcTrendRight.LinearScales[0]).MinLimit)
             {
-               gcTrendRight.LinearScales[0].MinValue = minValue;
-               gcTrendRight.LinearScales[0].MinLimit = minValue;
-               gcTrendRight.LinearScales[0].Sections[0].StartValue = minValue;
-               gcTrendRight.LinearScales[0].Pointers[1].Value = minValue;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).MinValue = minValue;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).MinLimit = minValue;
+               ((GaugeStrip)((GaugeScale)gcTrendRight.LinearScales[0]).Sections[0]).StartValue = minValue;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[1].Value = minValue;
             }
             else
             {
-               gcTrendRight.LinearScales[0].MinLimit = minValue;
-               gcTrendRight.LinearScales[0].MinValue = minValue;
-               gcTrendRight.LinearScales[0].Sections[0].StartValue = minValue;
-               gcTrendRight.LinearScales[0].Pointers[1].Value = minValue;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).MinLimit = minValue;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).MinValue = minValue;
+               ((GaugeStrip)((GaugeScale)gcTrendRight.LinearScales[0]).Sections[0]).StartValue = minValue;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[1].Value = minValue;
             }
          }
 
          c.Series.Clear(); // to make sure there are no other series in the chart
          //Create the series
-         LineSeries l1 = c.Series.Add(Xceed.Chart.Core.SeriesType.Line);
+         LineSeries l1 = (LineSeries)c.Series.Add(Xceed.Chart.Core.SeriesType.Line);
          l1.Legend.Mode = Xceed.Chart.Core.SeriesLegendMode.SeriesLogic;
          l1.InflateMargins = false;
          l1.LineBorder.Color = Color.Navy;
@@ -2871,20 +2871,20 @@ namespace Seltenor
          // goes straight to the axis, and the lower pointer is kept at least 5 below the upper
          // one. For example, dragging it to 810 with the upper pointer at 800 resets it to 795.
          // The chart is redrawn every time.
-         if (e.Pointer.Name == "Pointer2")
+         if (((GaugePointer)e.Pointer).Name == "Pointer2")
          {
-            chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale.Min = e.Pointer.Value;
-            if (gcTrendRight.LinearScales[0].Pointers[1].Value >= gcTrendRight.LinearScales[0].Pointers[0].Value)
+            ((AxisScaleValue)chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale).Min = e.Pointer.Value;
+            if (((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[1].Value >= ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[0].Value)
             {
-               gcTrendRight.LinearScales[0].Pointers[1].Value = gcTrendRight.LinearScales[0].Pointers[0].Value - 5;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[1].Value = ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[0].Value - 5;
             }
          }
          else
          {
-            chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale.Max = e.Pointer.Value;
-            if (gcTrendRight.LinearScales[0].Pointers[0].Value <= gcTrendRight.LinearScales[0].Pointers[1].Value)
+            ((AxisScaleValue)chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale).Max = e.Pointer.Value;
+            if (((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[0].Value <= ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[1].Value)
             {
-               gcTrendRight.LinearScales[0].Pointers[0].Value = gcTrendRight.LinearScales[0].Pointers[1].Value + 5;
+               ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[0].Value = ((GaugeScale)gcTrendRight.LinearScales[0]).Pointers[1].Value + 5;
             }
          }
 
@@ -2895,20 +2895,20 @@ namespace Seltenor
       {
          // Same rule for the X range on the bottom gauge, with the same gap of 5. Only the axis
          // bound changes here; the data is reloaded in gcTrendBottom_PointerChanged.
-         if (e.Pointer.Name == "Pointer2")
+         if (((GaugePointer)e.Pointer).Name == "Pointer2")
          {
-            chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryX).NumericScale.Min = e.Pointer.Value;
-            if (gcTrendBottom.LinearScales[0].Pointers[1].Value >= gcTrendBottom.LinearScales[0].Pointers[0].Value)
+            ((AxisScaleValue)chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryX).NumericScale).Min = e.Pointer.Value;
+            if (((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value >= ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value)
             {
-               gcTrendBottom.LinearScales[0].Pointers[1].Value = gcTrendBottom.LinearScales[0].Pointers[0].Value - 5;
+               ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value = ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value - 5;
             }
          }
          else
          {
-            chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryX).NumericScale.Max = e.Pointer.Value;
-            if (gcTrendBottom.LinearScales[0].Pointers[0].Value <= gcTrendBottom.LinearScales[0].Pointers[1].Value)
+            ((AxisScaleValue)chartTrendGraph.Charts[0].Axis(StandardAxis.PrimaryX).NumericScale).Max = e.Pointer.Value;
+            if (((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value <= ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value)
             {
-               gcTrendBottom.LinearScales[0].Pointers[0].Value = gcTrendBottom.LinearScales[0].Pointers[1].Value + 5;
+               ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value = ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value + 5;
             }
          }
 
@@ -2925,8 +2925,8 @@ namespace Seltenor
          // to 20.2 keeps points 10 through 20. Rows are copied from the full table in
          // tempTrendGraph. An empty selection leaves the chart as it was, and the redraw passes
          // false so the right gauge is not reset.
-         int min = (int)gcTrendBottom.LinearScales[0].Pointers[1].Value;
-         int max = (int)gcTrendBottom.LinearScales[0].Pointers[0].Value;
+         int min = (int)((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value;
+         int max = (int)((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value;
 
          foreach (System.Data.DataRow dr in tempTrendGraph.Rows)
          {
@@ -2950,14 +2950,14 @@ namespace Seltenor
       /// </summary>
       private void gcTrendBottom_DoubleClick(object sender, EventArgs e)
       {
-         if (gcTrendBottom.LinearScales[0].Pointers[1].Value > gcTrendBottom.LinearScales[0].MinValue)
+         if (((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value > ((GaugeScale)gcTrendBottom.LinearScales[0]).MinValue)
          {
-            gcTrendBottom.LinearScales[0].Pointers[1].Value -= 1;
+            ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[1].Value -= 1;
          }
 
-         if (gcTrendBottom.LinearScales[0].Pointers[0].Value < gcTrendBottom.LinearScales[0].MaxValue)
+         if (((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value < ((GaugeScale)gcTrendBottom.LinearScales[0]).MaxValue)
          {
-            gcTrendBottom.LinearScales[0].Pointers[0].Value += 1;
+            ((GaugeScale)gcTrendBottom.LinearScales[0]).Pointers[0].Value += 1;
          }
       }
 
@@ -3345,52 +3345,52 @@ namespace Seltenor
 
          // Same assignment order as in LoadDataToTrendChart, so each value stays within its limit
          // at every step.
-         if (max >= gcReplayBottom.LinearScales[0].MaxLimit)
+         if (max >= ((GaugeScale)gcReplayBottom.LinearScales[0]).MaxLimit)
          {
-            gcReplayBottom.LinearScales[0].MaxLimit = max;
-            gcReplayBottom.LinearScales[0].MaxValue = max;
-            gcReplayBottom.LinearScales[0].Sections[0].EndValue = max;
-            gcReplayBottom.LinearScales[0].Pointers[0].Value = max;
+            ((GaugeScale)gcReplayBottom.LinearScales[0]).MaxLimit = max;
+            ((GaugeScale)gcReplayBottom.LinearScales[0]).MaxValue = max;
+            ((GaugeStrip)((GaugeScale)gcReplayBottom.LinearScales[0]).Sections[0]).EndValue = max;
+            ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value = max;
          }
          else
          {
-            gcReplayBottom.LinearScales[0].MaxValue = max;
-            gcReplayBottom.LinearScales[0].MaxLimit = max;
-            gcReplayBottom.LinearScales[0].Sections[0].EndValue = max;
-            gcReplayBottom.LinearScales[0].Pointers[0].Value = max;
+            ((GaugeScale)gcReplayBottom.LinearScales[0]).MaxValue = max;
+            ((GaugeScale)gcReplayBottom.LinearScales[0]).MaxLimit = max;
+            ((GaugeStrip)((GaugeScale)gcReplayBottom.LinearScales[0]).Sections[0]).EndValue = max;
+            ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value = max;
          }
 
          double minValue = System.Convert.ToDouble(dttemp.Compute("Min(temperature)", "")) - 10;
          double maxValue = System.Convert.ToDouble(dttemp.Compute("Max(temperature)", "")) + 10;
 
-         if (maxValue >= gcReplayRight.LinearScales[0].MaxLimit)
+         if (maxValue >= ((GaugeScale)gcReplayRight.LinearScales[0]).MaxLimit)
          {
-            gcReplayRight.LinearScales[0].MaxLimit = maxValue;
-            gcReplayRight.LinearScales[0].MaxValue = maxValue;
-            gcReplayRight.LinearScales[0].Sections[0].EndValue = maxValue;
-            gcReplayRight.LinearScales[0].Pointers[0].Value = maxValue;
+            ((GaugeScale)gcReplayRight.LinearScales[0]).MaxLimit = maxValue;
+            ((GaugeScale)gcReplayRight.LinearScales[0]).MaxValue = maxValue;
+            ((GaugeStrip)((GaugeScale)gcReplayRight.LinearScales[0]).Sections[0]).EndValue = maxValue;
+            ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value = maxValue;
          }
          else
          {
-            gcReplayRight.LinearScales[0].MaxValue = maxValue;
-            gcReplayRight.LinearScales[0].MaxLimit = maxValue;
-            gcReplayRight.LinearScales[0].Sections[0].EndValue = maxValue;
-            gcReplayRight.LinearScales[0].Pointers[0].Value = maxValue;
+            ((GaugeScale)gcReplayRight.LinearScales[0]).MaxValue = maxValue;
+            ((GaugeScale)gcReplayRight.LinearScales[0]).MaxLimit = maxValue;
+            ((GaugeStrip)((GaugeScale)gcReplayRight.LinearScales[0]).Sections[0]).EndValue = maxValue;
+            ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value = maxValue;
          }
 
-         if (minValue >= gcReplayRight.LinearScales[0].MinLimit)
+         if (minValue >= ((GaugeScale)gcReplayRight.LinearScales[0]).MinLimit)
          {
-            gcReplayRight.LinearScales[0].MinValue = minValue;
-            gcReplayRight.LinearScales[0].MinLimit = minValue;
-            gcReplayRight.LinearScales[0].Sections[0].StartValue = minValue;
-            gcReplayRight.LinearScales[0].Pointers[1].Value = minValue;
+            ((GaugeScale)gcReplayRight.LinearScales[0]).MinValue = minValue;
+            ((GaugeScale)gcReplayRight.LinearScales[0]).MinLimit = minValue;
+            ((GaugeStrip)((GaugeScale)gcReplayRight.LinearScales[0]).Sections[0]).StartValue = minValue;
+            ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value = minValue;
          }
          else
          {
-            gcReplayRight.LinearScales[0].MinLimit = minValue;
-            gcReplayRight.LinearScales[0].MinValue = minValue;
-            gcReplayRight.LinearScales[0].Sections[0].StartValue = minValue;
-            gcReplayRight.LinearScales[0].Pointers[1].Value = minValue;
+            ((GaugeScale)gcReplayRight.LinearScales[0]).MinLimit = minValue;
+            ((GaugeScale)gcReplayRight.LinearScales[0]).MinValue = minValue;
+            ((GaugeStrip)((GaugeScale)gcReplayRight.LinearScales[0]).Sections[0]).StartValue = minValue;
+            ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value = minValue;
          }
 
          UpdateReplayGraph(dttemp, true);
@@ -3425,10 +3425,10 @@ namespace Seltenor
          c.Axis(StandardAxis.PrimaryX).OuterTickLength = 1.5f;
          c.Axis(StandardAxis.PrimaryX).MinorTickLength = 1.0f;
 
-         c.Axis(StandardAxis.PrimaryX).DateTimeScale.AutoMin = false;
-         c.Axis(StandardAxis.PrimaryX).DateTimeScale.AutoMax = false;
-         c.Axis(StandardAxis.PrimaryX).DateTimeScale.Min = System.Convert.ToDateTime(data.Compute("Min(ReadDate)", "")).ToOADate();
-         c.Axis(StandardAxis.PrimaryX).DateTimeScale.Max = System.Convert.ToDateTime(data.Compute("Max(ReadDate)", "")).ToOADate();
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).DateTimeScale).AutoMin = false;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).DateTimeScale).AutoMax = false;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).DateTimeScale).Min = System.Convert.ToDateTime(data.Compute("Min(ReadDate)", "")).ToOADate();
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryX).DateTimeScale).Max = System.Convert.ToDateTime(data.Compute("Max(ReadDate)", "")).ToOADate();
 
          c.Axis(StandardAxis.PrimaryX).ValueFormatting.Format = Xceed.Chart.Utilities.ValueFormat.DateTime;
          c.Axis(StandardAxis.PrimaryX).ValueFormatting.CustomFormat = "HH:mm:ss";
@@ -3438,17 +3438,17 @@ namespace Seltenor
          c.Axis(StandardAxis.PrimaryY).MajorGridLine.Pattern = Xceed.Chart.GraphicsCore.LinePattern.Dot;
          c.Axis(StandardAxis.PrimaryY).ScaleMode = Xceed.Chart.Core.AxisScaleMode.Numeric;
 
-         c.Axis(StandardAxis.PrimaryY).NumericScale.AutoMin = false;
-         c.Axis(StandardAxis.PrimaryY).NumericScale.AutoMax = false;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).AutoMin = false;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).AutoMax = false;
 
          //Range selector
 
-         c.Axis(StandardAxis.PrimaryY).NumericScale.Min = gcReplayRight.LinearScales[0].Pointers[1].Value;
-         c.Axis(StandardAxis.PrimaryY).NumericScale.Max = gcReplayRight.LinearScales[0].Pointers[0].Value;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).Min = ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value;
+         ((AxisScaleValue)c.Axis(StandardAxis.PrimaryY).NumericScale).Max = ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value;
 
          c.Series.Clear(); // to make sure there are no other series in the chart
          //Create the series
-         LineSeries l1 = c.Series.Add(Xceed.Chart.Core.SeriesType.Line);
+         LineSeries l1 = (LineSeries)c.Series.Add(Xceed.Chart.Core.SeriesType.Line);
          l1.Legend.Mode = Xceed.Chart.Core.SeriesLegendMode.SeriesLogic;
          l1.InflateMargins = false;
          l1.LineBorder.Color = Color.Navy;
@@ -3498,20 +3498,20 @@ namespace Seltenor
       /// </summary>
       private void gcReplayBottom_PointerValueChanged(object sender, PointerChangedEventArgs e)
       {
-         if (e.Pointer.Name == "Pointer2")
+         if (((GaugePointer)e.Pointer).Name == "Pointer2")
          {
-            chartReplay.Charts[0].Axis(StandardAxis.PrimaryX).DateTimeScale.Min = e.Pointer.Value;
-            if (gcReplayBottom.LinearScales[0].Pointers[1].Value >= gcReplayBottom.LinearScales[0].Pointers[0].Value)
+            ((AxisScaleValue)chartReplay.Charts[0].Axis(StandardAxis.PrimaryX).DateTimeScale).Min = e.Pointer.Value;
+            if (((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[1].Value >= ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value)
             {
-               gcReplayBottom.LinearScales[0].Pointers[1].Value = gcReplayBottom.LinearScales[0].Pointers[0].Value - 1;
+               ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[1].Value = ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value - 1;
             }
          }
          else
          {
-            chartReplay.Charts[0].Axis(StandardAxis.PrimaryX).DateTimeScale.Max = e.Pointer.Value;
-            if (gcReplayBottom.LinearScales[0].Pointers[0].Value <= gcReplayBottom.LinearScales[0].Pointers[1].Value)
+            ((AxisScaleValue)chartReplay.Charts[0].Axis(StandardAxis.PrimaryX).DateTimeScale).Max = e.Pointer.Value;
+            if (((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value <= ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[1].Value)
             {
-               gcReplayBottom.LinearScales[0].Pointers[0].Value = gcReplayBottom.LinearScales[0].Pointers[1].Value + 1;
+               ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value = ((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[1].Value + 1;
             }
          }
       }
@@ -3522,20 +3522,20 @@ namespace Seltenor
       /// </summary>
       private void gcReplayRight_PointerValueChanged(object sender, PointerChangedEventArgs e)
       {
-         if (e.Pointer.Name == "Pointer2")
+         if (((GaugePointer)e.Pointer).Name == "Pointer2")
          {
-            chartReplay.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale.Min = e.Pointer.Value;
-            if (gcReplayRight.LinearScales[0].Pointers[1].Value >= gcReplayRight.LinearScales[0].Pointers[0].Value)
+            ((AxisScaleValue)chartReplay.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale).Min = e.Pointer.Value;
+            if (((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value >= ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value)
             {
-               gcReplayRight.LinearScales[0].Pointers[1].Value = gcReplayRight.LinearScales[0].Pointers[0].Value - 1;
+               ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value = ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value - 1;
             }
          }
          else
          {
-            chartReplay.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale.Max = e.Pointer.Value;
-            if (gcReplayRight.LinearScales[0].Pointers[0].Value <= gcReplayRight.LinearScales[0].Pointers[1].Value)
+            ((AxisScaleValue)chartReplay.Charts[0].Axis(StandardAxis.PrimaryY).NumericScale).Max = e.Pointer.Value;
+            if (((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value <= ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value)
             {
-               gcReplayRight.LinearScales[0].Pointers[0].Value = gcReplayRight.LinearScales[0].Pointers[1].Value + 1;
+               ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[0].Value = ((GaugeScale)gcReplayRight.LinearScales[0]).Pointers[1].Value + 1;
             }
          }
 
@@ -3547,8 +3547,8 @@ namespace Seltenor
          //ReLoad the chart
          System.Data.DataTable tempTable = Seltenor.Helper.SQLiteHelper.ReturnRealRecord(
             recordedTitleID,
-            (int)gcReplayBottom.LinearScales[0].Pointers[1].Value,
-            (int)gcReplayBottom.LinearScales[0].Pointers[0].Value);
+            (int)((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[1].Value,
+            (int)((GaugeScale)gcReplayBottom.LinearScales[0]).Pointers[0].Value);
          // Rows for the selected range are fetched again from the database, with the pointer
          // values truncated to whole numbers. They are drawn with the current Y range from the
          // right gauge; an empty range, as of a recording with no readings, leaves the chart as

@@ -182,7 +182,7 @@ namespace Seltenor
             // The series is rebuilt from scratch on every call, so the work grows with the number
             // of rows in the window.
             chart.Series.Clear();
-            LineSeries lineSeries = chart.Series.Add(SeriesType.Line);
+            LineSeries lineSeries = (LineSeries)chart.Series.Add(SeriesType.Line);
 
             //线条颜色
             lineSeries.Legend.Mode = SeriesLegendMode.None;
